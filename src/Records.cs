@@ -1,0 +1,59 @@
+internal partial class Module1
+{
+	/// <summary>
+	/// Antenna(id): an empty name and no transmitters or receivers; the other fields are left as
+	/// they were in memory.
+	/// </summary>
+	unsafe internal static GPRConfiguration.Antenna* zl(GPRConfiguration.Antenna* h, int id)
+	{
+		*(int*)h = id;
+		StringConstructEmpty((std.af*)((nint)h + 4));
+		TreeConstruct((std.aj*)((nint)h + 56), 44U);
+		TreeConstruct((std.aj*)((nint)h + 72), 44U);
+		return h;
+	}
+
+	unsafe internal static GPRConfiguration.Antenna* zl(GPRConfiguration.Antenna* h, GPRConfiguration.Antenna* n)
+	{
+		zl(h, *(int*)n);
+		return AntennaAssign(h, n);
+	}
+
+	unsafe internal static void zm(GPRConfiguration.Antenna* h)
+	{
+		IdSetDestroy((std.aj*)((nint)h + 72));
+		IdSetDestroy((std.aj*)((nint)h + 56));
+		StringTidy((std.af*)((nint)h + 4));
+	}
+
+	/// <summary>
+	/// DAD(id): an empty IP; the other fields are left as they were in memory.
+	/// </summary>
+	unsafe internal static GPRConfiguration.DAD* agj(GPRConfiguration.DAD* h, int id)
+	{
+		StringConstructEmpty((std.af*)h);
+		*(int*)((nint)h + 32) = id;
+		return h;
+	}
+
+	unsafe internal static GPRConfiguration.DAD* agj(GPRConfiguration.DAD* h, GPRConfiguration.DAD* n)
+	{
+		StringConstructEmpty((std.af*)h);
+		return DadAssign(h, n);
+	}
+
+	unsafe internal static GPRConfiguration.Array* adi(GPRConfiguration.Array* h, GPRConfiguration.Array* n)
+	{
+		StringConstructEmpty((std.af*)((nint)h + 12));
+		*(int*)((nint)h + 40) = 0;
+		*(int*)((nint)h + 44) = 0;
+		*(int*)((nint)h + 48) = 0;
+		return ArrayAssign(h, n);
+	}
+
+	unsafe internal static void adj(GPRConfiguration.Array* h)
+	{
+		ChannelVectorTidy((std.cf*)((nint)h + 40));
+		StringTidy((std.af*)((nint)h + 12));
+	}
+}
