@@ -255,7 +255,7 @@ internal partial class Module1
 	{
 		if (h != right)
 		{
-			TreeEraseNodes((std.ct*)h, *TreeRoot((std.ct*)h));
+			TreeEraseNodes((std.ct*)h, (std.db._Node*)*(int*)TreeRoot((std.ct*)h));
 			TreeCopy(h, right, 88U, &DadPairCopy);
 		}
 		return h;
@@ -265,7 +265,7 @@ internal partial class Module1
 	{
 		if (h != right)
 		{
-			TreeEraseNodes((std.cv*)h, *TreeRoot((std.cv*)h));
+			TreeEraseNodes((std.cv*)h, (std.dq._Node*)*(int*)TreeRoot((std.cv*)h));
 			TreeCopy(h, right, 116U, &AntennaPairCopy);
 		}
 		return h;
@@ -275,7 +275,7 @@ internal partial class Module1
 	{
 		if (h != right)
 		{
-			TreeEraseNodes((std.cw*)h, *TreeRoot((std.cw*)h));
+			TreeEraseNodes((std.cw*)h, (std.de._Node*)*(int*)TreeRoot((std.cw*)h));
 			TreeCopy(h, right, 72U, &ChannelPairCopy);
 		}
 		return h;
@@ -285,7 +285,7 @@ internal partial class Module1
 	{
 		if (h != right)
 		{
-			TreeEraseNodes((std.cy*)h, *TreeRoot((std.cy*)h));
+			TreeEraseNodes((std.cy*)h, (std.du._Node*)*(int*)TreeRoot((std.cy*)h));
 			TreeCopy(h, right, 76U, &ArrayPairCopy);
 		}
 		return h;
@@ -295,7 +295,7 @@ internal partial class Module1
 	{
 		if (h != right)
 		{
-			TreeEraseNodes((std.ar*)h, *TreeRoot((std.ar*)h));
+			TreeEraseNodes((std.ar*)h, (std.ba._Node*)*(int*)TreeRoot((std.ar*)h));
 			TreeCopy(h, right, 44U, &RtxPairCopy);
 		}
 		return h;
@@ -303,31 +303,31 @@ internal partial class Module1
 
 	unsafe internal static void aas(std.ar* h)
 	{
-		TreeEraseNodes(h, *TreeRoot(h));
+		TreeEraseNodes(h, (std.ba._Node*)*(int*)TreeRoot(h));
 		FreeTreeHead((std.bb*)h);
 	}
 
 	unsafe internal static void aiu(std.ct* h)
 	{
-		TreeEraseNodes(h, *TreeRoot(h));
+		TreeEraseNodes(h, (std.db._Node*)*(int*)TreeRoot(h));
 		FreeTreeHead((std.dc*)h);
 	}
 
 	unsafe internal static void aix(std.cv* h)
 	{
-		TreeEraseNodes(h, *TreeRoot(h));
+		TreeEraseNodes(h, (std.dq._Node*)*(int*)TreeRoot(h));
 		FreeTreeHead((std.dd*)h);
 	}
 
 	unsafe internal static void aiz(std.cw* h)
 	{
-		TreeEraseNodes(h, *TreeRoot(h));
+		TreeEraseNodes(h, (std.de._Node*)*(int*)TreeRoot(h));
 		FreeTreeHead((std.df*)h);
 	}
 
 	unsafe internal static void ajc(std.cy* h)
 	{
-		TreeEraseNodes(h, *TreeRoot(h));
+		TreeEraseNodes(h, (std.du._Node*)*(int*)TreeRoot(h));
 		FreeTreeHead((std.dg*)h);
 	}
 
@@ -337,7 +337,7 @@ internal partial class Module1
 	/// </summary>
 	unsafe internal static void bai(std.gt* h)
 	{
-		NameChangeListEraseNodes(*TreeRoot(h));
+		NameChangeListEraseNodes((std.gy._Node*)*(int*)TreeRoot(h));
 		FreeTreeHead((std.gx*)h);
 	}
 
@@ -345,8 +345,8 @@ internal partial class Module1
 	{
 		while (*NodeIsNil(node) == 0)
 		{
-			NameChangeListEraseNodes(*NodeRight(node));
-			std.gy._Node* left = *NodeLeft(node);
+			NameChangeListEraseNodes((std.gy._Node*)*(int*)NodeRight(node));
+			std.gy._Node* left = (std.gy._Node*)*(int*)NodeLeft(node);
 			StringTidy(ValueString(NodeValue(node)));
 			zm((GPRConfiguration.Antenna*)((nint)NodeValue(node) + 28));
 			Deallocate((std.hb*)null, node, 1U);
