@@ -58,7 +58,8 @@ internal partial class Module1
 
 	/// <summary>
 	/// The initializers the module runs once per process, and once per app domain, by metadata
-	/// token as the C++/CLI tables hold them.
+	/// token as the C++/CLI tables hold them. The writer's name-change list is constructed before
+	/// its exit handler is registered.
 	/// </summary>
 	internal static readonly Action[] processInitializers = { RegisterExitHandlerA, RegisterExitHandlerB, NameChangeListConstruct, RegisterExitHandlerC };
 
@@ -137,8 +138,8 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// DefaultDomain::Initialize. Mono runs one domain's code at a time here, so the call into the
-	/// default domain is a direct call.
+	/// DefaultDomain::Initialize: KeepAliveCallback, called in the current domain; the stand-in
+	/// makes no call across domains.
 	/// </summary>
 	unsafe internal static void bdg()
 	{

@@ -66,15 +66,23 @@ internal partial class Module1
 		}
 		if (capacity < newSize)
 		{
-			// _Copy: the capacity rounds up to 15 mod 16, or grows by half when that is more.
-			uint newCapacity = newSize | 15U;
+			// _Copy: the capacity rounds up to the allocation mask (15 narrow, 7 wide), or grows
+			// by half when that is more.
+			uint newCapacity = newSize | inlineCapacity;
 			if (maxSize < newCapacity)
 			{
 				newCapacity = newSize;
 			}
-			else if (capacity / 2U > newCapacity / 3U && capacity <= maxSize - capacity / 2U)
+			else if (capacity / 2U <= newCapacity / 3U)
+			{
+			}
+			else if (capacity <= maxSize - capacity / 2U)
 			{
 				newCapacity = capacity + capacity / 2U;
+			}
+			else
+			{
+				newCapacity = maxSize;
 			}
 			sbyte* data = (sbyte*)@new((newCapacity + 1U) * (uint)charSize);
 			if (data == null)
@@ -90,12 +98,16 @@ internal partial class Module1
 			*(int*)((nint)h + 20) = (int)newCapacity;
 			StringEos(h, size, charSize);
 		}
-		else if (trim && newSize <= inlineCapacity && capacity > inlineCapacity)
+		else if (trim && newSize <= inlineCapacity)
 		{
-			sbyte* data = (sbyte*)*(int*)h;
+			// _Tidy: a heap string moves back inline, keeping at most newSize characters.
 			uint kept = newSize < size ? newSize : size;
-			memmove(h, data, kept * (uint)charSize);
-			delete((void*)data);
+			if (capacity > inlineCapacity)
+			{
+				sbyte* data = (sbyte*)*(int*)h;
+				memmove(h, data, kept * (uint)charSize);
+				delete((void*)data);
+			}
 			*(int*)((nint)h + 20) = (int)inlineCapacity;
 			StringEos(h, kept, charSize);
 		}

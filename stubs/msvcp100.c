@@ -136,14 +136,13 @@ void StreambufInitPointers(streambuf *buffer, uint32_t *gfirst, uint32_t *gnext,
  * overflow hands the byte to its FILE, which the put area then follows. */
 int StreambufWriteChar(streambuf *buffer, char c)
 {
-	uint32_t file = AT(LOW(buffer) + 84);
 	if (AT(buffer->ipnext) != 0 && INT_AT(buffer->ipcount) > 0) {
 		--INT_AT(buffer->ipcount);
 		*(char *)(uintptr_t)AT(buffer->ipnext)++ = c;
 		return (unsigned char)c;
 	}
-	if (buffer->vtable == STREAMBUF_FILE && file != 0)
-		return fputc((unsigned char)c, (void *)(uintptr_t)file);
+	if (buffer->vtable == STREAMBUF_FILE && AT(LOW(buffer) + 84) != 0)
+		return fputc((unsigned char)c, (void *)(uintptr_t)AT(LOW(buffer) + 84));
 	return -1;
 }
 
@@ -286,14 +285,13 @@ int CodecvtAlwaysNoconv(void *codecvt)
 }
 
 /* _Fiopen: opens a file named in UTF-16 with an ios_base::openmode (in 1, out 2, ate 4, app 8,
- * trunc 16, binary 32, _Nocreate 64, _Noreplace 128); a mode the library does not know fails. */
+ * trunc 16, binary 32, _Nocreate 64, _Noreplace 128); a mode the 2010 library does not take
+ * fails. */
 void *OpenFileWide(const uint16_t *name, int mode, int protection)
 {
 	static const struct { int mode, flags, file; } modes[] = {
 		{ 1, O_RDONLY, 1 }, { 2, O_WRONLY | O_CREAT | O_TRUNC, 2 }, { 18, O_WRONLY | O_CREAT | O_TRUNC, 2 },
-		{ 10, O_WRONLY | O_CREAT | O_APPEND, 2 }, { 8, O_WRONLY | O_CREAT | O_APPEND, 2 },
-		{ 3, O_RDWR, 3 }, { 19, O_RDWR | O_CREAT | O_TRUNC, 3 }, { 11, O_RDWR | O_CREAT | O_APPEND, 3 },
-		{ 9, O_RDWR | O_CREAT | O_APPEND, 3 } };
+		{ 10, O_WRONLY | O_CREAT | O_APPEND, 2 }, { 3, O_RDWR, 3 }, { 19, O_RDWR | O_CREAT | O_TRUNC, 3 } };
 	char path[4096];
 	size_t length = 0, i;
 	int fd, flags = -1, file = 0;

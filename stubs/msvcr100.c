@@ -106,7 +106,7 @@ typedef struct {
 	uint32_t tmpfname;
 } iobuf;
 
-enum { IOREAD = 0x1, IOWRT = 0x2, IOMYBUF = 0x8, IONBF = 0x4, IOUNGOT = 0x100 };
+enum { IOREAD = 0x1, IOWRT = 0x2, IOMYBUF = 0x8, IONBF = 0x4 };
 enum { BUFSIZ_DEFAULT = 4096 };
 
 static pthread_mutex_t file_lock = PTHREAD_RECURSIVE_MUTEX_INITIALIZER_NP;
@@ -179,13 +179,25 @@ int setvbuf(iobuf *file, char *buffer, int mode, uint32_t size)
 	return 0;
 }
 
-/* One character can be pushed back, on a stream open for reading. */
+/* A stream open for reading takes one character back into its buffer, in front of _ptr, where
+ * a stream buffer bound to the FILE reads it next. */
 int ungetc(int c, iobuf *file)
 {
-	if (c == -1 || !(file->flag & IOREAD) || (file->flag & IOUNGOT))
+	if (c == -1 || !(file->flag & IOREAD))
 		return -1;
-	file->charbuf = (unsigned char)c;
-	file->flag |= IOUNGOT;
+	if (file->base == 0) {
+		file->base = file->ptr = (uint32_t)(uintptr_t)new(BUFSIZ_DEFAULT);
+		file->bufsiz = BUFSIZ_DEFAULT;
+		file->cnt = 0;
+		file->flag |= IOMYBUF;
+	}
+	if (file->ptr == file->base) {
+		if (file->cnt != 0)
+			return -1;
+		file->ptr++;
+	}
+	*(unsigned char *)(uintptr_t)--file->ptr = (unsigned char)c;
+	file->cnt++;
 	return (unsigned char)c;
 }
 

@@ -151,7 +151,7 @@ public unsafe class RecordTests
 		}
 
 		int state = 1;
-		sbyte* output = stackalloc sbyte[4];
+		sbyte* output = (sbyte*)Module1.@new(4U);
 		sbyte* next = (sbyte*)1;
 		Assert.Equal(0, Module1.CodecvtDoUnshift(null, &state, output, output + 4, &next));
 		Assert.Equal((int)output, *(int*)&next);

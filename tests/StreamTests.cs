@@ -80,11 +80,14 @@ public unsafe class StreamTests
 		string path = Path.GetTempFileName();
 		Module1.FilebufInit(buffer, Open(path, 1), std.fb._Initfl._Openfl);
 		Assert.Equal('x', Module1.FilebufPutback(buffer, 'x'));
+		sbyte* fileBuffer = Module1.StreambufGptr((std.an*)buffer);
+		Assert.Equal((sbyte)'x', *fileBuffer);
 		Assert.Equal('y', Module1.FilebufPutback(buffer, 'y'));
 		Assert.True(Module1.StreambufGptr((std.an*)buffer) == (sbyte*)((nint)buffer + 72));
 		Assert.Equal(-1, Module1.FilebufPutback(buffer, 'z'));
 		Module1.FilebufResetBack(buffer);
-		Assert.True(Module1.StreambufEback((std.an*)buffer) == null);
+		Assert.True(Module1.StreambufEback((std.an*)buffer) == fileBuffer);
+		Assert.True(Module1.StreambufGptr((std.an*)buffer) == fileBuffer + 1);
 		Module1.FilebufClose(buffer);
 		File.Delete(path);
 	}
