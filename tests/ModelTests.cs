@@ -92,6 +92,12 @@ public unsafe class ModelTests
 		Assert.Equal(10U, Module1.DadGetPort((DAD*)Native.Find(Module1.EditorDads(editor), 1U, 85)));
 		Assert.Equal(new uint[] { 7 }, Native.Keys(Module1.EditorAntennas(editor), 113));
 		Assert.Equal(new uint[] { 1, 3 }, Native.Keys(Module1.ConfigurationChannels(configuration), 69));
+		std.cm first, none;
+		Module1.IteratorInit(&first);
+		Module1.IteratorInitAlt(&none);
+		Assert.True(Module1.IteratorEquals(&first, &none));
+		*(int*)&first = *(int*)*(int*)((nint)Module1.EditorChannels(editor) + 4);
+		Assert.Equal(1U, *Module1.PairKey(Module1.IteratorValue((std.dv*)&first)));
 		Assert.Equal(0.5f, Module1.EncoderGetStep(Module1.ConfigurationEncoder(configuration)));
 		Assert.Equal(3U, Module1.GpsGetValue(Module1.EditorGps(editor)));
 		Assert.True(Module1.ConfigurationIsComplete(configuration));
