@@ -228,7 +228,7 @@ internal partial class Module1
 
 	unsafe internal static void RtxPairCopy(void* dest, void* source)
 	{
-		System.Buffer.MemoryCopy(source, dest, 28, 28);
+		memmove(dest, source, 28U);
 	}
 
 	unsafe internal static void DadPairCopy(void* dest, void* source)
