@@ -4818,7 +4818,7 @@ internal partial class Module1
 							IntPtr grown = Marshal.ReAllocHGlobal(new IntPtr((void*)begin), new IntPtr(*(int*)__pexit_list_size * 4 + 8));
 							end = (delegate*<void>*)((nint)grown.ToPointer() - (nint)begin + (nint)end);
 							begin = (delegate*<void>*)grown.ToPointer();
-							*(int*)__pexit_list_size = *(int*)__pexit_list_size + 4;
+							*(int*)__pexit_list_size = *(int*)__pexit_list_size + 2;
 						}
 					}
 					*(int*)end = (int)func;

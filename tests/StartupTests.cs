@@ -73,6 +73,20 @@ public unsafe class StartupTests
 	}
 
 	[Fact]
+	public void WhenTheLargeGrowFailsTheListRecordsTheTwoSlotsItGot()
+	{
+		// At this many slots the doubling grow asks for 2^31 bytes, which fails, so the
+		// fallback grows the block by two slots.
+		uint size = 0x1FFFFE00U;
+		byte* block = (byte*)Marshal.AllocHGlobal(16).ToPointer();
+		void** begin = (void**)Module1.EncodePointer(block);
+		void** end = (void**)Module1.EncodePointer(block + size * 4);
+		Assert.Equal(0, Module1._atexit_helper((delegate*<void>)Module1.EncodePointer(null), &size, &end, &begin));
+		Assert.Equal(0x1FFFFE02U, size);
+		Marshal.FreeHGlobal(new IntPtr(Module1.DecodePointer((void*)(int)(nint)begin)));
+	}
+
+	[Fact]
 	public void DomainUnloadRunsTheExitHandlersOnce()
 	{
 		fixed (std.ev* readerString = &Module1.readerStringA)
