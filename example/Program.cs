@@ -37,7 +37,7 @@ internal static unsafe class Program
 		for (int id = 1; id <= 2; id++)
 		{
 			DAD* dad = (DAD*)Module1.@new(68U);
-			Module1.agj(dad, id);
+			Module1.DadConstruct(dad, id);
 			Module1.DadSetIp(dad, Text("127.0.0." + id));
 			Module1.DadSetPort(dad, 23000U + (uint)id);
 			Module1.DadSetType(dad, id + 1);
@@ -48,12 +48,12 @@ internal static unsafe class Program
 			Module1.DadDestroy(dad);
 
 			Antenna* antenna = (Antenna*)Module1.@new(96U);
-			Module1.zl(antenna, id);
+			Module1.AntennaConstruct(antenna, id);
 			Module1.AntennaSetName(antenna, Text("antenna-" + id));
 			Module1.AntennaSetDadId(antenna, (uint)id);
 			Module1.AntennaSetPosition(antenna, 0.25f * id, 0f, 0f);
 			Module1.EditorAddAntenna(editor, antenna);
-			Module1.zm(antenna);
+			Module1.AntennaDestroy(antenna);
 		}
 		for (int id = 1; id <= 3; id++)
 		{
@@ -77,7 +77,7 @@ internal static unsafe class Program
 		Module1.EditorRemoveChannel(editor, 2U);
 
 		CustomRadarConfiguration* custom = Module1.CustomConfigurationConstruct((CustomRadarConfiguration*)Module1.@new(184U));
-		Module1.ahx((RadarConfiguration*)custom, configuration);
+		Module1.ConfigurationAssign((RadarConfiguration*)custom, configuration);
 		Module1.CustomSetEncoderStep(custom, 0.02f);
 
 		Print("configuration", configuration);

@@ -112,11 +112,11 @@ internal partial class Module1
 	/// <summary>
 	/// insert(make_pair(id, dad)): a DAD whose id is there already is not added.
 	/// </summary>
-	unsafe internal static void avg(GPRConfiguration.RadarConfiguration* h, GPRConfiguration.DAD* dad)
+	unsafe internal static void ConfigurationAddDad(GPRConfiguration.RadarConfiguration* h, GPRConfiguration.DAD* dad)
 	{
 		std.ge pair;
 		*(int*)&pair = DadGetId(dad);
-		agj((GPRConfiguration.DAD*)((nint)(&pair) + 4), dad);
+		DadConstruct((GPRConfiguration.DAD*)((nint)(&pair) + 4), dad);
 		std.db._Node* node = (std.db._Node*)TreeInsertNode(ConfigurationDads(h), (uint)DadGetId(dad), 88U);
 		if (node != null)
 		{
@@ -125,11 +125,11 @@ internal partial class Module1
 		PairDestroy(&pair);
 	}
 
-	unsafe internal static void avi(GPRConfiguration.RadarConfiguration* h, GPRConfiguration.Antenna* antenna)
+	unsafe internal static void ConfigurationAddAntenna(GPRConfiguration.RadarConfiguration* h, GPRConfiguration.Antenna* antenna)
 	{
 		std.gf pair;
 		*(uint*)&pair = AntennaGetId(antenna);
-		zl((GPRConfiguration.Antenna*)((nint)(&pair) + 4), antenna);
+		AntennaConstruct((GPRConfiguration.Antenna*)((nint)(&pair) + 4), antenna);
 		std.dq._Node* node = (std.dq._Node*)TreeInsertNode(ConfigurationAntennas(h), AntennaGetId(antenna), 116U);
 		if (node != null)
 		{
@@ -138,7 +138,7 @@ internal partial class Module1
 		PairDestroy(&pair);
 	}
 
-	unsafe internal static void avh(GPRConfiguration.RadarConfiguration* h, GPRConfiguration.Channel* channel)
+	unsafe internal static void ConfigurationAddChannel(GPRConfiguration.RadarConfiguration* h, GPRConfiguration.Channel* channel)
 	{
 		std.gg pair;
 		*(int*)&pair = ChannelGetId(channel);
@@ -150,12 +150,12 @@ internal partial class Module1
 		}
 	}
 
-	unsafe internal static void avj(GPRConfiguration.RadarConfiguration* h, GPRConfiguration.Encoder* encoder)
+	unsafe internal static void ConfigurationSetEncoder(GPRConfiguration.RadarConfiguration* h, GPRConfiguration.Encoder* encoder)
 	{
 		memmove(ConfigurationEncoder(h), encoder, 16U);
 	}
 
-	unsafe internal static void avk(GPRConfiguration.RadarConfiguration* h, GPRConfiguration.GPS* gps)
+	unsafe internal static void ConfigurationSetGps(GPRConfiguration.RadarConfiguration* h, GPRConfiguration.GPS* gps)
 	{
 		memmove(ConfigurationGps(h), gps, 20U);
 	}
@@ -164,7 +164,7 @@ internal partial class Module1
 	/// Assignment: every field but the vtable. The maps are copied node by node; the encoder, GPS,
 	/// type, remote control, flag and size from 100 on are plain values.
 	/// </summary>
-	unsafe internal static GPRConfiguration.RadarConfiguration* ahx(GPRConfiguration.RadarConfiguration* h, GPRConfiguration.RadarConfiguration* n)
+	unsafe internal static GPRConfiguration.RadarConfiguration* ConfigurationAssign(GPRConfiguration.RadarConfiguration* h, GPRConfiguration.RadarConfiguration* n)
 	{
 		*(int*)((nint)h + 4) = *(int*)((nint)n + 4);
 		aba((std.af*)((nint)h + 8), (std.af*)((nint)n + 8), 0U, uint.MaxValue);

@@ -5,7 +5,7 @@ internal partial class Module1
 	/// its attributes, and closed at once when it has no children; a document writes its children.
 	/// Text, entity, CDATA, processing instruction and comment nodes go to their own overloads.
 	/// </summary>
-	unsafe internal static void bco(GPRConfiguration.DOMWriter* h, Poco.XML.Node* node)
+	unsafe internal static void DomWriterWrite(GPRConfiguration.DOMWriter* h, Poco.XML.Node* node)
 	{
 		switch (*(int*)node)
 		{
@@ -56,7 +56,7 @@ internal partial class Module1
 	{
 		for (int child = *(int*)((nint)node + 8); child != 0; child = *(int*)((nint)child + 16))
 		{
-			bco(h, (Poco.XML.Node*)child);
+			DomWriterWrite(h, (Poco.XML.Node*)child);
 		}
 	}
 

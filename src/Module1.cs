@@ -880,7 +880,7 @@ internal partial class Module1
 
 	unsafe internal static void AntennaConstructDefault(GPRConfiguration.Antenna* h)
 	{
-		zl(h, -1);
+		AntennaConstruct(h, -1);
 	}
 
 	unsafe internal static void IdSetDestroy(std.aj* h)
@@ -1815,7 +1815,7 @@ internal partial class Module1
 
 	unsafe internal static void DadConstructDefault(GPRConfiguration.DAD* h)
 	{
-		agj(h, -1);
+		DadConstruct(h, -1);
 	}
 
 	unsafe internal static GPRConfiguration.Encoder* EncoderConstruct(GPRConfiguration.Encoder* h)
@@ -2056,7 +2056,7 @@ internal partial class Module1
 	/// </summary>
 	unsafe internal static GPRConfiguration.CustomRadarConfiguration* CustomConfigurationAssign(GPRConfiguration.CustomRadarConfiguration* h, GPRConfiguration.CustomRadarConfiguration* n)
 	{
-		ahx((GPRConfiguration.RadarConfiguration*)h, (GPRConfiguration.RadarConfiguration*)n);
+		ConfigurationAssign((GPRConfiguration.RadarConfiguration*)h, (GPRConfiguration.RadarConfiguration*)n);
 		aje((std.tr1.cs*)((nint)h + 168), (std.tr1.cs*)((nint)n + 168));
 		*(byte*)((nint)h + 176) = *(byte*)((nint)n + 176);
 		*(byte*)((nint)h + 177) = *(byte*)((nint)n + 177);
@@ -2413,7 +2413,7 @@ internal partial class Module1
 				TreeEraseNodes(h, (std.dq._Node*)*(int*)((nint)node + 8));
 				node = (std.dq._Node*)*(int*)node;
 				std.dx* value = (std.dx*)((nint)rootNode + 12);
-				zm((GPRConfiguration.Antenna*)((nint)value + 4));
+				AntennaDestroy((GPRConfiguration.Antenna*)((nint)value + 4));
 				delete((void*)rootNode);
 				rootNode = node;
 			}
@@ -2458,7 +2458,7 @@ internal partial class Module1
 				TreeEraseNodes(h, (std.du._Node*)*(int*)((nint)node + 8));
 				node = (std.du._Node*)*(int*)node;
 				std.dy* value = (std.dy*)((nint)rootNode + 12);
-				adj((GPRConfiguration.Array*)((nint)value + 4));
+				ArrayDestroy((GPRConfiguration.Array*)((nint)value + 4));
 				delete((void*)rootNode);
 				rootNode = node;
 			}
@@ -2520,7 +2520,7 @@ internal partial class Module1
 
 	unsafe internal static void DestroyAt(std.dj* allocator, std.dx* dest)
 	{
-		zm((GPRConfiguration.Antenna*)((nint)dest + 4));
+		AntennaDestroy((GPRConfiguration.Antenna*)((nint)dest + 4));
 	}
 
 	unsafe internal static std.dy* AddressOf(std.dy* value)
@@ -2530,7 +2530,7 @@ internal partial class Module1
 
 	unsafe internal static void DestroyAt(std.dl* allocator, std.dy* dest)
 	{
-		adj((GPRConfiguration.Array*)((nint)dest + 4));
+		ArrayDestroy((GPRConfiguration.Array*)((nint)dest + 4));
 	}
 
 	unsafe internal static void ConstructAt(std.di* allocator, std.da* dest, std.da* source)
@@ -2541,7 +2541,7 @@ internal partial class Module1
 			if (dest != null)
 			{
 				*(int*)dest = *(int*)source;
-				agj((GPRConfiguration.DAD*)((nint)dest + 4), (GPRConfiguration.DAD*)((nint)source + 4));
+				DadConstruct((GPRConfiguration.DAD*)((nint)dest + 4), (GPRConfiguration.DAD*)((nint)source + 4));
 			}
 			constructed = true;
 		}
@@ -2562,7 +2562,7 @@ internal partial class Module1
 			if (dest != null)
 			{
 				*(int*)dest = *(int*)source;
-				zl((GPRConfiguration.Antenna*)((nint)dest + 4), (GPRConfiguration.Antenna*)((nint)source + 4));
+				AntennaConstruct((GPRConfiguration.Antenna*)((nint)dest + 4), (GPRConfiguration.Antenna*)((nint)source + 4));
 			}
 			constructed = true;
 		}
@@ -2604,7 +2604,7 @@ internal partial class Module1
 			if (dest != null)
 			{
 				*(int*)dest = *(int*)source;
-				adi((GPRConfiguration.Array*)((nint)dest + 4), (GPRConfiguration.Array*)((nint)source + 4));
+				ArrayConstruct((GPRConfiguration.Array*)((nint)dest + 4), (GPRConfiguration.Array*)((nint)source + 4));
 			}
 			constructed = true;
 		}
@@ -2690,12 +2690,12 @@ internal partial class Module1
 
 	unsafe internal static void RegisterExitHandlerA()
 	{
-		_atexit_m((delegate*<void>)(&aoo));
+		_atexit_m((delegate*<void>)(&DestroyReaderStringA));
 	}
 
 	unsafe internal static void RegisterExitHandlerB()
 	{
-		_atexit_m((delegate*<void>)(&aoq));
+		_atexit_m((delegate*<void>)(&DestroyReaderStringB));
 	}
 
 	unsafe internal static void DestroyStream(std.et* h)
@@ -3652,7 +3652,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Same pattern for 96-byte antennas, copied with zl.
+	/// Same pattern for 96-byte antennas, copied with AntennaConstruct.
 	/// </summary>
 	unsafe internal static void AntennaVectorPushBack(std.gd* h, GPRConfiguration.Antenna* value)
 	{
@@ -3672,7 +3672,7 @@ internal partial class Module1
 			{
 				if (dest != null)
 				{
-					zl(dest, source);
+					AntennaConstruct(dest, source);
 				}
 				constructed = true;
 			}
@@ -3697,7 +3697,7 @@ internal partial class Module1
 			{
 				if (dest != null)
 				{
-					zl(dest, value);
+					AntennaConstruct(dest, value);
 				}
 				constructed = true;
 			}
@@ -3719,12 +3719,12 @@ internal partial class Module1
 
 	unsafe internal static void PairDestroy(std.gf* h)
 	{
-		zm((GPRConfiguration.Antenna*)((nint)h + 4));
+		AntennaDestroy((GPRConfiguration.Antenna*)((nint)h + 4));
 	}
 
 	unsafe internal static void PairDestroy(std.gh* h)
 	{
-		adj((GPRConfiguration.Array*)((nint)h + 4));
+		ArrayDestroy((GPRConfiguration.Array*)((nint)h + 4));
 	}
 
 	unsafe internal static uint* NodeKey(std.db._Node* node)
@@ -3759,7 +3759,7 @@ internal partial class Module1
 			GPRConfiguration.Antenna* last = (GPRConfiguration.Antenna*)*(int*)((nint)h + 4);
 			for (GPRConfiguration.Antenna* item = (GPRConfiguration.Antenna*)*(int*)h; (nint)item != (nint)last; item = (GPRConfiguration.Antenna*)((nint)item + 96))
 			{
-				zm(item);
+				AntennaDestroy(item);
 			}
 			delete((void*)*(int*)h);
 		}
@@ -3800,7 +3800,7 @@ internal partial class Module1
 		{
 			if (dest != null)
 			{
-				zl(dest, source);
+				AntennaConstruct(dest, source);
 			}
 			constructed = true;
 		}
@@ -3851,7 +3851,7 @@ internal partial class Module1
 			if (dest != null)
 			{
 				*(int*)dest = *(int*)source;
-				agj((GPRConfiguration.DAD*)((nint)dest + 4), (GPRConfiguration.DAD*)((nint)source + 4));
+				DadConstruct((GPRConfiguration.DAD*)((nint)dest + 4), (GPRConfiguration.DAD*)((nint)source + 4));
 			}
 			constructed = true;
 		}
@@ -3872,7 +3872,7 @@ internal partial class Module1
 			if (dest != null)
 			{
 				*(int*)dest = *(int*)source;
-				zl((GPRConfiguration.Antenna*)((nint)dest + 4), (GPRConfiguration.Antenna*)((nint)source + 4));
+				AntennaConstruct((GPRConfiguration.Antenna*)((nint)dest + 4), (GPRConfiguration.Antenna*)((nint)source + 4));
 			}
 			constructed = true;
 		}
@@ -3914,7 +3914,7 @@ internal partial class Module1
 			if (dest != null)
 			{
 				*(int*)dest = *(int*)source;
-				adi((GPRConfiguration.Array*)((nint)dest + 4), (GPRConfiguration.Array*)((nint)source + 4));
+				ArrayConstruct((GPRConfiguration.Array*)((nint)dest + 4), (GPRConfiguration.Array*)((nint)source + 4));
 			}
 			constructed = true;
 		}
@@ -3979,27 +3979,27 @@ internal partial class Module1
 
 	unsafe internal static void EditorAddDad(GPRConfiguration.RadarConfigurationEditor* h, GPRConfiguration.DAD* dad)
 	{
-		avg((GPRConfiguration.RadarConfiguration*)*(int*)h, dad);
+		ConfigurationAddDad((GPRConfiguration.RadarConfiguration*)*(int*)h, dad);
 	}
 
 	unsafe internal static void EditorAddAntenna(GPRConfiguration.RadarConfigurationEditor* h, GPRConfiguration.Antenna* antenna)
 	{
-		avi((GPRConfiguration.RadarConfiguration*)*(int*)h, antenna);
+		ConfigurationAddAntenna((GPRConfiguration.RadarConfiguration*)*(int*)h, antenna);
 	}
 
 	unsafe internal static void EditorAddChannel(GPRConfiguration.RadarConfigurationEditor* h, GPRConfiguration.Channel* channel)
 	{
-		avh((GPRConfiguration.RadarConfiguration*)*(int*)h, channel);
+		ConfigurationAddChannel((GPRConfiguration.RadarConfiguration*)*(int*)h, channel);
 	}
 
 	unsafe internal static void EditorSetEncoder(GPRConfiguration.RadarConfigurationEditor* h, GPRConfiguration.Encoder* encoder)
 	{
-		avj((GPRConfiguration.RadarConfiguration*)*(int*)h, encoder);
+		ConfigurationSetEncoder((GPRConfiguration.RadarConfiguration*)*(int*)h, encoder);
 	}
 
 	unsafe internal static void EditorSetGps(GPRConfiguration.RadarConfigurationEditor* h, GPRConfiguration.GPS* gps)
 	{
-		avk((GPRConfiguration.RadarConfiguration*)*(int*)h, gps);
+		ConfigurationSetGps((GPRConfiguration.RadarConfiguration*)*(int*)h, gps);
 	}
 
 	unsafe internal static void EditorRemoveDad(GPRConfiguration.RadarConfigurationEditor* h, uint dadID)
@@ -4064,7 +4064,7 @@ internal partial class Module1
 
 	unsafe internal static void RegisterExitHandlerC()
 	{
-		_atexit_m((delegate*<void>)(&azn));
+		_atexit_m((delegate*<void>)(&DestroyNameChangeList));
 	}
 
 	unsafe internal static void NameChangeListDestroy(std.gp* h)
@@ -4259,7 +4259,7 @@ internal partial class Module1
 	unsafe internal static void DomWriterWriteNode(GPRConfiguration.DOMWriter* h, std.ai* str, Poco.XML.Node* node)
 	{
 		bcr((std.gq*)h, str, 2, 64);
-		bco(h, node);
+		DomWriterWrite(h, node);
 	}
 
 	/// <summary>

@@ -15,7 +15,7 @@ internal partial class Module1
 	[FixedAddressValueType]
 	internal static std.gp nameChangeList;
 
-	unsafe internal static void aoo()
+	unsafe internal static void DestroyReaderStringA()
 	{
 		fixed (std.ev* text = &readerStringA)
 		{
@@ -23,7 +23,7 @@ internal partial class Module1
 		}
 	}
 
-	unsafe internal static void aoq()
+	unsafe internal static void DestroyReaderStringB()
 	{
 		fixed (std.ew* text = &readerStringB)
 		{
@@ -39,7 +39,7 @@ internal partial class Module1
 		}
 	}
 
-	unsafe internal static void azn()
+	unsafe internal static void DestroyNameChangeList()
 	{
 		fixed (std.gp* list = &nameChangeList)
 		{

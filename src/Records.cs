@@ -4,7 +4,7 @@ internal partial class Module1
 	/// Antenna(id): an empty name and no transmitters or receivers; the other fields are left as
 	/// they were in memory.
 	/// </summary>
-	unsafe internal static GPRConfiguration.Antenna* zl(GPRConfiguration.Antenna* h, int id)
+	unsafe internal static GPRConfiguration.Antenna* AntennaConstruct(GPRConfiguration.Antenna* h, int id)
 	{
 		*(int*)h = id;
 		StringConstructEmpty((std.af*)((nint)h + 4));
@@ -13,13 +13,13 @@ internal partial class Module1
 		return h;
 	}
 
-	unsafe internal static GPRConfiguration.Antenna* zl(GPRConfiguration.Antenna* h, GPRConfiguration.Antenna* n)
+	unsafe internal static GPRConfiguration.Antenna* AntennaConstruct(GPRConfiguration.Antenna* h, GPRConfiguration.Antenna* n)
 	{
-		zl(h, *(int*)n);
+		AntennaConstruct(h, *(int*)n);
 		return AntennaAssign(h, n);
 	}
 
-	unsafe internal static void zm(GPRConfiguration.Antenna* h)
+	unsafe internal static void AntennaDestroy(GPRConfiguration.Antenna* h)
 	{
 		IdSetDestroy((std.aj*)((nint)h + 72));
 		IdSetDestroy((std.aj*)((nint)h + 56));
@@ -29,20 +29,20 @@ internal partial class Module1
 	/// <summary>
 	/// DAD(id): an empty IP; the other fields are left as they were in memory.
 	/// </summary>
-	unsafe internal static GPRConfiguration.DAD* agj(GPRConfiguration.DAD* h, int id)
+	unsafe internal static GPRConfiguration.DAD* DadConstruct(GPRConfiguration.DAD* h, int id)
 	{
 		StringConstructEmpty((std.af*)h);
 		*(int*)((nint)h + 32) = id;
 		return h;
 	}
 
-	unsafe internal static GPRConfiguration.DAD* agj(GPRConfiguration.DAD* h, GPRConfiguration.DAD* n)
+	unsafe internal static GPRConfiguration.DAD* DadConstruct(GPRConfiguration.DAD* h, GPRConfiguration.DAD* n)
 	{
 		StringConstructEmpty((std.af*)h);
 		return DadAssign(h, n);
 	}
 
-	unsafe internal static GPRConfiguration.Array* adi(GPRConfiguration.Array* h, GPRConfiguration.Array* n)
+	unsafe internal static GPRConfiguration.Array* ArrayConstruct(GPRConfiguration.Array* h, GPRConfiguration.Array* n)
 	{
 		StringConstructEmpty((std.af*)((nint)h + 12));
 		*(int*)((nint)h + 40) = 0;
@@ -51,7 +51,7 @@ internal partial class Module1
 		return ArrayAssign(h, n);
 	}
 
-	unsafe internal static void adj(GPRConfiguration.Array* h)
+	unsafe internal static void ArrayDestroy(GPRConfiguration.Array* h)
 	{
 		ChannelVectorTidy((std.cf*)((nint)h + 40));
 		StringTidy((std.af*)((nint)h + 12));

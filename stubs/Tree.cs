@@ -348,7 +348,7 @@ internal partial class Module1
 			NameChangeListEraseNodes((std.gy._Node*)*(int*)NodeRight(node));
 			std.gy._Node* left = (std.gy._Node*)*(int*)NodeLeft(node);
 			StringTidy(ValueString(NodeValue(node)));
-			zm((GPRConfiguration.Antenna*)((nint)NodeValue(node) + 28));
+			AntennaDestroy((GPRConfiguration.Antenna*)((nint)NodeValue(node) + 28));
 			Deallocate((std.hb*)null, node, 1U);
 			node = left;
 		}
@@ -358,7 +358,7 @@ internal partial class Module1
 	{
 		StringConstructEmpty((std.af*)dest);
 		aba((std.af*)dest, (std.af*)source, 0U, uint.MaxValue);
-		zl((GPRConfiguration.Antenna*)((nint)dest + 28), (GPRConfiguration.Antenna*)((nint)source + 28));
+		AntennaConstruct((GPRConfiguration.Antenna*)((nint)dest + 28), (GPRConfiguration.Antenna*)((nint)source + 28));
 	}
 
 	// Iterators start on no node.

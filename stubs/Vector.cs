@@ -130,7 +130,7 @@ internal partial class Module1
 	{
 		for (nint item = (nint)first; item != (nint)last; item += 96)
 		{
-			zm((GPRConfiguration.Antenna*)item);
+			AntennaDestroy((GPRConfiguration.Antenna*)item);
 		}
 	}
 

@@ -114,7 +114,7 @@ public unsafe class ListTextTests
 	public void AntennaAndStringListsOwnTheirCopies()
 	{
 		std.gd* antennas = (std.gd*)Vector();
-		Antenna* antenna = Module1.zl((Antenna*)Module1.@new(96U), 1);
+		Antenna* antenna = Module1.AntennaConstruct((Antenna*)Module1.@new(96U), 1);
 		Module1.AntennaSetName(antenna, Native.Text("first antenna name"));
 		Module1.AntennaVectorPushBack(antennas, antenna);
 		Module1.AntennaVectorPushBack(antennas, (Antenna*)*(int*)antennas);

@@ -13,7 +13,7 @@ public unsafe class ModelTests
 
 	private static DAD* Dad(int id, uint port)
 	{
-		DAD* dad = Module1.agj((DAD*)Module1.@new(68U), id);
+		DAD* dad = Module1.DadConstruct((DAD*)Module1.@new(68U), id);
 		Module1.DadSetIp(dad, Native.Text("127.0.0." + id));
 		Module1.DadSetPort(dad, port);
 		return dad;
@@ -27,11 +27,11 @@ public unsafe class ModelTests
 	[Fact]
 	public void CopiesOfRecordsOwnTheirPartsAndDestroyingFreesThem()
 	{
-		Antenna* antenna = Module1.zl((Antenna*)Module1.@new(96U), 4);
+		Antenna* antenna = Module1.AntennaConstruct((Antenna*)Module1.@new(96U), 4);
 		Module1.AntennaSetName(antenna, Native.Text("a name longer than fifteen"));
 		AddTransmitter(antenna, 2U, 400U);
-		Antenna* copy = Module1.zl((Antenna*)Module1.@new(96U), antenna);
-		Antenna* assigned = Module1.AntennaAssign(Module1.zl((Antenna*)Module1.@new(96U), 1), copy);
+		Antenna* copy = Module1.AntennaConstruct((Antenna*)Module1.@new(96U), antenna);
+		Antenna* assigned = Module1.AntennaAssign(Module1.AntennaConstruct((Antenna*)Module1.@new(96U), 1), copy);
 		Module1.AntennaSetName(antenna, Native.Text("changed"));
 		Module1.RtxSetFrequency((RTX*)Native.Find((void*)((nint)antenna + 56), 2U, 41), 800U);
 		foreach (nint other in new[] { (nint)copy, (nint)assigned })
@@ -42,25 +42,25 @@ public unsafe class ModelTests
 		}
 
 		DAD* dad = Dad(3, 1U);
-		DAD* dadCopy = Module1.agj((DAD*)Module1.@new(68U), dad);
+		DAD* dadCopy = Module1.DadConstruct((DAD*)Module1.@new(68U), dad);
 		Module1.DadSetIp(dad, Native.Text("127.0.0.99"));
 		Assert.Equal(new object[] { "127.0.0.3", 3, 1U }, new object[] { Native.Read(dadCopy), Module1.DadGetId(dadCopy), Module1.DadGetPort(dadCopy) });
 
 		GPRConfiguration.Array* array = (GPRConfiguration.Array*)Module1.@new(56U);
-		Module1.adi(array, (GPRConfiguration.Array*)Module1.@new(56U));
+		Module1.ArrayConstruct(array, (GPRConfiguration.Array*)Module1.@new(56U));
 		Module1.ArraySetName(array, Native.Text("front"));
 		Module1.ChannelVectorPushBack((std.cf*)((nint)array + 40), Channel(5));
-		GPRConfiguration.Array* arrayCopy = Module1.adi((GPRConfiguration.Array*)Module1.@new(56U), array);
+		GPRConfiguration.Array* arrayCopy = Module1.ArrayConstruct((GPRConfiguration.Array*)Module1.@new(56U), array);
 		Module1.ChannelSetSamples((Channel*)*(int*)((nint)array + 40), 9);
 		Assert.Equal("front", Native.Read((void*)((nint)arrayCopy + 12)));
 		Assert.Equal(1U, Module1.VectorSize((void*)((nint)arrayCopy + 40), 52U));
 		Assert.NotEqual(9, Module1.ChannelGetSamples((Channel*)*(int*)((nint)arrayCopy + 40)));
 
 		int name = *(int*)((nint)copy + 4);
-		Module1.zm(copy);
+		Module1.AntennaDestroy(copy);
 		Assert.Equal(name, (int)Module1.@new(27U));
 		int channels = *(int*)((nint)arrayCopy + 40);
-		Module1.adj(arrayCopy);
+		Module1.ArrayDestroy(arrayCopy);
 		Assert.Equal(0, *(int*)((nint)arrayCopy + 40));
 		Assert.Equal(channels, (int)Module1.@new(52U));
 	}
@@ -74,7 +74,7 @@ public unsafe class ModelTests
 		Module1.EditorSetName(editor, Native.Text("survey"));
 		Module1.EditorAddDad(editor, Dad(2, 20U));
 		Module1.EditorAddDad(editor, Dad(1, 10U));
-		Module1.EditorAddAntenna(editor, Module1.zl((Antenna*)Module1.@new(96U), 7));
+		Module1.EditorAddAntenna(editor, Module1.AntennaConstruct((Antenna*)Module1.@new(96U), 7));
 		foreach (int id in new[] { 3, 1, 2 })
 		{
 			Module1.EditorAddChannel(editor, Channel(id));
@@ -126,7 +126,7 @@ public unsafe class ModelTests
 		foreach (int id in new[] { 5, 3, 8, 7, 9, 6 })
 		{
 			Module1.EditorAddDad(editor, Dad(id, (uint)id));
-			Module1.EditorAddAntenna(editor, Module1.zl((Antenna*)Module1.@new(96U), id));
+			Module1.EditorAddAntenna(editor, Module1.AntennaConstruct((Antenna*)Module1.@new(96U), id));
 		}
 		Module1.EditorRemoveDad(editor, 4U);
 		Module1.EditorRemoveDad(editor, 5U);
@@ -156,7 +156,7 @@ public unsafe class ModelTests
 		Module1.EditorAddDad(Module1.EditorConstruct((RadarConfigurationEditor*)Module1.@new(4U), target), Dad(9, 90U));
 		int vtable = *(int*)target;
 
-		Module1.ahx(target, source);
+		Module1.ConfigurationAssign(target, source);
 		Module1.EditorAddDad(editor, Dad(2, 20U));
 		Module1.DadSetPort((DAD*)Native.Find(Module1.ConfigurationDads(source), 1U, 85), 11U);
 		Module1.EditorSetName(editor, Native.Text("changed"));
@@ -169,7 +169,7 @@ public unsafe class ModelTests
 		Module1.ConfigurationGetSize(target, &width, &height);
 		Assert.Equal(2.5f, width);
 
-		Module1.ahx(target, target);
+		Module1.ConfigurationAssign(target, target);
 		Assert.Equal("source", Native.Read((void*)((nint)target + 8)));
 		Assert.Equal(new uint[] { 1 }, Native.Keys(Module1.ConfigurationDads(target), 85));
 	}

@@ -13,7 +13,7 @@ public unsafe class RecordTests
 		Module1.RtxSetValue(rtx, 0.5f);
 		Assert.Equal(new object[] { 7, 400U, 1f, 2f, 3f, 0.5f }, new object[] { Module1.RtxGetId(rtx), Module1.RtxGetFrequency(rtx), Module1.RtxGetX(rtx), Module1.RtxGetY(rtx), Module1.RtxGetZ(rtx), Module1.RtxGetValue(rtx) });
 
-		Antenna* antenna = Module1.zl((Antenna*)Module1.@new(96U), 4);
+		Antenna* antenna = Module1.AntennaConstruct((Antenna*)Module1.@new(96U), 4);
 		Module1.AntennaSetName(antenna, Native.Text("left front"));
 		Module1.AntennaSetDadId(antenna, 2U);
 		Module1.AntennaSetType(antenna, 3);
@@ -45,7 +45,7 @@ public unsafe class RecordTests
 		Module1.ChannelGetRx(channel, &rx);
 		Assert.Equal(new object[] { 3, 1, 11, 512, 80, true, false, true, true, 4L | 1L << 32, 5L | 2L << 32, 1f, 2f, 3f }, new object[] { Module1.ChannelGetId(channel), Module1.ChannelGetDadId(channel), Module1.ChannelGetValue(channel), Module1.ChannelGetSamples(channel), Module1.ChannelGetTimeWindow(channel), Module1.ChannelGetInterleave(channel), Module1.ChannelGetInterleaveAlt(channel), Module1.ChannelIsOn(channel), Module1.ChannelIsBistatic(channel), *(long*)&tx, *(long*)&rx, Module1.ChannelGetX(channel), Module1.ChannelGetY(channel), Module1.ChannelGetZ(channel) });
 
-		DAD* dad = Module1.agj((DAD*)Module1.@new(68U), 6);
+		DAD* dad = Module1.DadConstruct((DAD*)Module1.@new(68U), 6);
 		Module1.DadSetIp(dad, Native.Text("127.0.0.1"));
 		Module1.DadSetPort(dad, 23000U);
 		Module1.DadSetType(dad, 2);
@@ -103,7 +103,7 @@ public unsafe class RecordTests
 	[Fact]
 	public void DadRulesFollowItsFrequenciesAndType()
 	{
-		DAD* dad = Module1.agj((DAD*)Module1.@new(68U), 1);
+		DAD* dad = Module1.DadConstruct((DAD*)Module1.@new(68U), 1);
 		Module1.DadSetFirstKHz(dad, 100f);
 		Module1.DadSetSecondKHz(dad, 30f);
 		Assert.Equal(3, Module1.DadGetKHzRatio(dad));
