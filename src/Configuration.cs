@@ -167,7 +167,7 @@ internal partial class Module1
 	unsafe internal static GPRConfiguration.RadarConfiguration* ConfigurationAssign(GPRConfiguration.RadarConfiguration* h, GPRConfiguration.RadarConfiguration* n)
 	{
 		*(int*)((nint)h + 4) = *(int*)((nint)n + 4);
-		aba((std.af*)((nint)h + 8), (std.af*)((nint)n + 8), 0U, uint.MaxValue);
+		StringAssign((std.af*)((nint)h + 8), (std.af*)((nint)n + 8), 0U, uint.MaxValue);
 		MapAssign(ConfigurationDads(h), ConfigurationDads(n));
 		MapAssign(ConfigurationAntennas(h), ConfigurationAntennas(n));
 		MapAssign(ConfigurationChannels(h), ConfigurationChannels(n));

@@ -781,7 +781,7 @@ internal partial class Module1
 
 	unsafe internal static void AntennaSetName(GPRConfiguration.Antenna* h, std.af* t)
 	{
-		aba((std.af*)((nint)h + 4), t, 0U, uint.MaxValue);
+		StringAssign((std.af*)((nint)h + 4), t, 0U, uint.MaxValue);
 	}
 
 	unsafe internal static void AntennaSetDadId(GPRConfiguration.Antenna* h, uint dadID)
@@ -864,15 +864,15 @@ internal partial class Module1
 	unsafe internal static GPRConfiguration.Antenna* AntennaAssign(GPRConfiguration.Antenna* h, GPRConfiguration.Antenna* n)
 	{
 		*(int*)h = *(int*)n;
-		aba((std.af*)((nint)h + 4), (std.af*)((nint)n + 4), 0U, uint.MaxValue);
+		StringAssign((std.af*)((nint)h + 4), (std.af*)((nint)n + 4), 0U, uint.MaxValue);
 		*(int*)((nint)h + 32) = *(int*)((nint)n + 32);
 		*(float*)((nint)h + 36) = *(float*)((nint)n + 36);
 		*(float*)((nint)h + 40) = *(float*)((nint)n + 40);
 		*(float*)((nint)h + 44) = *(float*)((nint)n + 44);
 		*(float*)((nint)h + 48) = *(float*)((nint)n + 48);
 		*(int*)((nint)h + 52) = *(int*)((nint)n + 52);
-		aaq((std.aj*)((nint)h + 56), (std.aj*)((nint)n + 56));
-		aaq((std.aj*)((nint)h + 72), (std.aj*)((nint)n + 72));
+		MapAssign((std.aj*)((nint)h + 56), (std.aj*)((nint)n + 56));
+		MapAssign((std.aj*)((nint)h + 72), (std.aj*)((nint)n + 72));
 		*(float*)((nint)h + 88) = *(float*)((nint)n + 88);
 		*(float*)((nint)h + 92) = *(float*)((nint)n + 92);
 		return h;
@@ -885,7 +885,7 @@ internal partial class Module1
 
 	unsafe internal static void IdSetDestroy(std.aj* h)
 	{
-		aas((std.ar*)h);
+		TreeDestroy((std.ar*)h);
 	}
 
 	/// <summary>
@@ -905,7 +905,7 @@ internal partial class Module1
 
 	unsafe internal static std.af* StringAssign(std.af* h, std.af* right)
 	{
-		return aba(h, right, 0U, uint.MaxValue);
+		return StringAssign(h, right, 0U, uint.MaxValue);
 	}
 
 	[SpecialName]
@@ -914,7 +914,7 @@ internal partial class Module1
 		*(int*)((nint)h + 20) = 7;
 		*(int*)((nint)h + 16) = 0;
 		*(short*)h = 0;
-		abc(h, right, 0U, uint.MaxValue);
+		WideStringAssign(h, right, 0U, uint.MaxValue);
 		return h;
 	}
 
@@ -965,7 +965,7 @@ internal partial class Module1
 
 	unsafe internal static std.u* IteratorInit(std.u* h)
 	{
-		abp((std.at*)h);
+		IteratorConstruct((std.at*)h);
 		return h;
 	}
 
@@ -1100,7 +1100,7 @@ internal partial class Module1
 	unsafe internal static GPRConfiguration.RTX* RtxVectorUninitializedMove(std.ak* h, GPRConfiguration.RTX* first, GPRConfiguration.RTX* last, GPRConfiguration.RTX* ptr)
 	{
 		std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-		return adh(first, last, ptr, (std.ax*)((nint)h + 12), 0, tag);
+		return RtxUninitializedMove(first, last, ptr, (std.ax*)((nint)h + 12), 0, tag);
 	}
 
 	unsafe internal static void SwapBytes(sbyte* left, sbyte* right)
@@ -1112,7 +1112,7 @@ internal partial class Module1
 
 	unsafe internal static std.u* IteratorInitAlt(std.u* h)
 	{
-		adb((std.at*)h);
+		IteratorConstruct((std.at*)h);
 		return h;
 	}
 
@@ -1128,7 +1128,7 @@ internal partial class Module1
 
 	unsafe internal static void ArraySetName(GPRConfiguration.Array* h, std.af* n)
 	{
-		aba((std.af*)((nint)h + 12), n, 0U, uint.MaxValue);
+		StringAssign((std.af*)((nint)h + 12), n, 0U, uint.MaxValue);
 	}
 
 	unsafe internal static int ArrayGetId(GPRConfiguration.Array* h)
@@ -1156,7 +1156,7 @@ internal partial class Module1
 		*(int*)h = *(int*)n;
 		*(int*)((nint)h + 4) = *(int*)((nint)n + 4);
 		*(byte*)((nint)h + 8) = *(byte*)((nint)n + 8);
-		aba((std.af*)((nint)h + 12), (std.af*)((nint)n + 12), 0U, uint.MaxValue);
+		StringAssign((std.af*)((nint)h + 12), (std.af*)((nint)n + 12), 0U, uint.MaxValue);
 		ChannelVectorAssign((std.cf*)((nint)h + 40), (std.cf*)((nint)n + 40));
 		return h;
 	}
@@ -1404,7 +1404,7 @@ internal partial class Module1
 			int newCount = (rightLast - rightFirst) / 52;
 			if (newCount == 0)
 			{
-				afe(h);
+				ChannelVectorEraseAll(h);
 			}
 			else
 			{
@@ -1426,14 +1426,14 @@ internal partial class Module1
 				}
 				else
 				{
-					// The old block is freed before the new allocation. If aff fails, first, last
-					// and end are left as aff set them.
+					// The old block is freed before the new allocation. If ChannelVectorAllocate
+					// fails, first, last and end are left as it set them.
 					if (first != 0)
 					{
 						delete((void*)first);
 					}
 					uint count = (uint)((*(int*)((nint)right + 4) - *(int*)right) / 52);
-					if (aff(h, count))
+					if (ChannelVectorAllocate(h, count))
 					{
 						*(int*)((nint)h + 4) = (int)ChannelVectorUninitializedCopy(h, (GPRConfiguration.Channel*)*(int*)right, (GPRConfiguration.Channel*)*(int*)((nint)right + 4), (GPRConfiguration.Channel*)*(int*)h);
 					}
@@ -1457,7 +1457,7 @@ internal partial class Module1
 			// Storage is grown only when last equals end, meaning the vector is full.
 			if ((int)last == *(int*)((nint)h + 8))
 			{
-				afg(h, 1U);
+				ChannelVectorReserveMore(h, 1U);
 			}
 			GPRConfiguration.Channel* source = (GPRConfiguration.Channel*)(index * 52 + *(int*)h);
 			GPRConfiguration.Channel* dest = (GPRConfiguration.Channel*)*(int*)((nint)h + 4);
@@ -1484,7 +1484,7 @@ internal partial class Module1
 		{
 			if ((int)last == *(int*)((nint)h + 8))
 			{
-				afg(h, 1U);
+				ChannelVectorReserveMore(h, 1U);
 			}
 			GPRConfiguration.Channel* dest = (GPRConfiguration.Channel*)*(int*)((nint)h + 4);
 			bool constructed = false;
@@ -1526,7 +1526,7 @@ internal partial class Module1
 			nint index = (nint)value - *(int*)h >> 2;
 			if ((int)last == *(int*)((nint)h + 8))
 			{
-				afk(h, 1U);
+				UIntVectorReserveMore(h, 1U);
 			}
 			uint* source = (uint*)(index * 4 + *(int*)h);
 			uint* dest = (uint*)*(int*)((nint)h + 4);
@@ -1552,7 +1552,7 @@ internal partial class Module1
 		{
 			if ((int)last == *(int*)((nint)h + 8))
 			{
-				afk(h, 1U);
+				UIntVectorReserveMore(h, 1U);
 			}
 			uint* dest = (uint*)*(int*)((nint)h + 4);
 			bool constructed = false;
@@ -1634,7 +1634,7 @@ internal partial class Module1
 	unsafe internal static GPRConfiguration.Channel* ChannelVectorFill(std.cf* h, GPRConfiguration.Channel* ptr, uint count, GPRConfiguration.Channel* value)
 	{
 		std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-		agc(ptr, count, value, (std.ci*)((nint)h + 12), 0, tag);
+		ChannelUninitializedFill(ptr, count, value, (std.ci*)((nint)h + 12), 0, tag);
 		return (GPRConfiguration.Channel*)((int)(count * 52U) + (nint)ptr);
 	}
 
@@ -1646,7 +1646,7 @@ internal partial class Module1
 	unsafe internal static GPRConfiguration.Channel* ChannelVectorCopyRange(std.cf* h, std.cc first, std.cc last, GPRConfiguration.Channel* ptr)
 	{
 		std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-		return agd(first, last, ptr, (std.ci*)((nint)h + 12), tag);
+		return ChannelUninitializedCopy(first, last, ptr, (std.ci*)((nint)h + 12), tag);
 	}
 
 	unsafe internal static GPRConfiguration.Channel* ChannelCopyRange(GPRConfiguration.Channel* first, GPRConfiguration.Channel* last, GPRConfiguration.Channel* dest)
@@ -1658,7 +1658,7 @@ internal partial class Module1
 	unsafe internal static GPRConfiguration.Channel* ChannelVectorUninitializedCopy(std.cf* h, GPRConfiguration.Channel* first, GPRConfiguration.Channel* last, GPRConfiguration.Channel* ptr)
 	{
 		std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-		return age(first, last, ptr, (std.ci*)((nint)h + 12), tag);
+		return ChannelUninitializedCopy(first, last, ptr, (std.ci*)((nint)h + 12), tag);
 	}
 
 	unsafe internal static void ConstructAt(std.ci* allocator, GPRConfiguration.Channel* dest, GPRConfiguration.Channel* source)
@@ -1704,7 +1704,7 @@ internal partial class Module1
 	unsafe internal static GPRConfiguration.Channel* ChannelVectorUninitializedMove(std.cf* h, GPRConfiguration.Channel* first, GPRConfiguration.Channel* last, GPRConfiguration.Channel* ptr)
 	{
 		std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-		return agf(first, last, ptr, (std.ci*)((nint)h + 12), 0, tag);
+		return ChannelUninitializedMove(first, last, ptr, (std.ci*)((nint)h + 12), 0, tag);
 	}
 
 	unsafe internal static GPRConfiguration.Channel* ChannelCopyBackward(GPRConfiguration.Channel* first, GPRConfiguration.Channel* last, GPRConfiguration.Channel* dest)
@@ -1795,7 +1795,7 @@ internal partial class Module1
 
 	unsafe internal static GPRConfiguration.DAD* DadAssign(GPRConfiguration.DAD* h, GPRConfiguration.DAD* n)
 	{
-		aba((std.af*)h, (std.af*)n, 0U, uint.MaxValue);
+		StringAssign((std.af*)h, (std.af*)n, 0U, uint.MaxValue);
 		*(int*)((nint)h + 28) = *(int*)((nint)n + 28);
 		*(int*)((nint)h + 32) = *(int*)((nint)n + 32);
 		*(int*)((nint)h + 36) = *(int*)((nint)n + 36);
@@ -1996,22 +1996,22 @@ internal partial class Module1
 
 	unsafe internal static void MapDestroy(std.co* h)
 	{
-		aiu((std.ct*)h);
+		TreeDestroy((std.ct*)h);
 	}
 
 	unsafe internal static void MapDestroy(std.cp* h)
 	{
-		aix((std.cv*)h);
+		TreeDestroy((std.cv*)h);
 	}
 
 	unsafe internal static void MapDestroy(std.cr* h)
 	{
-		aiz((std.cw*)h);
+		TreeDestroy((std.cw*)h);
 	}
 
 	unsafe internal static void MapDestroy(std.cq* h)
 	{
-		ajc((std.cy*)h);
+		TreeDestroy((std.cy*)h);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -2057,7 +2057,7 @@ internal partial class Module1
 	unsafe internal static GPRConfiguration.CustomRadarConfiguration* CustomConfigurationAssign(GPRConfiguration.CustomRadarConfiguration* h, GPRConfiguration.CustomRadarConfiguration* n)
 	{
 		ConfigurationAssign((GPRConfiguration.RadarConfiguration*)h, (GPRConfiguration.RadarConfiguration*)n);
-		aje((std.tr1.cs*)((nint)h + 168), (std.tr1.cs*)((nint)n + 168));
+		SharedConfigurationAssign((std.tr1.cs*)((nint)h + 168), (std.tr1.cs*)((nint)n + 168));
 		*(byte*)((nint)h + 176) = *(byte*)((nint)n + 176);
 		*(byte*)((nint)h + 177) = *(byte*)((nint)n + 177);
 		*(byte*)((nint)h + 178) = *(byte*)((nint)n + 178);
@@ -2095,7 +2095,7 @@ internal partial class Module1
 
 	unsafe internal static void SharedConfigurationRelease(std.tr1.cs* h)
 	{
-		ajs((std.tr1.dh*)h);
+		PtrBaseDecref((std.tr1.dh*)h);
 	}
 
 	unsafe internal static GPRConfiguration.RadarConfiguration* SharedConfigurationGet(std.tr1.cs* h)
@@ -2160,7 +2160,7 @@ internal partial class Module1
 
 	unsafe internal static std.cm* IteratorInit(std.cm* h)
 	{
-		akr((std.dv*)h);
+		IteratorConstruct((std.dv*)h);
 		return h;
 	}
 
@@ -2172,7 +2172,7 @@ internal partial class Module1
 
 	unsafe internal static std.ck* IteratorInit(std.ck* h)
 	{
-		aks((std.dw*)h);
+		IteratorConstruct((std.dw*)h);
 		return h;
 	}
 
@@ -2483,7 +2483,7 @@ internal partial class Module1
 
 	unsafe internal static std.cl* IteratorInit(std.cl* h)
 	{
-		ana((std.dz*)h);
+		IteratorConstruct((std.dz*)h);
 		return h;
 	}
 
@@ -2494,7 +2494,7 @@ internal partial class Module1
 
 	unsafe internal static std.cn* IteratorInit(std.cn* h)
 	{
-		anb((std.ea*)h);
+		IteratorConstruct((std.ea*)h);
 		return h;
 	}
 
@@ -2701,14 +2701,14 @@ internal partial class Module1
 	unsafe internal static void DestroyStream(std.et* h)
 	{
 		std.et* ios = (std.et*)((nint)h + 88);
-		aqw(ios);
+		StringStreamDestroy(ios);
 		IosDestroy((std.ao*)ios);
 	}
 
 	unsafe internal static void DestroyStream(std.eu* h)
 	{
 		std.eu* ios = (std.eu*)((nint)h + 96);
-		arc(ios);
+		StringStreamDestroy(ios);
 		IosDestroy((std.ao*)ios);
 	}
 
@@ -2739,13 +2739,13 @@ internal partial class Module1
 	unsafe internal static void DestroyStream(std.ex* h)
 	{
 		std.ex* ios = (std.ex*)((nint)h + 80);
-		arh(ios);
+		StringStreamDestroy(ios);
 		IosDestroy((std.ao*)ios);
 	}
 
 	/// <summary>
 	/// The length comes from scanning to the zero byte, so 'text' must be zero-terminated. The
-	/// string starts empty before aba appends.
+	/// string starts empty before StringAssign appends.
 	/// </summary>
 	unsafe internal static std.af* StringConstruct(std.af* h, sbyte* text)
 	{
@@ -2758,7 +2758,7 @@ internal partial class Module1
 			end = (sbyte*)((nint)end + 1);
 		}
 		int length = (int)((nint)end - (nint)text);
-		aba(h, text, (uint)length);
+		StringAssign(h, text, (uint)length);
 		return h;
 	}
 
@@ -2770,7 +2770,7 @@ internal partial class Module1
 			end = (sbyte*)((nint)end + 1);
 		}
 		int length = (int)((nint)end - (nint)text);
-		return aba(h, text, (uint)length);
+		return StringAssign(h, text, (uint)length);
 	}
 
 	unsafe internal static int StringCompare(std.af* h, std.af* right)
@@ -2785,7 +2785,7 @@ internal partial class Module1
 		{
 			data = (sbyte*)right;
 		}
-		return apj(h, 0U, (uint)(*(int*)((nint)h + 16)), data, size);
+		return StringCompare(h, 0U, (uint)(*(int*)((nint)h + 16)), data, size);
 	}
 
 	/// <summary>
@@ -2945,7 +2945,7 @@ internal partial class Module1
 	/// </summary>
 	unsafe internal static void FilebufInitCodecvt(std.fb* h, std.locale* locale)
 	{
-		std.am* codecvt = ate(locale);
+		std.am* codecvt = UseCodecvtFacet(locale);
 		if (CodecvtAlwaysNoconv((std.codecvt_base*)codecvt))
 		{
 			*(int*)((nint)h + 68) = 0;
@@ -2985,12 +2985,12 @@ internal partial class Module1
 		{
 			data = (sbyte*)newString;
 		}
-		asl(buffer, data, size, *(int*)((nint)buffer + 64));
+		StringbufInit(buffer, data, size, *(int*)((nint)buffer + 64));
 	}
 
 	unsafe internal static void SharedConfigurationRelease(std.tr1.fe* h)
 	{
-		asd((std.tr1.fh*)h);
+		PtrBaseDecref((std.tr1.fh*)h);
 	}
 
 	unsafe internal static GPRConfiguration.CustomRadarConfiguration* SharedConfigurationGet(std.tr1.fe* h)
@@ -2999,8 +2999,8 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Same pattern for 32-byte strings. The index uses a shift by 5, and the copy goes through atf
-	/// with the allocator at offset 12.
+	/// Same pattern for 32-byte strings. The index uses a shift by 5, and the copy goes through
+	/// ConstructAt with the allocator at offset 12.
 	/// </summary>
 	unsafe internal static void StringVectorPushBack(std.ff* h, std.ew* value)
 	{
@@ -3011,18 +3011,18 @@ internal partial class Module1
 			uint index = (uint)(int)((nint)value - *(int*)h >> 5);
 			if ((int)last == *(int*)((nint)h + 8))
 			{
-				ase(h, 1U);
+				StringVectorReserveMore(h, 1U);
 			}
-			atf((std.fg*)((nint)h + 12), (std.ew*)*(int*)((nint)h + 4), (std.ew*)((int)(index * 32U) + *(int*)h));
+			ConstructAt((std.fg*)((nint)h + 12), (std.ew*)*(int*)((nint)h + 4), (std.ew*)((int)(index * 32U) + *(int*)h));
 			*(int*)((nint)h + 4) = *(int*)((nint)h + 4) + 32;
 		}
 		else
 		{
 			if ((int)last == *(int*)((nint)h + 8))
 			{
-				ase(h, 1U);
+				StringVectorReserveMore(h, 1U);
 			}
-			atf((std.fg*)((nint)h + 12), (std.ew*)*(int*)((nint)h + 4), value);
+			ConstructAt((std.fg*)((nint)h + 12), (std.ew*)*(int*)((nint)h + 4), value);
 			*(int*)((nint)h + 4) = *(int*)((nint)h + 4) + 32;
 		}
 	}
@@ -3118,9 +3118,9 @@ internal partial class Module1
 							return (uint)(int)((nint)position - (nint)data >> 1);
 						}
 					}
-					// The scan stops after checking the first character, the one abe returns, so
-					// it never reads before the data.
-					if ((nint)position == (nint)abe(h))
+					// The scan stops after checking the first character, the one WideStringData
+					// returns, so it never reads before the data.
+					if ((nint)position == (nint)WideStringData(h))
 					{
 						break;
 					}
@@ -3132,8 +3132,8 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Returns null if there was no file, if arx fails, or if fclose fails. The state is reset in
-	/// every case, so the object can be reused.
+	/// Returns null if there was no file, if FilebufEndWrite fails, or if fclose fails. The state
+	/// is reset in every case, so the object can be reused.
 	/// </summary>
 	unsafe internal static std.fb* FilebufClose(std.fb* h)
 	{
@@ -3144,7 +3144,7 @@ internal partial class Module1
 		}
 		else
 		{
-			if (!arx(h))
+			if (!FilebufEndWrite(h))
 			{
 				result = null;
 			}
@@ -3332,7 +3332,7 @@ internal partial class Module1
 		{
 			data = (sbyte*)right;
 		}
-		return apj(left, 0U, (uint)(*(int*)((nint)left + 16)), data, size) == 0;
+		return StringCompare(left, 0U, (uint)(*(int*)((nint)left + 16)), data, size) == 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -3344,7 +3344,7 @@ internal partial class Module1
 			end = (sbyte*)((nint)end + 1);
 		}
 		int length = (int)((nint)end - (nint)right);
-		return apj(left, 0U, (uint)(*(int*)((nint)left + 16)), right, (uint)length) != 0;
+		return StringCompare(left, 0U, (uint)(*(int*)((nint)left + 16)), right, (uint)length) != 0;
 	}
 
 	unsafe internal static std.ah* ReadInt(std.ah* stream, int* value)
@@ -3354,13 +3354,13 @@ internal partial class Module1
 
 	unsafe internal static std.ah* ReadChar(std.ah* stream, sbyte* ch)
 	{
-		return bjj(stream, ch);
+		return IstreamExtract(stream, ch);
 	}
 
 	unsafe internal static std.ew* StringVectorUninitializedMove(std.ff* h, std.ew* first, std.ew* last, std.ew* ptr)
 	{
 		std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-		return atw(first, last, ptr, (std.fg*)((nint)h + 12), 0, tag);
+		return StringUninitializedMove(first, last, ptr, (std.fg*)((nint)h + 12), 0, tag);
 	}
 
 	/// <summary>
@@ -3372,7 +3372,7 @@ internal partial class Module1
 		uint size = (uint)(*(int*)((nint)h + 16));
 		if (size <= newCapacity && *(int*)((nint)h + 20) != (int)newCapacity)
 		{
-			if (abw(h, newCapacity, true))
+			if (WideStringGrow(h, newCapacity, true))
 			{
 				*(int*)((nint)h + 16) = (int)size;
 				ushort* data;
@@ -3440,7 +3440,7 @@ internal partial class Module1
 
 	unsafe internal static void DadSetIp(GPRConfiguration.DAD* h, std.af* ip)
 	{
-		aba((std.af*)h, ip, 0U, uint.MaxValue);
+		StringAssign((std.af*)h, ip, 0U, uint.MaxValue);
 	}
 
 	unsafe internal static void DadSetPort(GPRConfiguration.DAD* h, uint port)
@@ -3663,7 +3663,7 @@ internal partial class Module1
 			nint index = ((nint)value - *(int*)h) / 96;
 			if ((int)last == *(int*)((nint)h + 8))
 			{
-				awy(h, 1U);
+				AntennaVectorReserveMore(h, 1U);
 			}
 			GPRConfiguration.Antenna* source = (GPRConfiguration.Antenna*)(index * 96 + *(int*)h);
 			GPRConfiguration.Antenna* dest = (GPRConfiguration.Antenna*)*(int*)((nint)h + 4);
@@ -3689,7 +3689,7 @@ internal partial class Module1
 		{
 			if ((int)last == *(int*)((nint)h + 8))
 			{
-				awy(h, 1U);
+				AntennaVectorReserveMore(h, 1U);
 			}
 			GPRConfiguration.Antenna* dest = (GPRConfiguration.Antenna*)*(int*)((nint)h + 4);
 			bool constructed = false;
@@ -3816,30 +3816,30 @@ internal partial class Module1
 	unsafe internal static GPRConfiguration.Antenna* AntennaVectorUninitializedMove(std.gd* h, GPRConfiguration.Antenna* first, GPRConfiguration.Antenna* last, GPRConfiguration.Antenna* ptr)
 	{
 		std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-		return aym(first, last, ptr, (std.gi*)((nint)h + 12), 0, tag);
+		return AntennaUninitializedMove(first, last, ptr, (std.gi*)((nint)h + 12), 0, tag);
 	}
 
 	unsafe internal static std.ck* IteratorInitAlt(std.ck* h)
 	{
-		axz((std.dw*)h);
+		IteratorConstruct((std.dw*)h);
 		return h;
 	}
 
 	unsafe internal static std.cm* IteratorInitAlt(std.cm* h)
 	{
-		aya((std.dv*)h);
+		IteratorConstruct((std.dv*)h);
 		return h;
 	}
 
 	unsafe internal static std.cn* IteratorInitAlt(std.cn* h)
 	{
-		ayb((std.ea*)h);
+		IteratorConstruct((std.ea*)h);
 		return h;
 	}
 
 	unsafe internal static std.cl* IteratorInitAlt(std.cl* h)
 	{
-		ayc((std.dz*)h);
+		IteratorConstruct((std.dz*)h);
 		return h;
 	}
 
@@ -3974,7 +3974,7 @@ internal partial class Module1
 
 	unsafe internal static void EditorSetName(GPRConfiguration.RadarConfigurationEditor* h, std.af* name)
 	{
-		aba((std.af*)(*(int*)h + 8), name, 0U, uint.MaxValue);
+		StringAssign((std.af*)(*(int*)h + 8), name, 0U, uint.MaxValue);
 	}
 
 	unsafe internal static void EditorAddDad(GPRConfiguration.RadarConfigurationEditor* h, GPRConfiguration.DAD* dad)
@@ -4069,7 +4069,7 @@ internal partial class Module1
 
 	unsafe internal static void NameChangeListDestroy(std.gp* h)
 	{
-		bai((std.gt*)h);
+		TreeDestroy((std.gt*)h);
 	}
 
 	unsafe internal static GPRConfiguration.RadarConfiguration* SharedConfigurationPointer(std.tr1.cs* h)
@@ -4128,7 +4128,7 @@ internal partial class Module1
 		{
 			data = (sbyte*)right;
 		}
-		return apj(left, 0U, (uint)(*(int*)((nint)left + 16)), data, size) < 0;
+		return StringCompare(left, 0U, (uint)(*(int*)((nint)left + 16)), data, size) < 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -4184,7 +4184,7 @@ internal partial class Module1
 
 	unsafe internal static std.gn* IteratorInit(std.gn* h)
 	{
-		bbi((std.ha*)h);
+		IteratorConstruct((std.ha*)h);
 		return h;
 	}
 
@@ -4200,7 +4200,7 @@ internal partial class Module1
 
 	unsafe internal static std.gn* IteratorInitAlt(std.gn* h)
 	{
-		bbt((std.ha*)h);
+		IteratorConstruct((std.ha*)h);
 		return h;
 	}
 
@@ -4211,7 +4211,7 @@ internal partial class Module1
 		{
 			if (dest != null)
 			{
-				bbx(dest, source);
+				NameChangePairConstruct(dest, source);
 			}
 			constructed = true;
 		}
@@ -4225,11 +4225,11 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Passes 1 to bcq when setting up the writer.
+	/// Passes 1 to OfstreamConstruct when setting up the writer.
 	/// </summary>
 	unsafe internal static GPRConfiguration.DOMWriter* DomWriterConstruct(GPRConfiguration.DOMWriter* h)
 	{
-		bcq((std.gq*)h, 1);
+		OfstreamConstruct((std.gq*)h, 1);
 		return h;
 	}
 
@@ -4254,11 +4254,11 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Passes 2 and 64 to bcr before writing the node.
+	/// Passes 2 and 64 to OfstreamOpen before writing the node.
 	/// </summary>
 	unsafe internal static void DomWriterWriteNode(GPRConfiguration.DOMWriter* h, std.ai* str, Poco.XML.Node* node)
 	{
-		bcr((std.gq*)h, str, 2, 64);
+		OfstreamOpen((std.gq*)h, str, 2, 64);
 		DomWriterWrite(h, node);
 	}
 
@@ -4578,11 +4578,11 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Bit 0 of n decides whether the node memory is freed after bei runs.
+	/// Bit 0 of n decides whether the node memory is freed after FacetNodeDestroy runs.
 	/// </summary>
 	unsafe internal static void* DeleteFacetNode(std._Fac_node* h, uint n)
 	{
-		bei(h);
+		FacetNodeDestroy(h);
 		if ((n & 1U) != 0U)
 		{
 			delete((void*)h);

@@ -251,7 +251,7 @@ internal partial class Module1
 	/// <summary>
 	/// The facet node's destructor: the facet is deleted when its last reference goes.
 	/// </summary>
-	unsafe internal static void bei(std._Fac_node* h)
+	unsafe internal static void FacetNodeDestroy(std._Fac_node* h)
 	{
 		delete(FacetDecref((std.locale.facet*)*(int*)((nint)h + 4)));
 	}

@@ -20,17 +20,17 @@ internal partial class Module1
 	/// The destructors of the three string streams, given their basic_ios: each frees its
 	/// buffer's text.
 	/// </summary>
-	unsafe internal static void aqw(std.et* h)
+	unsafe internal static void StringStreamDestroy(std.et* h)
 	{
 		StringbufTidy((std.fd*)((nint)h - 88 + 16));
 	}
 
-	unsafe internal static void arc(std.eu* h)
+	unsafe internal static void StringStreamDestroy(std.eu* h)
 	{
 		StringbufTidy((std.fd*)((nint)h - 96 + 24));
 	}
 
-	unsafe internal static void arh(std.ex* h)
+	unsafe internal static void StringStreamDestroy(std.ex* h)
 	{
 		StringbufTidy((std.fd*)((nint)h - 80 + 8));
 	}
@@ -40,7 +40,7 @@ internal partial class Module1
 	/// and the put area unless it says _Constant (2), at its end with _Append (8) or _Atend (16).
 	/// The copy is the buffer's own (_Allocated, 1).
 	/// </summary>
-	unsafe internal static void asl(std.fd* h, sbyte* text, uint count, int state)
+	unsafe internal static void StringbufInit(std.fd* h, sbyte* text, uint count, int state)
 	{
 		*(int*)((nint)h + 60) = 0;
 		*(int*)((nint)h + 64) = state;
@@ -74,7 +74,7 @@ internal partial class Module1
 	/// state to end, so there is never anything to write.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	unsafe internal static bool arx(std.fb* h)
+	unsafe internal static bool FilebufEndWrite(std.fb* h)
 	{
 		return true;
 	}
@@ -83,7 +83,7 @@ internal partial class Module1
 	/// use_facet&lt;codecvt&lt;char, char, int&gt;&gt;: made once, under the locale lock, and
 	/// registered for deletion at the end.
 	/// </summary>
-	unsafe internal static std.am* ate(std.locale* locale)
+	unsafe internal static std.am* UseCodecvtFacet(std.locale* locale)
 	{
 		LockitEnter(0);
 		try
@@ -107,7 +107,7 @@ internal partial class Module1
 	/// <summary>
 	/// operator&gt;&gt;(istream&amp;, char&amp;): the next character after white space.
 	/// </summary>
-	unsafe internal static std.ah* bjj(std.ah* stream, sbyte* ch)
+	unsafe internal static std.ah* IstreamExtract(std.ah* stream, sbyte* ch)
 	{
 		std.ao* ios = (std.ao*)((nint)stream + *(int*)(*(int*)stream + 4));
 		int state = 0;
@@ -131,7 +131,7 @@ internal partial class Module1
 	/// The output file stream's constructor; mostDerived constructs the virtual base too. The
 	/// file buffer starts closed, with no locale object.
 	/// </summary>
-	unsafe internal static std.gq* bcq(std.gq* h, int mostDerived)
+	unsafe internal static std.gq* OfstreamConstruct(std.gq* h, int mostDerived)
 	{
 		std.fb* buffer = (std.fb*)((nint)h + 4);
 		nint ios = (nint)h + 96;
@@ -164,13 +164,13 @@ internal partial class Module1
 	/// open(name, mode, protection): the file buffer opens the file for output unless it has one
 	/// open already; a stream that cannot open it is failed.
 	/// </summary>
-	unsafe internal static void bcr(std.gq* h, std.ai* name, int mode, int protection)
+	unsafe internal static void OfstreamOpen(std.gq* h, std.ai* name, int mode, int protection)
 	{
 		std.fb* buffer = (std.fb*)((nint)h + 4);
 		_iobuf* file = null;
 		if (*(int*)((nint)buffer + 84) == 0)
 		{
-			file = OpenFileWide(abe(name), mode | 2, protection);
+			file = OpenFileWide(WideStringData(name), mode | 2, protection);
 		}
 		if (file == null)
 		{

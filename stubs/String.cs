@@ -148,16 +148,16 @@ internal partial class Module1
 		return h;
 	}
 
-	unsafe internal static std.af* aba(std.af* h, std.af* right, uint position, uint count)
+	unsafe internal static std.af* StringAssign(std.af* h, std.af* right, uint position, uint count)
 	{
 		return (std.af*)StringAssignPart(h, right, position, count, 1);
 	}
 
-	unsafe internal static std.af* aba(std.af* h, sbyte* text, uint count)
+	unsafe internal static std.af* StringAssign(std.af* h, sbyte* text, uint count)
 	{
 		if (StringInside(h, text))
 		{
-			return aba(h, h, (uint)(text - StringData(h, 1)), count);
+			return StringAssign(h, h, (uint)(text - StringData(h, 1)), count);
 		}
 		if (StringGrow(h, count, false, 1))
 		{
@@ -167,18 +167,18 @@ internal partial class Module1
 		return h;
 	}
 
-	unsafe internal static std.ai* abc(std.ai* h, std.ai* right, uint position, uint count)
+	unsafe internal static std.ai* WideStringAssign(std.ai* h, std.ai* right, uint position, uint count)
 	{
 		return (std.ai*)StringAssignPart(h, right, position, count, 2);
 	}
 
-	unsafe internal static ushort* abe(std.ai* h)
+	unsafe internal static ushort* WideStringData(std.ai* h)
 	{
 		return (ushort*)StringData(h, 2);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	unsafe internal static bool abw(std.ai* h, uint newSize, [MarshalAs(UnmanagedType.U1)] bool trim)
+	unsafe internal static bool WideStringGrow(std.ai* h, uint newSize, [MarshalAs(UnmanagedType.U1)] bool trim)
 	{
 		return StringGrow(h, newSize, trim, 2);
 	}
@@ -186,7 +186,7 @@ internal partial class Module1
 	/// <summary>
 	/// compare(position, length, text, count): the common part first, then the shorter is less.
 	/// </summary>
-	unsafe internal static int apj(std.af* h, uint position, uint length, sbyte* text, uint count)
+	unsafe internal static int StringCompare(std.af* h, uint position, uint length, sbyte* text, uint count)
 	{
 		uint size = (uint)(*(int*)((nint)h + 16));
 		if (size < position)
@@ -209,12 +209,12 @@ internal partial class Module1
 	/// Constructs a copy of a 32-byte string element at dest: the string, then the 4 bytes that
 	/// follow it.
 	/// </summary>
-	unsafe internal static void atf(std.fg* allocator, std.ew* dest, std.ew* source)
+	unsafe internal static void ConstructAt(std.fg* allocator, std.ew* dest, std.ew* source)
 	{
 		if (dest != null)
 		{
 			StringConstructEmpty((std.af*)dest);
-			aba((std.af*)dest, (std.af*)source, 0U, uint.MaxValue);
+			StringAssign((std.af*)dest, (std.af*)source, 0U, uint.MaxValue);
 			*(int*)((nint)dest + 28) = *(int*)((nint)source + 28);
 		}
 	}

@@ -291,7 +291,7 @@ internal partial class Module1
 		return h;
 	}
 
-	unsafe internal static std.aj* aaq(std.aj* h, std.aj* right)
+	unsafe internal static std.aj* MapAssign(std.aj* h, std.aj* right)
 	{
 		if (h != right)
 		{
@@ -301,31 +301,31 @@ internal partial class Module1
 		return h;
 	}
 
-	unsafe internal static void aas(std.ar* h)
+	unsafe internal static void TreeDestroy(std.ar* h)
 	{
 		TreeEraseNodes(h, (std.ba._Node*)*(int*)TreeRoot(h));
 		FreeTreeHead((std.bb*)h);
 	}
 
-	unsafe internal static void aiu(std.ct* h)
+	unsafe internal static void TreeDestroy(std.ct* h)
 	{
 		TreeEraseNodes(h, (std.db._Node*)*(int*)TreeRoot(h));
 		FreeTreeHead((std.dc*)h);
 	}
 
-	unsafe internal static void aix(std.cv* h)
+	unsafe internal static void TreeDestroy(std.cv* h)
 	{
 		TreeEraseNodes(h, (std.dq._Node*)*(int*)TreeRoot(h));
 		FreeTreeHead((std.dd*)h);
 	}
 
-	unsafe internal static void aiz(std.cw* h)
+	unsafe internal static void TreeDestroy(std.cw* h)
 	{
 		TreeEraseNodes(h, (std.de._Node*)*(int*)TreeRoot(h));
 		FreeTreeHead((std.df*)h);
 	}
 
-	unsafe internal static void ajc(std.cy* h)
+	unsafe internal static void TreeDestroy(std.cy* h)
 	{
 		TreeEraseNodes(h, (std.du._Node*)*(int*)TreeRoot(h));
 		FreeTreeHead((std.dg*)h);
@@ -335,7 +335,7 @@ internal partial class Module1
 	/// The string-keyed antenna map: each node's name and antenna are destroyed, then the node
 	/// and at last the head are freed.
 	/// </summary>
-	unsafe internal static void bai(std.gt* h)
+	unsafe internal static void TreeDestroy(std.gt* h)
 	{
 		NameChangeListEraseNodes((std.gy._Node*)*(int*)TreeRoot(h));
 		FreeTreeHead((std.gx*)h);
@@ -354,81 +354,45 @@ internal partial class Module1
 		}
 	}
 
-	unsafe internal static void bbx(std.gz* dest, std.gv* source)
+	unsafe internal static void NameChangePairConstruct(std.gz* dest, std.gv* source)
 	{
 		StringConstructEmpty((std.af*)dest);
-		aba((std.af*)dest, (std.af*)source, 0U, uint.MaxValue);
+		StringAssign((std.af*)dest, (std.af*)source, 0U, uint.MaxValue);
 		AntennaConstruct((GPRConfiguration.Antenna*)((nint)dest + 28), (GPRConfiguration.Antenna*)((nint)source + 28));
 	}
 
 	// Iterators start on no node.
-	unsafe internal static std.at* abp(std.at* h)
+	unsafe internal static std.at* IteratorConstruct(std.at* h)
 	{
 		*(int*)h = 0;
 		return h;
 	}
 
-	unsafe internal static std.at* adb(std.at* h)
+	unsafe internal static std.dv* IteratorConstruct(std.dv* h)
 	{
 		*(int*)h = 0;
 		return h;
 	}
 
-	unsafe internal static std.dv* akr(std.dv* h)
+	unsafe internal static std.dw* IteratorConstruct(std.dw* h)
 	{
 		*(int*)h = 0;
 		return h;
 	}
 
-	unsafe internal static std.dw* aks(std.dw* h)
+	unsafe internal static std.dz* IteratorConstruct(std.dz* h)
 	{
 		*(int*)h = 0;
 		return h;
 	}
 
-	unsafe internal static std.dz* ana(std.dz* h)
+	unsafe internal static std.ea* IteratorConstruct(std.ea* h)
 	{
 		*(int*)h = 0;
 		return h;
 	}
 
-	unsafe internal static std.ea* anb(std.ea* h)
-	{
-		*(int*)h = 0;
-		return h;
-	}
-
-	unsafe internal static std.dw* axz(std.dw* h)
-	{
-		*(int*)h = 0;
-		return h;
-	}
-
-	unsafe internal static std.dv* aya(std.dv* h)
-	{
-		*(int*)h = 0;
-		return h;
-	}
-
-	unsafe internal static std.ea* ayb(std.ea* h)
-	{
-		*(int*)h = 0;
-		return h;
-	}
-
-	unsafe internal static std.dz* ayc(std.dz* h)
-	{
-		*(int*)h = 0;
-		return h;
-	}
-
-	unsafe internal static std.ha* bbi(std.ha* h)
-	{
-		*(int*)h = 0;
-		return h;
-	}
-
-	unsafe internal static std.ha* bbt(std.ha* h)
+	unsafe internal static std.ha* IteratorConstruct(std.ha* h)
 	{
 		*(int*)h = 0;
 		return h;

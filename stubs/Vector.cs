@@ -67,7 +67,7 @@ internal partial class Module1
 	{
 	}
 
-	unsafe internal static void afe(std.cf* h)
+	unsafe internal static void ChannelVectorEraseAll(std.cf* h)
 	{
 		OrphanAll((std._Container_base0*)h);
 		*(int*)((nint)h + 4) = *(int*)h;
@@ -77,7 +77,7 @@ internal partial class Module1
 	/// _Buy(count): a new empty block for count channels; false, with no block, for 0.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	unsafe internal static bool aff(std.cf* h, uint count)
+	unsafe internal static bool ChannelVectorAllocate(std.cf* h, uint count)
 	{
 		*(int*)h = 0;
 		*(int*)((nint)h + 4) = 0;
@@ -106,7 +106,7 @@ internal partial class Module1
 		return ChannelVectorUninitializedMove((std.cf*)h, (GPRConfiguration.Channel*)first, (GPRConfiguration.Channel*)last, (GPRConfiguration.Channel*)block);
 	}
 
-	unsafe internal static void afg(std.cf* h, uint count)
+	unsafe internal static void ChannelVectorReserveMore(std.cf* h, uint count)
 	{
 		VectorReserveMore(h, count, 52U, ChannelVectorGrowTo(h, 0U), &ChannelsMove, &DestroyNothing);
 	}
@@ -116,7 +116,7 @@ internal partial class Module1
 		return UIntVectorMove((std.ce*)h, (uint*)first, (uint*)last, (uint*)block);
 	}
 
-	unsafe internal static void afk(std.ce* h, uint count)
+	unsafe internal static void UIntVectorReserveMore(std.ce* h, uint count)
 	{
 		VectorReserveMore(h, count, 4U, VectorGrowTo(h, 4U), &UIntsMove, &DestroyNothing);
 	}
@@ -134,7 +134,7 @@ internal partial class Module1
 		}
 	}
 
-	unsafe internal static void awy(std.gd* h, uint count)
+	unsafe internal static void AntennaVectorReserveMore(std.gd* h, uint count)
 	{
 		VectorReserveMore(h, count, 96U, VectorGrowTo(h, 96U), &AntennasMove, &AntennasDestroy);
 	}
@@ -149,12 +149,12 @@ internal partial class Module1
 		DestroyStrings((std.ew*)first, (std.ew*)last, null, default(std._Nonscalar_ptr_iterator_tag));
 	}
 
-	unsafe internal static void ase(std.ff* h, uint count)
+	unsafe internal static void StringVectorReserveMore(std.ff* h, uint count)
 	{
 		VectorReserveMore(h, count, 32U, VectorGrowTo(h, 32U), &StringsMove, &StringsDestroy);
 	}
 
-	unsafe internal static void agc(GPRConfiguration.Channel* ptr, uint count, GPRConfiguration.Channel* value, std.ci* allocator, int unused, std._Nonscalar_ptr_iterator_tag tag)
+	unsafe internal static void ChannelUninitializedFill(GPRConfiguration.Channel* ptr, uint count, GPRConfiguration.Channel* value, std.ci* allocator, int unused, std._Nonscalar_ptr_iterator_tag tag)
 	{
 		for (; count > 0U; count--)
 		{
@@ -163,12 +163,12 @@ internal partial class Module1
 		}
 	}
 
-	unsafe internal static GPRConfiguration.Channel* agd(std.cc first, std.cc last, GPRConfiguration.Channel* ptr, std.ci* allocator, std._Nonscalar_ptr_iterator_tag tag)
+	unsafe internal static GPRConfiguration.Channel* ChannelUninitializedCopy(std.cc first, std.cc last, GPRConfiguration.Channel* ptr, std.ci* allocator, std._Nonscalar_ptr_iterator_tag tag)
 	{
-		return age((GPRConfiguration.Channel*)*(int*)&first, (GPRConfiguration.Channel*)*(int*)&last, ptr, allocator, tag);
+		return ChannelUninitializedCopy((GPRConfiguration.Channel*)*(int*)&first, (GPRConfiguration.Channel*)*(int*)&last, ptr, allocator, tag);
 	}
 
-	unsafe internal static GPRConfiguration.Channel* age(GPRConfiguration.Channel* first, GPRConfiguration.Channel* last, GPRConfiguration.Channel* ptr, std.ci* allocator, std._Nonscalar_ptr_iterator_tag tag)
+	unsafe internal static GPRConfiguration.Channel* ChannelUninitializedCopy(GPRConfiguration.Channel* first, GPRConfiguration.Channel* last, GPRConfiguration.Channel* ptr, std.ci* allocator, std._Nonscalar_ptr_iterator_tag tag)
 	{
 		for (; first != last; first = (GPRConfiguration.Channel*)((nint)first + 52))
 		{
@@ -178,7 +178,7 @@ internal partial class Module1
 		return ptr;
 	}
 
-	unsafe internal static GPRConfiguration.Channel* agf(GPRConfiguration.Channel* first, GPRConfiguration.Channel* last, GPRConfiguration.Channel* ptr, std.ci* allocator, int unused, std._Nonscalar_ptr_iterator_tag tag)
+	unsafe internal static GPRConfiguration.Channel* ChannelUninitializedMove(GPRConfiguration.Channel* first, GPRConfiguration.Channel* last, GPRConfiguration.Channel* ptr, std.ci* allocator, int unused, std._Nonscalar_ptr_iterator_tag tag)
 	{
 		for (; first != last; first = (GPRConfiguration.Channel*)((nint)first + 52))
 		{
@@ -188,14 +188,14 @@ internal partial class Module1
 		return ptr;
 	}
 
-	unsafe internal static GPRConfiguration.RTX* adh(GPRConfiguration.RTX* first, GPRConfiguration.RTX* last, GPRConfiguration.RTX* ptr, std.ax* allocator, int unused, std._Nonscalar_ptr_iterator_tag tag)
+	unsafe internal static GPRConfiguration.RTX* RtxUninitializedMove(GPRConfiguration.RTX* first, GPRConfiguration.RTX* last, GPRConfiguration.RTX* ptr, std.ax* allocator, int unused, std._Nonscalar_ptr_iterator_tag tag)
 	{
 		uint byteCount = (uint)((nint)last - (nint)first);
 		memmove(ptr, first, byteCount);
 		return (GPRConfiguration.RTX*)((nint)ptr + byteCount);
 	}
 
-	unsafe internal static GPRConfiguration.Antenna* aym(GPRConfiguration.Antenna* first, GPRConfiguration.Antenna* last, GPRConfiguration.Antenna* ptr, std.gi* allocator, int unused, std._Nonscalar_ptr_iterator_tag tag)
+	unsafe internal static GPRConfiguration.Antenna* AntennaUninitializedMove(GPRConfiguration.Antenna* first, GPRConfiguration.Antenna* last, GPRConfiguration.Antenna* ptr, std.gi* allocator, int unused, std._Nonscalar_ptr_iterator_tag tag)
 	{
 		for (; first != last; first = (GPRConfiguration.Antenna*)((nint)first + 96))
 		{
@@ -205,11 +205,11 @@ internal partial class Module1
 		return ptr;
 	}
 
-	unsafe internal static std.ew* atw(std.ew* first, std.ew* last, std.ew* ptr, std.fg* allocator, int unused, std._Nonscalar_ptr_iterator_tag tag)
+	unsafe internal static std.ew* StringUninitializedMove(std.ew* first, std.ew* last, std.ew* ptr, std.fg* allocator, int unused, std._Nonscalar_ptr_iterator_tag tag)
 	{
 		for (; first != last; first = (std.ew*)((nint)first + 32))
 		{
-			atf(allocator, ptr, first);
+			ConstructAt(allocator, ptr, first);
 			ptr = (std.ew*)((nint)ptr + 32);
 		}
 		return ptr;

@@ -79,10 +79,10 @@ public unsafe class ListTextTests
 	public void ChannelsGrowByHalfOrToWhatIsAskedFor()
 	{
 		std.cf* vector = (std.cf*)Vector();
-		Assert.True(Module1.aff(vector, 10U));
+		Assert.True(Module1.ChannelVectorAllocate(vector, 10U));
 		Assert.Equal(15U, Module1.ChannelVectorGrowTo(vector, 1U));
 		Assert.Equal(20U, Module1.ChannelVectorGrowTo(vector, 20U));
-		Assert.False(Module1.aff(vector, 0U));
+		Assert.False(Module1.ChannelVectorAllocate(vector, 0U));
 		Assert.Equal(0, *(int*)vector);
 	}
 
@@ -150,11 +150,11 @@ public unsafe class ListTextTests
 		std.af* text = Native.Text("0123456789abcdefghij");
 		Module1.StringAssign(text, Module1.StringData(text, 1) + 14);
 		Assert.Equal("efghij", Native.Read(text));
-		Module1.aba(text, text, 2U, 3U);
+		Module1.StringAssign(text, text, 2U, 3U);
 		Assert.Equal("ghi", Native.Read(text));
 		Module1.StringAssign(text, heap16);
 		Assert.Equal("sixteen chars...", Native.Read(text));
-		Assert.Throws<SEHException>(() => Module1.aba(text, inline15, 16U, 1U));
+		Assert.Throws<SEHException>(() => Module1.StringAssign(text, inline15, 16U, 1U));
 
 		int heapData = *(int*)heap16;
 		std.af* target = Native.Text("x");
@@ -184,7 +184,7 @@ public unsafe class ListTextTests
 		Assert.True(Module1.StringInside(text, data) && Module1.StringInside(text, data + 2));
 		Assert.False(Module1.StringInside(text, data + 3) || Module1.StringInside(text, data - 1) || Module1.StringInside(text, null));
 		std.ai* wide = Native.WideText("abcdefghij");
-		ushort* wideData = Module1.abe(wide);
+		ushort* wideData = Module1.WideStringData(wide);
 		Assert.True(Module1.StringInside(wide, wideData + 9));
 		Assert.False(Module1.StringInside(wide, wideData + 10));
 	}

@@ -216,7 +216,7 @@ public unsafe class ModelTests
 		Module1.SharedConfigurationConstruct(owner, custom);
 		std.tr1.cs* second = (std.tr1.cs*)Module1.@new(8U);
 		*(long*)second = 0L;
-		Module1.aje(second, (std.tr1.cs*)owner);
+		Module1.SharedConfigurationAssign(second, (std.tr1.cs*)owner);
 		Module1.SharedConfigurationRelease(owner);
 		Assert.True(Module1.CustomConfigurationIsCustom((CustomRadarConfiguration*)Module1.SharedConfigurationGet(second)));
 		Module1.SharedConfigurationRelease(second);

@@ -40,7 +40,7 @@ internal static unsafe class Native
 
 	internal static string ReadWide(std.ai* text)
 	{
-		return new string((char*)Module1.abe(text), 0, *(int*)((nint)text + 16));
+		return new string((char*)Module1.WideStringData(text), 0, *(int*)((nint)text + 16));
 	}
 
 	internal static uint Count(void* map)

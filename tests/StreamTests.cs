@@ -53,7 +53,7 @@ public unsafe class StreamTests
 		*(int*)((nint)file + 8) = 0;
 		Module1.FilebufInitCodecvt(buffer, null);
 		Assert.Equal(0, *(int*)((nint)buffer + 68));
-		Assert.True(Module1.ate(null) == Module1.ate(null));
+		Assert.True(Module1.UseCodecvtFacet(null) == Module1.UseCodecvtFacet(null));
 		Assert.True(Module1.FilebufSetbuf(buffer, null, 0L) == (std.an*)buffer);
 		Module1.FilebufLock(buffer);
 		Module1.FilebufUnlock(buffer);
