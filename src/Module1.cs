@@ -3157,7 +3157,7 @@ internal partial class Module1
 		*(sbyte*)((nint)h + 73) = 0;
 		StreambufInit((std.an*)h);
 		*(int*)((nint)h + 84) = 0;
-		*(int*)((nint)h + 76) = qd;
+		*(int*)((nint)h + 76) = filebufInitialState;
 		*(int*)((nint)h + 68) = 0;
 		return result;
 	}
@@ -3179,7 +3179,7 @@ internal partial class Module1
 			StreambufInit((std.an*)h, next, (sbyte**)file, count, next, (sbyte**)file, count);
 		}
 		*(int*)((nint)h + 84) = (int)file;
-		*(int*)((nint)h + 76) = qd;
+		*(int*)((nint)h + 76) = filebufInitialState;
 		*(int*)((nint)h + 68) = 0;
 	}
 
@@ -4320,13 +4320,13 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool CanUninitialize()
 	{
-		return (bdc() && !xx) || (bdd() && !xz && __native_startup_state == __enative_startup_state.__uninitialized);
+		return (HasPerProcessInitializers() && !initializedPerProcess) || (HasNativeInitializers() && !initializedNative && __native_startup_state == __enative_startup_state.__uninitialized);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool ReadDomainFlag()
 	{
-		return xy;
+		return initializedPerAppDomain;
 	}
 
 	internal static void ResetInitialized()
@@ -4368,7 +4368,7 @@ internal partial class Module1
 	unsafe internal static void InitializeDefaultAppDomain(b.LanguageSupport* h)
 	{
 		HandleSetMessage((he*)h, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		bdg();
+		DefaultDomainInitialize();
 	}
 
 	[DebuggerStepThrough]
@@ -4386,21 +4386,21 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Native exit, _cexit, runs only when the flag yd is set, and that flag is cleared so it
-	/// cannot run twice.
+	/// Native exit, _cexit, runs only when initializedNativeFromCctor is set, and that flag is
+	/// cleared so it cannot run twice.
 	/// </summary>
 	[SecurityCritical]
 	unsafe internal static int ExitCallback(void* cookie)
 	{
 		_exit_callback();
-		xx = false;
-		if (yd)
+		initializedPerProcess = false;
+		if (initializedNativeFromCctor)
 		{
 			_cexit();
 			__native_startup_state = __enative_startup_state.__uninitialized;
-			yd = false;
+			initializedNativeFromCctor = false;
 		}
-		xz = false;
+		initializedNative = false;
 		return 0;
 	}
 
@@ -4410,14 +4410,14 @@ internal partial class Module1
 	internal static void DomainUnload(object source, EventArgs arguments)
 	{
 		// Runs only once per module, through the exchange on 'uninitialized', and only after
-		// initialisation. Native shutdown, bdx, runs only for the last domain.
+		// initialisation. DefaultDomainUninitialize, the native end, runs only for the last domain.
 		if (initialized != 0 && Interlocked.Exchange(ref uninitialized, 1) == 0)
 		{
-			bool lastDomain = Interlocked.Decrement(ref ya) == 0;
+			bool lastDomain = Interlocked.Decrement(ref appDomainCount) == 0;
 			RunAppExitCallbacks();
 			if (lastDomain)
 			{
-				bdx();
+				DefaultDomainUninitialize();
 			}
 		}
 	}
@@ -4429,11 +4429,11 @@ internal partial class Module1
 	{
 		try
 		{
-			bool lastDomain = Interlocked.Decrement(ref ya) == 0;
+			bool lastDomain = Interlocked.Decrement(ref appDomainCount) == 0;
 			RunAppExitCallbacks();
 			if (lastDomain)
 			{
-				bdx();
+				DefaultDomainUninitialize();
 			}
 		}
 		catch (Exception nestedException)
@@ -4480,10 +4480,10 @@ internal partial class Module1
 			}
 			finally
 			{
-				Interlocked.Increment(ref ya);
+				Interlocked.Increment(ref appDomainCount);
 				counted = true;
 			}
-			bdu(h);
+			InitializeModule(h);
 		}
 		catch (Exception ex)
 		{
@@ -4561,10 +4561,10 @@ internal partial class Module1
 				LockitEnter(lockId);
 				locked = true;
 			}
-			while (yi != null)
+			while (facetList != null)
 			{
-				std._Fac_node* node = yi;
-				yi = (std._Fac_node*)*(int*)yi;
+				std._Fac_node* node = facetList;
+				facetList = (std._Fac_node*)*(int*)facetList;
 				DeleteFacetNode(node, 1U);
 			}
 		}
@@ -4601,7 +4601,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Pushes a new 8-byte node holding the next link and the facet onto the list at yi. If
+	/// Pushes a new 8-byte node holding the next link and the facet onto facetList. If
 	/// allocation gives null, the head becomes null and the rest of the list is dropped from it.
 	/// </summary>
 	unsafe internal static void PushFacetNode(std.locale.facet* h)
@@ -4613,7 +4613,7 @@ internal partial class Module1
 		{
 			if (node != null)
 			{
-				*(int*)node = (int)yi;
+				*(int*)node = (int)facetList;
 				*(int*)((nint)node + 4) = (int)h;
 				result = node;
 			}
@@ -4630,7 +4630,7 @@ internal partial class Module1
 				delete((void*)node);
 			}
 		}
-		yi = result;
+		facetList = result;
 	}
 
 	[SecurityCritical]
@@ -4650,7 +4650,7 @@ internal partial class Module1
 	unsafe internal static void SetLockObject(object value)
 	{
 		lockHandle = null;
-		beq(value);
+		StoreLockHandle(value);
 	}
 
 	[DebuggerStepThrough]
@@ -4658,12 +4658,12 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool LockExists()
 	{
-		return ber() != null;
+		return GetLockObject() != null;
 	}
 
 	/// <summary>
 	/// The lock object is created on first use, and a counter tracks the users. RemoveLockReference
-	/// calls bes when the count reaches 0.
+	/// calls FreeLockHandle when the count reaches 0.
 	/// </summary>
 	[DebuggerStepThrough]
 	[SecurityCritical]
@@ -4684,7 +4684,7 @@ internal partial class Module1
 		lockRefCount--;
 		if (lockRefCount == 0)
 		{
-			bes();
+			FreeLockHandle();
 		}
 	}
 
@@ -4692,14 +4692,14 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static void EnterLock()
 	{
-		Monitor.Enter(ber());
+		Monitor.Enter(GetLockObject());
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
 	internal static void ExitLock()
 	{
-		Monitor.Exit(ber());
+		Monitor.Exit(GetLockObject());
 	}
 
 	/// <summary>
@@ -4857,9 +4857,9 @@ internal partial class Module1
 			// Both exit lists start at 128 bytes, which is 32 four-byte slots. The size field is
 			// set to match, and begin equals end, so the list starts empty.
 			IntPtr value = Marshal.AllocHGlobal(128);
-			yk = (delegate*<void>*)EncodePointer(value.ToPointer());
-			yl = yk;
-			yj = 32U;
+			__onexitbegin_m = (delegate*<void>*)EncodePointer(value.ToPointer());
+			__onexitend_m = __onexitbegin_m;
+			__exit_list_size = 32U;
 			result = 1;
 		}
 		return result;

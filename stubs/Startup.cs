@@ -22,39 +22,40 @@ internal partial class Module1
 	internal static __enative_startup_state __native_startup_state;
 
 	/// <summary>
-	/// Initialized per process, per app domain, native; native started by this module.
+	/// Which parts of the module have started: per process, per app domain, native, and the native
+	/// start-up that this module ran itself.
 	/// </summary>
-	internal static bool xx;
+	internal static bool initializedPerProcess;
 
-	internal static bool xy;
+	internal static bool initializedPerAppDomain;
 
-	internal static bool xz;
+	internal static bool initializedNative;
 
-	internal static bool yd;
+	internal static bool initializedNativeFromCctor;
 
 	/// <summary>
 	/// The number of app domains that started the module.
 	/// </summary>
-	internal static int ya;
+	internal static int appDomainCount;
 
 	/// <summary>
 	/// The facets to delete when the app domain ends.
 	/// </summary>
-	unsafe internal static std._Fac_node* yi;
+	unsafe internal static std._Fac_node* facetList;
 
 	/// <summary>
 	/// The process exit list: its size in slots, and its begin and end, encoded.
 	/// </summary>
-	internal static uint yj;
+	internal static uint __exit_list_size;
 
-	unsafe internal static void** yk;
+	unsafe internal static void** __onexitbegin_m;
 
-	unsafe internal static void** yl;
+	unsafe internal static void** __onexitend_m;
 
 	/// <summary>
 	/// The conversion state a file buffer starts with.
 	/// </summary>
-	internal static int qd;
+	internal static int filebufInitialState;
 
 	/// <summary>
 	/// The initializers the module runs once per process, and once per app domain, by metadata
@@ -91,48 +92,48 @@ internal partial class Module1
 	/// <summary>
 	/// LanguageSupport::_Initialize: each step stores the message a failure would carry first.
 	/// </summary>
-	unsafe internal static void bdu(b.LanguageSupport* h)
+	unsafe internal static void InitializeModule(b.LanguageSupport* h)
 	{
 		if (CanUninitialize())
 		{
 			InitializeDefaultAppDomain(h);
 		}
 		HandleSetMessage((he*)h, "The C++ module failed to load during native initialization.\n");
-		xz = true;
+		initializedNative = true;
 		if (IsModuleInitSafe() && __native_startup_state == __enative_startup_state.__uninitialized)
 		{
 			__native_startup_state = __enative_startup_state.__initialized;
-			yd = true;
+			initializedNativeFromCctor = true;
 		}
 		HandleSetMessage((he*)h, "The C++ module failed to load during process initialization.\n");
-		if (!xx)
+		if (!initializedPerProcess)
 		{
 			_initatexit_m();
 			RunInitializers(processInitializers);
-			xx = true;
+			initializedPerProcess = true;
 		}
 		HandleSetMessage((he*)h, "The C++ module failed to load during appdomain initialization.\n");
 		if (!ReadDomainFlag())
 		{
 			_initatexit_app_domain();
 			RunInitializers(appDomainInitializers);
-			xy = true;
+			initializedPerAppDomain = true;
 		}
 		RegisterUnloadEvents(h);
 		initialized = 1;
 	}
 
 	/// <summary>
-	/// Has per-process initializers; has native initializers (the module has none).
+	/// The module has per-process initializers, and no native ones.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool bdc()
+	internal static bool HasPerProcessInitializers()
 	{
 		return processInitializers.Length > 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool bdd()
+	internal static bool HasNativeInitializers()
 	{
 		return false;
 	}
@@ -141,7 +142,7 @@ internal partial class Module1
 	/// DefaultDomain::Initialize: KeepAliveCallback, called in the current domain; the stand-in
 	/// makes no call across domains.
 	/// </summary>
-	unsafe internal static void bdg()
+	unsafe internal static void DefaultDomainInitialize()
 	{
 		KeepAliveCallback(null);
 	}
@@ -150,9 +151,9 @@ internal partial class Module1
 	/// DefaultDomain::Uninitialize: the process exit list and native end run once what they
 	/// started.
 	/// </summary>
-	unsafe internal static void bdx()
+	unsafe internal static void DefaultDomainUninitialize()
 	{
-		if ((bdc() && xx) || (bdd() && yd))
+		if ((HasPerProcessInitializers() && initializedPerProcess) || (HasNativeInitializers() && initializedNativeFromCctor))
 		{
 			ExitCallback(null);
 		}
@@ -160,9 +161,9 @@ internal partial class Module1
 
 	unsafe internal static int _atexit_m(delegate*<void> func)
 	{
-		fixed (uint* size = &yj)
-		fixed (void*** end = &yl)
-		fixed (void*** begin = &yk)
+		fixed (uint* size = &__exit_list_size)
+		fixed (void*** end = &__onexitend_m)
+		fixed (void*** begin = &__onexitbegin_m)
 		{
 			return _atexit_helper((delegate*<void>)EncodePointer((void*)func), size, end, begin);
 		}
@@ -207,9 +208,9 @@ internal partial class Module1
 
 	unsafe internal static void _exit_callback()
 	{
-		fixed (uint* size = &yj)
-		fixed (void*** end = &yl)
-		fixed (void*** begin = &yk)
+		fixed (uint* size = &__exit_list_size)
+		fixed (void*** end = &__onexitend_m)
+		fixed (void*** begin = &__onexitbegin_m)
 		{
 			RunExitList(size, end, begin);
 		}
@@ -227,18 +228,18 @@ internal partial class Module1
 		ReleaseLock();
 	}
 
-	unsafe internal static void beq(object value)
+	unsafe internal static void StoreLockHandle(object value)
 	{
 		lockHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
 	}
 
-	internal static object ber()
+	internal static object GetLockObject()
 	{
 		ValueType handle = GetLockHandle();
 		return handle == null ? null : ((GCHandle)handle).Target;
 	}
 
-	unsafe internal static void bes()
+	unsafe internal static void FreeLockHandle()
 	{
 		ValueType handle = GetLockHandle();
 		if (handle != null)

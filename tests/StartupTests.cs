@@ -36,7 +36,7 @@ public unsafe class StartupTests
 	/// </summary>
 	private static void StartAgain()
 	{
-		Module1.xy = false;
+		Module1.initializedPerAppDomain = false;
 		Module1.ModuleStart();
 	}
 
@@ -44,8 +44,8 @@ public unsafe class StartupTests
 	public void TheModuleHasStartedWithItsExitHandlers()
 	{
 		Assert.Equal(1, Module1.initialized);
-		Assert.True(Module1.xx && Module1.xy && Module1.xz && Module1.LockExists());
-		Assert.Equal(3, Slots(Module1.yk, Module1.yl));
+		Assert.True(Module1.initializedPerProcess && Module1.initializedPerAppDomain && Module1.initializedNative && Module1.LockExists());
+		Assert.Equal(3, Slots(Module1.__onexitbegin_m, Module1.__onexitend_m));
 		Assert.Equal(1, Slots(Module1.__onexitbegin_app_domain, Module1.__onexitend_app_domain));
 	}
 
@@ -92,19 +92,19 @@ public unsafe class StartupTests
 		fixed (std.ev* readerString = &Module1.readerStringA)
 		{
 			Module1.StringAssign((std.af*)readerString, Native.Text("longer than fifteen"), 0U, uint.MaxValue);
-			int domains = Module1.ya;
+			int domains = Module1.appDomainCount;
 			Module1.DomainUnload(null, null);
 			Assert.Equal(15, *(int*)((nint)readerString + 20));
-			Assert.True(Module1.yi == null);
-			Assert.False(Module1.LockExists() || Module1.xx);
-			Assert.Equal(domains - 1, Module1.ya);
+			Assert.True(Module1.facetList == null);
+			Assert.False(Module1.LockExists() || Module1.initializedPerProcess);
+			Assert.Equal(domains - 1, Module1.appDomainCount);
 			Module1.DomainUnload(null, null);
-			Assert.Equal(domains - 1, Module1.ya);
+			Assert.Equal(domains - 1, Module1.appDomainCount);
 		}
 		StartAgain();
 		Assert.Equal(1, Module1.initialized);
-		Assert.True(Module1.xx && Module1.LockExists());
-		Assert.Equal(3, Slots(Module1.yk, Module1.yl));
+		Assert.True(Module1.initializedPerProcess && Module1.LockExists());
+		Assert.Equal(3, Slots(Module1.__onexitbegin_m, Module1.__onexitend_m));
 	}
 
 	[Fact]
@@ -112,13 +112,13 @@ public unsafe class StartupTests
 	{
 		Action resetInitialized = Module1.appDomainInitializers[0];
 		Module1.appDomainInitializers[0] = Module1.ExitLock;
-		Module1.xy = false;
+		Module1.initializedPerAppDomain = false;
 		b.ModuleLoadException failure = Assert.Throws<b.ModuleLoadException>(() => Module1.ModuleStart());
 		Assert.Equal("The C++ module failed to load during appdomain initialization.\n", failure.Message);
 		Assert.IsType<SynchronizationLockException>(failure.InnerException);
 		Module1.appDomainInitializers[0] = resetInitialized;
 		StartAgain();
-		Interlocked.Decrement(ref Module1.ya);
+		Interlocked.Decrement(ref Module1.appDomainCount);
 		Module1.RemoveLockReference();
 
 		b.LanguageSupport* languageSupport = Module1.LanguageSupportConstruct((b.LanguageSupport*)Module1.@new(4U));
@@ -128,7 +128,7 @@ public unsafe class StartupTests
 		Assert.Same(first, nested.InnerException);
 		Assert.IsType<SynchronizationLockException>(nested.NestedException);
 		Module1.LanguageSupportDestroy(languageSupport);
-		Interlocked.Increment(ref Module1.ya);
+		Interlocked.Increment(ref Module1.appDomainCount);
 	}
 
 	[Fact]
@@ -161,9 +161,9 @@ public unsafe class StartupTests
 		Module1.FacetIncref((std.locale.facet*)facet);
 		Module1.FacetIncref((std.locale.facet*)facet);
 		Module1.RegisterFacet((std.locale.facet*)facet);
-		Assert.Equal((int)facet, *(int*)((nint)Module1.yi + 4));
+		Assert.Equal((int)facet, *(int*)((nint)Module1.facetList + 4));
 		Module1.CleanupFacets();
-		Assert.True(Module1.yi == null);
+		Assert.True(Module1.facetList == null);
 		Assert.Equal(1, facet[1]);
 	}
 }
