@@ -12,22 +12,22 @@ internal partial class Module1
 	internal static int uninitialized;
 
 	[FixedAddressValueType]
-	internal static b.Progress.State progressStateA;
+	internal static CrtImplementationDetails.Progress.State progressStateA;
 
 	[FixedAddressValueType]
 	internal static bool initFlag;
 
 	[FixedAddressValueType]
-	internal static b.Progress.State progressStateB;
+	internal static CrtImplementationDetails.Progress.State progressStateB;
 
 	[FixedAddressValueType]
 	internal static int initialized;
 
 	[FixedAddressValueType]
-	internal static b.Progress.State progressStateC;
+	internal static CrtImplementationDetails.Progress.State progressStateC;
 
 	[FixedAddressValueType]
-	internal static b.Progress.State progressStateD;
+	internal static CrtImplementationDetails.Progress.State progressStateD;
 
 	[FixedAddressValueType]
 	internal static uint __exit_list_size_app_domain;
@@ -2803,7 +2803,7 @@ internal partial class Module1
 		return WideStringFindLastOf(h, chars, offset, count);
 	}
 
-	unsafe internal static Poco.ey* AutoPtrConstruct(Poco.ey* h, Poco.XML.Node* ptr)
+	unsafe internal static Poco.AutoPtr_Node* AutoPtrConstruct(Poco.AutoPtr_Node* h, Poco.XML.Node* ptr)
 	{
 		*(int*)h = (int)ptr;
 		return h;
@@ -2957,13 +2957,13 @@ internal partial class Module1
 		}
 	}
 
-	unsafe internal static Poco.fc* AutoPtrConstruct(Poco.fc* h, Poco.Util.XMLConfiguration* ptr)
+	unsafe internal static Poco.AutoPtr_XMLConfiguration* AutoPtrConstruct(Poco.AutoPtr_XMLConfiguration* h, Poco.Util.XMLConfiguration* ptr)
 	{
 		*(int*)h = (int)ptr;
 		return h;
 	}
 
-	unsafe internal static Poco.Util.XMLConfiguration* AutoPtrGet(Poco.fc* h)
+	unsafe internal static Poco.Util.XMLConfiguration* AutoPtrGet(Poco.AutoPtr_XMLConfiguration* h)
 	{
 		return (Poco.Util.XMLConfiguration*)*(int*)h;
 	}
@@ -4077,24 +4077,24 @@ internal partial class Module1
 		return (GPRConfiguration.RadarConfiguration*)*(int*)h;
 	}
 
-	unsafe internal static Poco.gr* AutoPtrConstruct(Poco.gr* h, Poco.XML.Document* ptr)
+	unsafe internal static Poco.AutoPtr_Document* AutoPtrConstruct(Poco.AutoPtr_Document* h, Poco.XML.Document* ptr)
 	{
 		*(int*)h = (int)ptr;
 		return h;
 	}
 
-	unsafe internal static Poco.XML.Document* AutoPtrGet(Poco.gr* h)
+	unsafe internal static Poco.XML.Document* AutoPtrGet(Poco.AutoPtr_Document* h)
 	{
 		return (Poco.XML.Document*)*(int*)h;
 	}
 
-	unsafe internal static Poco.gs* AutoPtrConstruct(Poco.gs* h, Poco.XML.Element* ptr)
+	unsafe internal static Poco.AutoPtr_Element* AutoPtrConstruct(Poco.AutoPtr_Element* h, Poco.XML.Element* ptr)
 	{
 		*(int*)h = (int)ptr;
 		return h;
 	}
 
-	unsafe internal static Poco.XML.Element* AutoPtrGet(Poco.gs* h)
+	unsafe internal static Poco.XML.Element* AutoPtrGet(Poco.AutoPtr_Element* h)
 	{
 		return (Poco.XML.Element*)*(int*)h;
 	}
@@ -4282,22 +4282,22 @@ internal partial class Module1
 
 	internal static void ThrowNestedModuleLoadException(Exception innerException, Exception nestedException)
 	{
-		throw new b.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+		throw new CrtImplementationDetails.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
 	}
 
 	internal static void ThrowModuleLoadException(string errorMessage)
 	{
-		throw new b.ModuleLoadException(errorMessage);
+		throw new CrtImplementationDetails.ModuleLoadException(errorMessage);
 	}
 
 	internal static void ThrowModuleLoadException(string errorMessage, Exception innerException)
 	{
-		throw new b.ModuleLoadException(errorMessage, innerException);
+		throw new CrtImplementationDetails.ModuleLoadException(errorMessage, innerException);
 	}
 
 	internal static void RegisterModuleUninitializer(EventHandler handler)
 	{
-		b.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+		CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
 	}
 
 	/// <summary>
@@ -4346,36 +4346,36 @@ internal partial class Module1
 
 	internal static void ResetProgressStateC()
 	{
-		progressStateC = b.Progress.State.Uninitialized;
+		progressStateC = CrtImplementationDetails.Progress.State.Uninitialized;
 	}
 
 	internal static void ResetProgressStateB()
 	{
-		progressStateB = b.Progress.State.Uninitialized;
+		progressStateB = CrtImplementationDetails.Progress.State.Uninitialized;
 	}
 
 	internal static void ResetProgressStateD()
 	{
-		progressStateD = b.Progress.State.Uninitialized;
+		progressStateD = CrtImplementationDetails.Progress.State.Uninitialized;
 	}
 
 	internal static void ResetProgressStateA()
 	{
-		progressStateA = b.Progress.State.Uninitialized;
+		progressStateA = CrtImplementationDetails.Progress.State.Uninitialized;
 	}
 
 	[SecurityCritical]
-	unsafe internal static void InitializeDefaultAppDomain(b.LanguageSupport* h)
+	unsafe internal static void InitializeDefaultAppDomain(CrtImplementationDetails.LanguageSupport* h)
 	{
-		HandleSetMessage((he*)h, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		HandleSetMessage((gcroot*)h, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
 		DefaultDomainInitialize();
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	unsafe internal static void RegisterUnloadEvents(b.LanguageSupport* h)
+	unsafe internal static void RegisterUnloadEvents(CrtImplementationDetails.LanguageSupport* h)
 	{
-		HandleSetMessage((he*)h, "The C++ module failed to load during registration for the unload events.\n");
+		HandleSetMessage((gcroot*)h, "The C++ module failed to load during registration for the unload events.\n");
 		RegisterModuleUninitializer(new EventHandler(DomainUnload));
 	}
 
@@ -4425,7 +4425,7 @@ internal partial class Module1
 	[SecurityCritical]
 	[DebuggerStepThrough]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-	unsafe internal static void Cleanup(b.LanguageSupport* h, Exception innerException)
+	unsafe internal static void Cleanup(CrtImplementationDetails.LanguageSupport* h, Exception innerException)
 	{
 		try
 		{
@@ -4447,16 +4447,16 @@ internal partial class Module1
 	}
 
 	[SecurityCritical]
-	unsafe internal static b.LanguageSupport* LanguageSupportConstruct(b.LanguageSupport* h)
+	unsafe internal static CrtImplementationDetails.LanguageSupport* LanguageSupportConstruct(CrtImplementationDetails.LanguageSupport* h)
 	{
-		HandleConstruct((he*)h);
+		HandleConstruct((gcroot*)h);
 		return h;
 	}
 
 	[SecurityCritical]
-	unsafe internal static void LanguageSupportDestroy(b.LanguageSupport* h)
+	unsafe internal static void LanguageSupportDestroy(CrtImplementationDetails.LanguageSupport* h)
 	{
-		HandleFree((he*)h);
+		HandleFree((gcroot*)h);
 	}
 
 	/// <summary>
@@ -4467,13 +4467,13 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[SecurityCritical]
-	unsafe internal static void InitializeLanguageSupport(b.LanguageSupport* h)
+	unsafe internal static void InitializeLanguageSupport(CrtImplementationDetails.LanguageSupport* h)
 	{
 		bool counted = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
-			HandleSetMessage((he*)h, "The C++ module failed to load.\n");
+			HandleSetMessage((gcroot*)h, "The C++ module failed to load.\n");
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
@@ -4491,7 +4491,7 @@ internal partial class Module1
 			{
 				Cleanup(h, ex);
 			}
-			ThrowModuleLoadException(HandleGetMessage((he*)h), ex);
+			ThrowModuleLoadException(HandleGetMessage((gcroot*)h), ex);
 		}
 		catch
 		{
@@ -4499,7 +4499,7 @@ internal partial class Module1
 			{
 				Cleanup(h, null);
 			}
-			ThrowModuleLoadException(HandleGetMessage((he*)h), null);
+			ThrowModuleLoadException(HandleGetMessage((gcroot*)h), null);
 		}
 	}
 
@@ -4509,7 +4509,7 @@ internal partial class Module1
 	/// </summary>
 	[SecuritySafeCritical]
 	[DebuggerStepThrough]
-	unsafe internal static he* HandleConstruct(he* h)
+	unsafe internal static gcroot* HandleConstruct(gcroot* h)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(int*)h = (int)value.ToPointer();
@@ -4518,7 +4518,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	unsafe internal static void HandleFree(he* h)
+	unsafe internal static void HandleFree(gcroot* h)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(int*)h);
 		handle.Free();
@@ -4527,7 +4527,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	unsafe internal static he* HandleSetMessage(he* h, string t)
+	unsafe internal static gcroot* HandleSetMessage(gcroot* h, string t)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(int*)h);
 		handle.Target = t;
@@ -4535,7 +4535,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	unsafe internal static string HandleGetMessage(he* h)
+	unsafe internal static string HandleGetMessage(gcroot* h)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(int*)h);
 		return (string)handle.Target;
@@ -4885,7 +4885,7 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static ModuleHandle GetModuleHandle()
 	{
-		return typeof(b.ThisModule).Module.ModuleHandle;
+		return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
 	}
 
 	/// <summary>

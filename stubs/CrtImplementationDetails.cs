@@ -1,9 +1,9 @@
-// Stand-in for the C++/CLI support types (the compiler's <CrtImplementationDetails>, here namespace
-// b, and the gcroot he) that the module's start-up and shutdown code in Module1 uses.
+// Stand-in for the C++/CLI support types that the module's start-up and shutdown code in Module1
+// uses: the compiler's <CrtImplementationDetails> (without its angle brackets) and the gcroot.
 using System;
 using System.Runtime.InteropServices;
 
-namespace b
+namespace CrtImplementationDetails
 {
 	/// <summary>
 	/// Holds the GCHandle of the current start-up step's failure message.
@@ -95,6 +95,6 @@ namespace b
 /// A gcroot: 4 bytes holding a GCHandle.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct he
+internal struct gcroot
 {
 }

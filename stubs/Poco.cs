@@ -39,22 +39,22 @@ namespace Poco
 
 	// AutoPtr: one pointer.
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
-	internal struct ey
+	internal struct AutoPtr_Node
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
-	internal struct fc
+	internal struct AutoPtr_XMLConfiguration
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
-	internal struct gr
+	internal struct AutoPtr_Document
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
-	internal struct gs
+	internal struct AutoPtr_Element
 	{
 	}
 }

@@ -69,7 +69,7 @@ internal partial class Module1
 	[ModuleInitializer]
 	unsafe internal static void ModuleStart()
 	{
-		b.LanguageSupport languageSupport;
+		CrtImplementationDetails.LanguageSupport languageSupport;
 		LanguageSupportConstruct(&languageSupport);
 		try
 		{
@@ -92,27 +92,27 @@ internal partial class Module1
 	/// <summary>
 	/// LanguageSupport::_Initialize: each step stores the message a failure would carry first.
 	/// </summary>
-	unsafe internal static void InitializeModule(b.LanguageSupport* h)
+	unsafe internal static void InitializeModule(CrtImplementationDetails.LanguageSupport* h)
 	{
 		if (CanUninitialize())
 		{
 			InitializeDefaultAppDomain(h);
 		}
-		HandleSetMessage((he*)h, "The C++ module failed to load during native initialization.\n");
+		HandleSetMessage((gcroot*)h, "The C++ module failed to load during native initialization.\n");
 		initializedNative = true;
 		if (IsModuleInitSafe() && __native_startup_state == __enative_startup_state.__uninitialized)
 		{
 			__native_startup_state = __enative_startup_state.__initialized;
 			initializedNativeFromCctor = true;
 		}
-		HandleSetMessage((he*)h, "The C++ module failed to load during process initialization.\n");
+		HandleSetMessage((gcroot*)h, "The C++ module failed to load during process initialization.\n");
 		if (!initializedPerProcess)
 		{
 			_initatexit_m();
 			RunInitializers(processInitializers);
 			initializedPerProcess = true;
 		}
-		HandleSetMessage((he*)h, "The C++ module failed to load during appdomain initialization.\n");
+		HandleSetMessage((gcroot*)h, "The C++ module failed to load during appdomain initialization.\n");
 		if (!ReadDomainFlag())
 		{
 			_initatexit_app_domain();

@@ -113,7 +113,7 @@ public unsafe class StartupTests
 		Action resetInitialized = Module1.appDomainInitializers[0];
 		Module1.appDomainInitializers[0] = Module1.ExitLock;
 		Module1.initializedPerAppDomain = false;
-		b.ModuleLoadException failure = Assert.Throws<b.ModuleLoadException>(() => Module1.ModuleStart());
+		CrtImplementationDetails.ModuleLoadException failure = Assert.Throws<CrtImplementationDetails.ModuleLoadException>(() => Module1.ModuleStart());
 		Assert.Equal("The C++ module failed to load during appdomain initialization.\n", failure.Message);
 		Assert.IsType<SynchronizationLockException>(failure.InnerException);
 		Module1.appDomainInitializers[0] = resetInitialized;
@@ -121,10 +121,10 @@ public unsafe class StartupTests
 		Interlocked.Decrement(ref Module1.appDomainCount);
 		Module1.RemoveLockReference();
 
-		b.LanguageSupport* languageSupport = Module1.LanguageSupportConstruct((b.LanguageSupport*)Module1.@new(4U));
+		CrtImplementationDetails.LanguageSupport* languageSupport = Module1.LanguageSupportConstruct((CrtImplementationDetails.LanguageSupport*)Module1.@new(4U));
 		Module1._atexit_m_appdomain(&Module1.ExitLock);
 		Exception first = new Exception("first");
-		b.ModuleLoadExceptionHandlerException nested = Assert.Throws<b.ModuleLoadExceptionHandlerException>(() => Module1.Cleanup(languageSupport, first));
+		CrtImplementationDetails.ModuleLoadExceptionHandlerException nested = Assert.Throws<CrtImplementationDetails.ModuleLoadExceptionHandlerException>(() => Module1.Cleanup(languageSupport, first));
 		Assert.Same(first, nested.InnerException);
 		Assert.IsType<SynchronizationLockException>(nested.NestedException);
 		Module1.LanguageSupportDestroy(languageSupport);
