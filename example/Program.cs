@@ -6,9 +6,9 @@ using GPRConfiguration;
 
 internal static unsafe class Program
 {
-	private static std.af* Text(string value)
+	private static std.basic_string_char* Text(string value)
 	{
-		std.af* text = (std.af*)Module1.@new(28U);
+		std.basic_string_char* text = (std.basic_string_char*)Module1.@new(28U);
 		sbyte* bytes = stackalloc sbyte[value.Length + 1];
 		for (int i = 0; i < value.Length; i++)
 		{
@@ -18,7 +18,7 @@ internal static unsafe class Program
 		return Module1.StringConstruct(text, bytes);
 	}
 
-	private static string Read(std.af* text)
+	private static string Read(std.basic_string_char* text)
 	{
 		return new string(Module1.StringData(text, 1), 0, *(int*)((nint)text + 16));
 	}
@@ -95,13 +95,13 @@ internal static unsafe class Program
 
 	private static void Print(string title, RadarConfiguration* configuration)
 	{
-		Console.WriteLine(title + " \"" + Read((std.af*)((nint)configuration + 8)) + "\", complete: " + Module1.ConfigurationIsComplete(configuration));
+		Console.WriteLine(title + " \"" + Read((std.basic_string_char*)((nint)configuration + 8)) + "\", complete: " + Module1.ConfigurationIsComplete(configuration));
 		Console.Write("  DADs:");
-		PrintDads((std.db._Node*)*(int*)Module1.TreeRoot((std.ct*)Module1.ConfigurationDads(configuration)));
+		PrintDads((std.db._Node*)*(int*)Module1.TreeRoot((std._Tree_uint_DAD*)Module1.ConfigurationDads(configuration)));
 		Console.Write("\n  antennas:");
-		PrintAntennas((std.dq._Node*)*(int*)Module1.TreeRoot((std.cv*)Module1.ConfigurationAntennas(configuration)));
+		PrintAntennas((std.dq._Node*)*(int*)Module1.TreeRoot((std._Tree_uint_Antenna*)Module1.ConfigurationAntennas(configuration)));
 		Console.Write("\n  channels:");
-		PrintChannels((std.de._Node*)*(int*)Module1.TreeRoot((std.cw*)Module1.ConfigurationChannels(configuration)));
+		PrintChannels((std.de._Node*)*(int*)Module1.TreeRoot((std._Tree_uint_Channel*)Module1.ConfigurationChannels(configuration)));
 		Console.WriteLine();
 		Encoder* encoder = Module1.ConfigurationEncoder(configuration);
 		Console.WriteLine("  encoder step " + Module1.EncoderGetStep(encoder) + ", clockwise " + Module1.EncoderIsClockwise(encoder) + "; GPS on " + Module1.GpsIsOn(Module1.ConfigurationGps(configuration)) + " at z " + Module1.GpsGetZ(Module1.ConfigurationGps(configuration)));
@@ -113,7 +113,7 @@ internal static unsafe class Program
 		{
 			PrintDads((std.db._Node*)*(int*)Module1.NodeLeft(node));
 			DAD* dad = (DAD*)((nint)Module1.NodeValue(node) + 4);
-			Console.Write(" " + *Module1.NodeKey(node) + " (" + Read((std.af*)dad) + ":" + Module1.DadGetPort(dad) + ", kHz ratio " + Module1.DadGetKHzRatio(dad) + ", multiplier " + Module1.DadGetMultiplier(dad) + ")");
+			Console.Write(" " + *Module1.NodeKey(node) + " (" + Read((std.basic_string_char*)dad) + ":" + Module1.DadGetPort(dad) + ", kHz ratio " + Module1.DadGetKHzRatio(dad) + ", multiplier " + Module1.DadGetMultiplier(dad) + ")");
 			PrintDads((std.db._Node*)*(int*)Module1.NodeRight(node));
 		}
 	}
@@ -124,7 +124,7 @@ internal static unsafe class Program
 		{
 			PrintAntennas((std.dq._Node*)*(int*)Module1.NodeLeft(node));
 			Antenna* antenna = (Antenna*)((nint)Module1.NodeValue(node) + 4);
-			Console.Write(" " + *Module1.NodeKey(node) + " (" + Read((std.af*)((nint)antenna + 4)) + " on DAD " + Module1.AntennaGetDadId(antenna) + " at x " + Module1.AntennaGetX(antenna) + ")");
+			Console.Write(" " + *Module1.NodeKey(node) + " (" + Read((std.basic_string_char*)((nint)antenna + 4)) + " on DAD " + Module1.AntennaGetDadId(antenna) + " at x " + Module1.AntennaGetX(antenna) + ")");
 			PrintAntennas((std.dq._Node*)*(int*)Module1.NodeRight(node));
 		}
 	}
@@ -144,14 +144,14 @@ internal static unsafe class Program
 	{
 		Poco.XML.Document* document = Module1.DocumentConstruct((Poco.XML.Document*)Module1.@new(84U), null);
 		Poco.XML.Element* element = Module1.DocumentCreateElement(document, Text("configuration"));
-		Module1.ElementSetAttribute(element, Text("name"), (std.af*)((nint)configuration + 8));
+		Module1.ElementSetAttribute(element, Text("name"), (std.basic_string_char*)((nint)configuration + 8));
 		Module1.ElementSetAttribute(element, Text("dads"), Text(Count(Module1.ConfigurationDads(configuration)).ToString()));
 		Module1.ElementSetAttribute(element, Text("antennas"), Text(Count(Module1.ConfigurationAntennas(configuration)).ToString()));
 		Module1.ElementSetAttribute(element, Text("channels"), Text(Count(Module1.ConfigurationChannels(configuration)).ToString()));
 		Module1.NodeAppendChild((Poco.XML.Node*)document, (Poco.XML.Node*)element);
 
 		DOMWriter* writer = Module1.DomWriterConstruct((DOMWriter*)Module1.@new(168U));
-		std.ai* name = (std.ai*)Module1.@new(28U);
+		std.basic_string_wchar* name = (std.basic_string_wchar*)Module1.@new(28U);
 		*(int*)((nint)name + 20) = 7;
 		Module1.WideStringEos(name, 0U);
 		Module1.WideStringReserve(name, (uint)path.Length);

@@ -35,7 +35,7 @@ internal partial class Module1
 		}
 		*(int*)h = (int)configurationVtable;
 		*(int*)((nint)h + 4) = 0;
-		StringConstructEmpty((std.af*)((nint)h + 8));
+		StringConstructEmpty((std.basic_string_char*)((nint)h + 8));
 		TreeConstruct(ConfigurationDads(h), 88U);
 		TreeConstruct(ConfigurationAntennas(h), 116U);
 		TreeConstruct(ConfigurationChannels(h), 72U);
@@ -58,7 +58,7 @@ internal partial class Module1
 		MapDestroy(ConfigurationDads(h));
 		GpsDestroy(ConfigurationGps(h));
 		EncoderDestroy(ConfigurationEncoder(h));
-		StringTidy((std.af*)((nint)h + 8));
+		StringTidy((std.basic_string_char*)((nint)h + 8));
 	}
 
 	/// <summary>
@@ -95,7 +95,7 @@ internal partial class Module1
 	unsafe internal static void CustomConfigurationDestroy(GPRConfiguration.CustomRadarConfiguration* h)
 	{
 		*(int*)h = (int)customConfigurationVtable;
-		SharedConfigurationRelease((std.tr1.cs*)((nint)h + 168));
+		SharedConfigurationRelease((std.tr1.shared_ptr_RadarConfiguration*)((nint)h + 168));
 		ConfigurationDestroy((GPRConfiguration.RadarConfiguration*)h);
 	}
 
@@ -167,7 +167,7 @@ internal partial class Module1
 	unsafe internal static GPRConfiguration.RadarConfiguration* ConfigurationAssign(GPRConfiguration.RadarConfiguration* h, GPRConfiguration.RadarConfiguration* n)
 	{
 		*(int*)((nint)h + 4) = *(int*)((nint)n + 4);
-		StringAssign((std.af*)((nint)h + 8), (std.af*)((nint)n + 8), 0U, uint.MaxValue);
+		StringAssign((std.basic_string_char*)((nint)h + 8), (std.basic_string_char*)((nint)n + 8), 0U, uint.MaxValue);
 		MapAssign(ConfigurationDads(h), ConfigurationDads(n));
 		MapAssign(ConfigurationAntennas(h), ConfigurationAntennas(n));
 		MapAssign(ConfigurationChannels(h), ConfigurationChannels(n));

@@ -74,7 +74,7 @@ internal partial class Module1
 	/// <summary>
 	/// An attribute value with &amp;, &lt;, &gt; and the quote written as entities.
 	/// </summary>
-	unsafe internal static void DomWriterWriteEscaped(GPRConfiguration.DOMWriter* h, std.af* value)
+	unsafe internal static void DomWriterWriteEscaped(GPRConfiguration.DOMWriter* h, std.basic_string_char* value)
 	{
 		sbyte* data = StringData(value, 1);
 		for (int i = 0; i < *(int*)((nint)value + 16); i++)

@@ -503,28 +503,28 @@ internal partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static extern unsafe bool ConfigHasProperty(Poco.Util.AbstractConfiguration* p0, std.af* p1);
+	internal static extern unsafe bool ConfigHasProperty(Poco.Util.AbstractConfiguration* p0, std.basic_string_char* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe std.af* ConfigGetString(Poco.Util.AbstractConfiguration* p0, std.af* p1, std.af* p2, std.af* p3);
+	internal static extern unsafe std.basic_string_char* ConfigGetString(Poco.Util.AbstractConfiguration* p0, std.basic_string_char* p1, std.basic_string_char* p2, std.basic_string_char* p3);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe int ConfigGetInt(Poco.Util.AbstractConfiguration* p0, std.af* p1, int p2);
+	internal static extern unsafe int ConfigGetInt(Poco.Util.AbstractConfiguration* p0, std.basic_string_char* p1, int p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe int ConfigGetInt(Poco.Util.AbstractConfiguration* p0, std.af* p1);
+	internal static extern unsafe int ConfigGetInt(Poco.Util.AbstractConfiguration* p0, std.basic_string_char* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe double ConfigGetDouble(Poco.Util.AbstractConfiguration* p0, std.af* p1, double p2);
+	internal static extern unsafe double ConfigGetDouble(Poco.Util.AbstractConfiguration* p0, std.basic_string_char* p1, double p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static extern unsafe bool ConfigGetBool(Poco.Util.AbstractConfiguration* p0, std.af* p1, [MarshalAs(UnmanagedType.U1)] bool p2);
+	internal static extern unsafe bool ConfigGetBool(Poco.Util.AbstractConfiguration* p0, std.basic_string_char* p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -548,11 +548,11 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe Poco.NotFoundException* NotFoundExceptionConstruct(Poco.NotFoundException* p0, std.af* p1, int p2);
+	internal static extern unsafe Poco.NotFoundException* NotFoundExceptionConstruct(Poco.NotFoundException* p0, std.basic_string_char* p1, int p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe Poco.SyntaxException* SyntaxExceptionConstruct(Poco.SyntaxException* p0, std.af* p1, int p2);
+	internal static extern unsafe Poco.SyntaxException* SyntaxExceptionConstruct(Poco.SyntaxException* p0, std.basic_string_char* p1, int p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -647,7 +647,7 @@ internal partial class Module1
 	[DllImport("PocoXML.dll", EntryPoint = "ElementSetAttribute", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void ElementSetAttribute(Poco.XML.Element* p0, std.af* p1, std.af* p2);
+	internal static extern unsafe void ElementSetAttribute(Poco.XML.Element* p0, std.basic_string_char* p1, std.basic_string_char* p2);
 
 	[DllImport("PocoXML.dll", EntryPoint = "DocumentConstruct", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -657,7 +657,7 @@ internal partial class Module1
 	[DllImport("PocoXML.dll", EntryPoint = "DocumentCreateElement", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe Poco.XML.Element* DocumentCreateElement(Poco.XML.Document* p0, std.af* p1);
+	internal static extern unsafe Poco.XML.Element* DocumentCreateElement(Poco.XML.Document* p0, std.basic_string_char* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -779,9 +779,9 @@ internal partial class Module1
 		*(int*)((nint)h + 4) = -1;
 	}
 
-	unsafe internal static void AntennaSetName(GPRConfiguration.Antenna* h, std.af* t)
+	unsafe internal static void AntennaSetName(GPRConfiguration.Antenna* h, std.basic_string_char* t)
 	{
-		StringAssign((std.af*)((nint)h + 4), t, 0U, uint.MaxValue);
+		StringAssign((std.basic_string_char*)((nint)h + 4), t, 0U, uint.MaxValue);
 	}
 
 	unsafe internal static void AntennaSetDadId(GPRConfiguration.Antenna* h, uint dadID)
@@ -864,15 +864,15 @@ internal partial class Module1
 	unsafe internal static GPRConfiguration.Antenna* AntennaAssign(GPRConfiguration.Antenna* h, GPRConfiguration.Antenna* n)
 	{
 		*(int*)h = *(int*)n;
-		StringAssign((std.af*)((nint)h + 4), (std.af*)((nint)n + 4), 0U, uint.MaxValue);
+		StringAssign((std.basic_string_char*)((nint)h + 4), (std.basic_string_char*)((nint)n + 4), 0U, uint.MaxValue);
 		*(int*)((nint)h + 32) = *(int*)((nint)n + 32);
 		*(float*)((nint)h + 36) = *(float*)((nint)n + 36);
 		*(float*)((nint)h + 40) = *(float*)((nint)n + 40);
 		*(float*)((nint)h + 44) = *(float*)((nint)n + 44);
 		*(float*)((nint)h + 48) = *(float*)((nint)n + 48);
 		*(int*)((nint)h + 52) = *(int*)((nint)n + 52);
-		MapAssign((std.aj*)((nint)h + 56), (std.aj*)((nint)n + 56));
-		MapAssign((std.aj*)((nint)h + 72), (std.aj*)((nint)n + 72));
+		MapAssign((std.map_uint_RTX*)((nint)h + 56), (std.map_uint_RTX*)((nint)n + 56));
+		MapAssign((std.map_uint_RTX*)((nint)h + 72), (std.map_uint_RTX*)((nint)n + 72));
 		*(float*)((nint)h + 88) = *(float*)((nint)n + 88);
 		*(float*)((nint)h + 92) = *(float*)((nint)n + 92);
 		return h;
@@ -883,16 +883,16 @@ internal partial class Module1
 		AntennaConstruct(h, -1);
 	}
 
-	unsafe internal static void IdSetDestroy(std.aj* h)
+	unsafe internal static void IdSetDestroy(std.map_uint_RTX* h)
 	{
-		TreeDestroy((std.ar*)h);
+		TreeDestroy((std._Tree_uint_RTX*)h);
 	}
 
 	/// <summary>
 	/// Frees the heap buffer when the capacity is 16 or more, then resets to an empty inline string
 	/// with capacity 15, size 0 and a zero first byte.
 	/// </summary>
-	unsafe internal static void StringTidy(std.af* h)
+	unsafe internal static void StringTidy(std.basic_string_char* h)
 	{
 		if (16U <= (uint)(*(int*)((nint)h + 20)))
 		{
@@ -903,13 +903,13 @@ internal partial class Module1
 		*(sbyte*)h = 0;
 	}
 
-	unsafe internal static std.af* StringAssign(std.af* h, std.af* right)
+	unsafe internal static std.basic_string_char* StringAssign(std.basic_string_char* h, std.basic_string_char* right)
 	{
 		return StringAssign(h, right, 0U, uint.MaxValue);
 	}
 
 	[SpecialName]
-	unsafe internal static std.ai* WideStringMoveConstruct(std.ai* h, std.ai* right)
+	unsafe internal static std.basic_string_wchar* WideStringMoveConstruct(std.basic_string_wchar* h, std.basic_string_wchar* right)
 	{
 		*(int*)((nint)h + 20) = 7;
 		*(int*)((nint)h + 16) = 0;
@@ -922,7 +922,7 @@ internal partial class Module1
 	/// The wide version: heap when the capacity is 8 or more, otherwise inline, reset to capacity
 	/// 7.
 	/// </summary>
-	unsafe internal static void WideStringTidy(std.ai* h)
+	unsafe internal static void WideStringTidy(std.basic_string_wchar* h)
 	{
 		if (8U <= (uint)(*(int*)((nint)h + 20)))
 		{
@@ -933,7 +933,7 @@ internal partial class Module1
 		*(short*)h = 0;
 	}
 
-	unsafe internal static std.ak* RtxVectorConstruct(std.ak* h)
+	unsafe internal static std.vector_RTX* RtxVectorConstruct(std.vector_RTX* h)
 	{
 		*(int*)h = 0;
 		*(int*)((nint)h + 4) = 0;
@@ -945,7 +945,7 @@ internal partial class Module1
 	/// Frees the storage when it exists and resets first, last and end to null, so calling it twice
 	/// is harmless.
 	/// </summary>
-	unsafe internal static void RtxVectorTidy(std.ak* h)
+	unsafe internal static void RtxVectorTidy(std.vector_RTX* h)
 	{
 		if (*(int*)h != 0)
 		{
@@ -957,7 +957,7 @@ internal partial class Module1
 		*(int*)((nint)h + 8) = 0;
 	}
 
-	unsafe internal static uint RtxVectorSize(std.ak* h)
+	unsafe internal static uint RtxVectorSize(std.vector_RTX* h)
 	{
 		// 24 bytes per element. For example, a span of 72 bytes gives 3 elements.
 		return (uint)((*(int*)((nint)h + 4) - *(int*)h) / 24);
@@ -975,7 +975,7 @@ internal partial class Module1
 		return *(int*)h == *(int*)right;
 	}
 
-	unsafe internal static std.az* TreeHeadIterator(std.ar* h, std.az* n)
+	unsafe internal static std.az* TreeHeadIterator(std._Tree_uint_RTX* h, std.az* n)
 	{
 		*(int*)n = *(int*)((nint)h + 4);
 		return n;
@@ -985,7 +985,7 @@ internal partial class Module1
 	/// Frees a subtree: it recurses on the right child, then walks left. The byte at offset 41
 	/// marks the nil sentinel, so an empty subtree frees nothing.
 	/// </summary>
-	unsafe internal static void TreeEraseNodes(std.ar* h, std.ba._Node* rootNode)
+	unsafe internal static void TreeEraseNodes(std._Tree_uint_RTX* h, std.ba._Node* rootNode)
 	{
 		std.ba._Node* node = rootNode;
 		if (*(sbyte*)((nint)rootNode + 41) == 0)
@@ -1004,7 +1004,7 @@ internal partial class Module1
 	/// <summary>
 	/// The head node is at offset 4, and its right link, at head + 8, holds the rightmost node.
 	/// </summary>
-	unsafe internal static std.ba._Node** TreeRightmost(std.ar* h)
+	unsafe internal static std.ba._Node** TreeRightmost(std._Tree_uint_RTX* h)
 	{
 		return (std.ba._Node**)(*(int*)((nint)h + 4) + 8);
 	}
@@ -1012,7 +1012,7 @@ internal partial class Module1
 	/// <summary>
 	/// The head's parent link, at head + 4, holds the root.
 	/// </summary>
-	unsafe internal static std.ba._Node** TreeRoot(std.ar* h)
+	unsafe internal static std.ba._Node** TreeRoot(std._Tree_uint_RTX* h)
 	{
 		return (std.ba._Node**)(*(int*)((nint)h + 4) + 4);
 	}
@@ -1042,7 +1042,7 @@ internal partial class Module1
 	/// Sets the size and writes a zero character at that index. The data pointer is chosen by the
 	/// same capacity-8 rule.
 	/// </summary>
-	unsafe internal static void WideStringEos(std.ai* h, uint newSize)
+	unsafe internal static void WideStringEos(std.basic_string_wchar* h, uint newSize)
 	{
 		*(int*)((nint)h + 16) = (int)newSize;
 		ushort* data;
@@ -1097,7 +1097,7 @@ internal partial class Module1
 		return (uint*)value;
 	}
 
-	unsafe internal static GPRConfiguration.RTX* RtxVectorUninitializedMove(std.ak* h, GPRConfiguration.RTX* first, GPRConfiguration.RTX* last, GPRConfiguration.RTX* ptr)
+	unsafe internal static GPRConfiguration.RTX* RtxVectorUninitializedMove(std.vector_RTX* h, GPRConfiguration.RTX* first, GPRConfiguration.RTX* last, GPRConfiguration.RTX* ptr)
 	{
 		std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
 		return RtxUninitializedMove(first, last, ptr, (std.ax*)((nint)h + 12), 0, tag);
@@ -1126,9 +1126,9 @@ internal partial class Module1
 		*(bool*)((nint)h + 8) = vertical;
 	}
 
-	unsafe internal static void ArraySetName(GPRConfiguration.Array* h, std.af* n)
+	unsafe internal static void ArraySetName(GPRConfiguration.Array* h, std.basic_string_char* n)
 	{
-		StringAssign((std.af*)((nint)h + 12), n, 0U, uint.MaxValue);
+		StringAssign((std.basic_string_char*)((nint)h + 12), n, 0U, uint.MaxValue);
 	}
 
 	unsafe internal static int ArrayGetId(GPRConfiguration.Array* h)
@@ -1156,8 +1156,8 @@ internal partial class Module1
 		*(int*)h = *(int*)n;
 		*(int*)((nint)h + 4) = *(int*)((nint)n + 4);
 		*(byte*)((nint)h + 8) = *(byte*)((nint)n + 8);
-		StringAssign((std.af*)((nint)h + 12), (std.af*)((nint)n + 12), 0U, uint.MaxValue);
-		ChannelVectorAssign((std.cf*)((nint)h + 40), (std.cf*)((nint)n + 40));
+		StringAssign((std.basic_string_char*)((nint)h + 12), (std.basic_string_char*)((nint)n + 12), 0U, uint.MaxValue);
+		ChannelVectorAssign((std.vector_Channel*)((nint)h + 40), (std.vector_Channel*)((nint)n + 40));
 		return h;
 	}
 
@@ -1375,7 +1375,7 @@ internal partial class Module1
 		*(int*)((nint)h + 32 + 4) = 0;
 	}
 
-	unsafe internal static void ChannelVectorTidy(std.cf* h)
+	unsafe internal static void ChannelVectorTidy(std.vector_Channel* h)
 	{
 		if (*(int*)h != 0)
 		{
@@ -1392,7 +1392,7 @@ internal partial class Module1
 	/// growth within capacity copies over the old part and constructs the rest; otherwise it frees
 	/// and reallocates. Self-assignment does nothing.
 	/// </summary>
-	unsafe internal static std.cf* ChannelVectorAssign(std.cf* h, std.cf* right)
+	unsafe internal static std.vector_Channel* ChannelVectorAssign(std.vector_Channel* h, std.vector_Channel* right)
 	{
 		if ((nint)h != (nint)right)
 		{
@@ -1447,7 +1447,7 @@ internal partial class Module1
 	/// Appends a channel. If 'value' points inside this vector, its index is saved first, because a
 	/// grow moves the storage. The source is then recomputed from the new base after the grow.
 	/// </summary>
-	unsafe internal static void ChannelVectorPushBack(std.cf* h, GPRConfiguration.Channel* value)
+	unsafe internal static void ChannelVectorPushBack(std.vector_Channel* h, GPRConfiguration.Channel* value)
 	{
 		uint last = (uint)(*(int*)((nint)h + 4));
 		bool inside = (nuint)(nint)value < last && (uint)(*(int*)h) <= (nuint)(nint)value;
@@ -1517,7 +1517,7 @@ internal partial class Module1
 	/// Same as the channel push-back, for 4-byte unsigned values. The index is the byte offset
 	/// shifted right by 2.
 	/// </summary>
-	unsafe internal static void UIntVectorPushBack(std.ce* h, uint* value)
+	unsafe internal static void UIntVectorPushBack(std.vector_uint* h, uint* value)
 	{
 		uint last = (uint)(*(int*)((nint)h + 4));
 		bool inside = (nuint)(nint)value < last && (uint)(*(int*)h) <= (nuint)(nint)value;
@@ -1575,7 +1575,7 @@ internal partial class Module1
 		}
 	}
 
-	unsafe internal static void UIntVectorTidy(std.ce* h)
+	unsafe internal static void UIntVectorTidy(std.vector_uint* h)
 	{
 		if (*(int*)h != 0)
 		{
@@ -1587,7 +1587,7 @@ internal partial class Module1
 		*(int*)((nint)h + 8) = 0;
 	}
 
-	unsafe internal static void ChannelVectorClear(std.cf* h)
+	unsafe internal static void ChannelVectorClear(std.vector_Channel* h)
 	{
 		if (*(int*)h != 0)
 		{
@@ -1608,7 +1608,7 @@ internal partial class Module1
 	/// Returns the capacity for at least 'count' channels. It grows by half the current capacity,
 	/// with 52 bytes per channel. For example, capacity 10 gives 15; if count is 20, it gives 20.
 	/// </summary>
-	unsafe internal static uint ChannelVectorGrowTo(std.cf* h, uint count)
+	unsafe internal static uint ChannelVectorGrowTo(std.vector_Channel* h, uint count)
 	{
 		uint capacity = (uint)((*(int*)((nint)h + 8) - *(int*)h) / 52);
 		uint half = capacity >> 1;
@@ -1631,7 +1631,7 @@ internal partial class Module1
 		return result;
 	}
 
-	unsafe internal static GPRConfiguration.Channel* ChannelVectorFill(std.cf* h, GPRConfiguration.Channel* ptr, uint count, GPRConfiguration.Channel* value)
+	unsafe internal static GPRConfiguration.Channel* ChannelVectorFill(std.vector_Channel* h, GPRConfiguration.Channel* ptr, uint count, GPRConfiguration.Channel* value)
 	{
 		std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
 		ChannelUninitializedFill(ptr, count, value, (std.ci*)((nint)h + 12), 0, tag);
@@ -1643,7 +1643,7 @@ internal partial class Module1
 		delete((void*)ptr);
 	}
 
-	unsafe internal static GPRConfiguration.Channel* ChannelVectorCopyRange(std.cf* h, std.cc first, std.cc last, GPRConfiguration.Channel* ptr)
+	unsafe internal static GPRConfiguration.Channel* ChannelVectorCopyRange(std.vector_Channel* h, std.cc first, std.cc last, GPRConfiguration.Channel* ptr)
 	{
 		std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
 		return ChannelUninitializedCopy(first, last, ptr, (std.ci*)((nint)h + 12), tag);
@@ -1655,7 +1655,7 @@ internal partial class Module1
 		return ChannelCopyRange(first, last, dest, tag);
 	}
 
-	unsafe internal static GPRConfiguration.Channel* ChannelVectorUninitializedCopy(std.cf* h, GPRConfiguration.Channel* first, GPRConfiguration.Channel* last, GPRConfiguration.Channel* ptr)
+	unsafe internal static GPRConfiguration.Channel* ChannelVectorUninitializedCopy(std.vector_Channel* h, GPRConfiguration.Channel* first, GPRConfiguration.Channel* last, GPRConfiguration.Channel* ptr)
 	{
 		std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
 		return ChannelUninitializedCopy(first, last, ptr, (std.ci*)((nint)h + 12), tag);
@@ -1701,7 +1701,7 @@ internal partial class Module1
 		}
 	}
 
-	unsafe internal static GPRConfiguration.Channel* ChannelVectorUninitializedMove(std.cf* h, GPRConfiguration.Channel* first, GPRConfiguration.Channel* last, GPRConfiguration.Channel* ptr)
+	unsafe internal static GPRConfiguration.Channel* ChannelVectorUninitializedMove(std.vector_Channel* h, GPRConfiguration.Channel* first, GPRConfiguration.Channel* last, GPRConfiguration.Channel* ptr)
 	{
 		std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
 		return ChannelUninitializedMove(first, last, ptr, (std.ci*)((nint)h + 12), 0, tag);
@@ -1716,7 +1716,7 @@ internal partial class Module1
 	/// <summary>
 	/// Uses memmove so overlapping ranges are allowed. It returns the end of the copied range.
 	/// </summary>
-	unsafe internal static uint* UIntVectorMove(std.ce* h, uint* first, uint* last, uint* ptr)
+	unsafe internal static uint* UIntVectorMove(std.vector_uint* h, uint* first, uint* last, uint* ptr)
 	{
 		uint byteCount = (uint)(int)(((nint)last - (nint)first >> 2) * 4);
 		return (uint*)((nint)memmove((void*)ptr, (void*)first, byteCount) + (int)byteCount);
@@ -1795,7 +1795,7 @@ internal partial class Module1
 
 	unsafe internal static GPRConfiguration.DAD* DadAssign(GPRConfiguration.DAD* h, GPRConfiguration.DAD* n)
 	{
-		StringAssign((std.af*)h, (std.af*)n, 0U, uint.MaxValue);
+		StringAssign((std.basic_string_char*)h, (std.basic_string_char*)n, 0U, uint.MaxValue);
 		*(int*)((nint)h + 28) = *(int*)((nint)n + 28);
 		*(int*)((nint)h + 32) = *(int*)((nint)n + 32);
 		*(int*)((nint)h + 36) = *(int*)((nint)n + 36);
@@ -1947,24 +1947,24 @@ internal partial class Module1
 		return (GPRConfiguration.RadarConfiguration.ConfigurationType)(*(int*)((nint)h + 136));
 	}
 
-	unsafe internal static std.co* ConfigurationDads(GPRConfiguration.RadarConfiguration* h)
+	unsafe internal static std.map_uint_DAD* ConfigurationDads(GPRConfiguration.RadarConfiguration* h)
 	{
-		return (std.co*)((nint)h + 36);
+		return (std.map_uint_DAD*)((nint)h + 36);
 	}
 
-	unsafe internal static std.cp* ConfigurationAntennas(GPRConfiguration.RadarConfiguration* h)
+	unsafe internal static std.map_uint_Antenna* ConfigurationAntennas(GPRConfiguration.RadarConfiguration* h)
 	{
-		return (std.cp*)((nint)h + 52);
+		return (std.map_uint_Antenna*)((nint)h + 52);
 	}
 
-	unsafe internal static std.cq* ConfigurationArrays(GPRConfiguration.RadarConfiguration* h)
+	unsafe internal static std.map_uint_Array* ConfigurationArrays(GPRConfiguration.RadarConfiguration* h)
 	{
-		return (std.cq*)((nint)h + 84);
+		return (std.map_uint_Array*)((nint)h + 84);
 	}
 
-	unsafe internal static std.cr* ConfigurationChannels(GPRConfiguration.RadarConfiguration* h)
+	unsafe internal static std.map_uint_Channel* ConfigurationChannels(GPRConfiguration.RadarConfiguration* h)
 	{
-		return (std.cr*)((nint)h + 68);
+		return (std.map_uint_Channel*)((nint)h + 68);
 	}
 
 	unsafe internal static GPRConfiguration.Encoder* ConfigurationEncoder(GPRConfiguration.RadarConfiguration* h)
@@ -1994,24 +1994,24 @@ internal partial class Module1
 		return false;
 	}
 
-	unsafe internal static void MapDestroy(std.co* h)
+	unsafe internal static void MapDestroy(std.map_uint_DAD* h)
 	{
-		TreeDestroy((std.ct*)h);
+		TreeDestroy((std._Tree_uint_DAD*)h);
 	}
 
-	unsafe internal static void MapDestroy(std.cp* h)
+	unsafe internal static void MapDestroy(std.map_uint_Antenna* h)
 	{
-		TreeDestroy((std.cv*)h);
+		TreeDestroy((std._Tree_uint_Antenna*)h);
 	}
 
-	unsafe internal static void MapDestroy(std.cr* h)
+	unsafe internal static void MapDestroy(std.map_uint_Channel* h)
 	{
-		TreeDestroy((std.cw*)h);
+		TreeDestroy((std._Tree_uint_Channel*)h);
 	}
 
-	unsafe internal static void MapDestroy(std.cq* h)
+	unsafe internal static void MapDestroy(std.map_uint_Array* h)
 	{
-		TreeDestroy((std.cy*)h);
+		TreeDestroy((std._Tree_uint_Array*)h);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -2057,7 +2057,7 @@ internal partial class Module1
 	unsafe internal static GPRConfiguration.CustomRadarConfiguration* CustomConfigurationAssign(GPRConfiguration.CustomRadarConfiguration* h, GPRConfiguration.CustomRadarConfiguration* n)
 	{
 		ConfigurationAssign((GPRConfiguration.RadarConfiguration*)h, (GPRConfiguration.RadarConfiguration*)n);
-		SharedConfigurationAssign((std.tr1.cs*)((nint)h + 168), (std.tr1.cs*)((nint)n + 168));
+		SharedConfigurationAssign((std.tr1.shared_ptr_RadarConfiguration*)((nint)h + 168), (std.tr1.shared_ptr_RadarConfiguration*)((nint)n + 168));
 		*(byte*)((nint)h + 176) = *(byte*)((nint)n + 176);
 		*(byte*)((nint)h + 177) = *(byte*)((nint)n + 177);
 		*(byte*)((nint)h + 178) = *(byte*)((nint)n + 178);
@@ -2076,29 +2076,29 @@ internal partial class Module1
 		*(sbyte*)((nint)h + 177) = 1;
 	}
 
-	unsafe internal static std.af* StringMove(std.af* h, std.af* right)
+	unsafe internal static std.basic_string_char* StringMove(std.basic_string_char* h, std.basic_string_char* right)
 	{
 		return StringMoveAssign(h, right);
 	}
 
-	unsafe internal static std.cu* TreeHeadIterator(std.ct* h, std.cu* n)
+	unsafe internal static std.cu* TreeHeadIterator(std._Tree_uint_DAD* h, std.cu* n)
 	{
 		*(int*)n = *(int*)((nint)h + 4);
 		return n;
 	}
 
-	unsafe internal static std.cx* TreeHeadIterator(std.cw* h, std.cx* n)
+	unsafe internal static std.cx* TreeHeadIterator(std._Tree_uint_Channel* h, std.cx* n)
 	{
 		*(int*)n = *(int*)((nint)h + 4);
 		return n;
 	}
 
-	unsafe internal static void SharedConfigurationRelease(std.tr1.cs* h)
+	unsafe internal static void SharedConfigurationRelease(std.tr1.shared_ptr_RadarConfiguration* h)
 	{
-		PtrBaseDecref((std.tr1.dh*)h);
+		PtrBaseDecref((std.tr1._Ptr_base_RadarConfiguration*)h);
 	}
 
-	unsafe internal static GPRConfiguration.RadarConfiguration* SharedConfigurationGet(std.tr1.cs* h)
+	unsafe internal static GPRConfiguration.RadarConfiguration* SharedConfigurationGet(std.tr1.shared_ptr_RadarConfiguration* h)
 	{
 		return (GPRConfiguration.RadarConfiguration*)*(int*)h;
 	}
@@ -2108,7 +2108,7 @@ internal partial class Module1
 	/// that, the bytes are inline. Heap data is taken by pointer. Inline data, plus its terminator,
 	/// is copied with memmove. 'right' is then left empty with capacity 15.
 	/// </summary>
-	unsafe internal static std.af* StringMoveAssign(std.af* h, std.af* right)
+	unsafe internal static std.basic_string_char* StringMoveAssign(std.basic_string_char* h, std.basic_string_char* right)
 	{
 		if ((nint)h != (nint)right)
 		{
@@ -2192,7 +2192,7 @@ internal partial class Module1
 		delete((void*)ptr);
 	}
 
-	unsafe internal static std.dn* TreeHeadIterator(std.cv* h, std.dn* n)
+	unsafe internal static std.dn* TreeHeadIterator(std._Tree_uint_Antenna* h, std.dn* n)
 	{
 		*(int*)n = *(int*)((nint)h + 4);
 		return n;
@@ -2213,7 +2213,7 @@ internal partial class Module1
 		delete((void*)ptr);
 	}
 
-	unsafe internal static std.ds* TreeHeadIterator(std.cy* h, std.ds* n)
+	unsafe internal static std.ds* TreeHeadIterator(std._Tree_uint_Array* h, std.ds* n)
 	{
 		*(int*)n = *(int*)((nint)h + 4);
 		return n;
@@ -2224,12 +2224,12 @@ internal partial class Module1
 		delete((void*)ptr);
 	}
 
-	unsafe internal static std.db._Node** TreeRightmost(std.ct* h)
+	unsafe internal static std.db._Node** TreeRightmost(std._Tree_uint_DAD* h)
 	{
 		return (std.db._Node**)(*(int*)((nint)h + 4) + 8);
 	}
 
-	unsafe internal static std.db._Node** TreeRoot(std.ct* h)
+	unsafe internal static std.db._Node** TreeRoot(std._Tree_uint_DAD* h)
 	{
 		return (std.db._Node**)(*(int*)((nint)h + 4) + 4);
 	}
@@ -2259,12 +2259,12 @@ internal partial class Module1
 		return (std.da*)((nint)node + 12);
 	}
 
-	unsafe internal static std.dq._Node** TreeRightmost(std.cv* h)
+	unsafe internal static std.dq._Node** TreeRightmost(std._Tree_uint_Antenna* h)
 	{
 		return (std.dq._Node**)(*(int*)((nint)h + 4) + 8);
 	}
 
-	unsafe internal static std.dq._Node** TreeRoot(std.cv* h)
+	unsafe internal static std.dq._Node** TreeRoot(std._Tree_uint_Antenna* h)
 	{
 		return (std.dq._Node**)(*(int*)((nint)h + 4) + 4);
 	}
@@ -2294,12 +2294,12 @@ internal partial class Module1
 		return (std.dq._Node**)((nint)node + 8);
 	}
 
-	unsafe internal static std.de._Node** TreeRightmost(std.cw* h)
+	unsafe internal static std.de._Node** TreeRightmost(std._Tree_uint_Channel* h)
 	{
 		return (std.de._Node**)(*(int*)((nint)h + 4) + 8);
 	}
 
-	unsafe internal static std.de._Node** TreeRoot(std.cw* h)
+	unsafe internal static std.de._Node** TreeRoot(std._Tree_uint_Channel* h)
 	{
 		return (std.de._Node**)(*(int*)((nint)h + 4) + 4);
 	}
@@ -2324,12 +2324,12 @@ internal partial class Module1
 		return (std.de._Node**)((nint)node + 8);
 	}
 
-	unsafe internal static std.du._Node** TreeRightmost(std.cy* h)
+	unsafe internal static std.du._Node** TreeRightmost(std._Tree_uint_Array* h)
 	{
 		return (std.du._Node**)(*(int*)((nint)h + 4) + 8);
 	}
 
-	unsafe internal static std.du._Node** TreeRoot(std.cy* h)
+	unsafe internal static std.du._Node** TreeRoot(std._Tree_uint_Array* h)
 	{
 		return (std.du._Node**)(*(int*)((nint)h + 4) + 4);
 	}
@@ -2381,7 +2381,7 @@ internal partial class Module1
 	/// Same walk over nodes whose nil flag is at offset 85. Each DAD value at node + 16 is
 	/// destroyed before the node is freed.
 	/// </summary>
-	unsafe internal static void TreeEraseNodes(std.ct* h, std.db._Node* rootNode)
+	unsafe internal static void TreeEraseNodes(std._Tree_uint_DAD* h, std.db._Node* rootNode)
 	{
 		std.db._Node* node = rootNode;
 		if (*(sbyte*)((nint)rootNode + 85) == 0)
@@ -2403,7 +2403,7 @@ internal partial class Module1
 	/// Same walk with the nil flag at offset 113. The antenna value at node + 16 is destroyed
 	/// first.
 	/// </summary>
-	unsafe internal static void TreeEraseNodes(std.cv* h, std.dq._Node* rootNode)
+	unsafe internal static void TreeEraseNodes(std._Tree_uint_Antenna* h, std.dq._Node* rootNode)
 	{
 		std.dq._Node* node = rootNode;
 		if (*(sbyte*)((nint)rootNode + 113) == 0)
@@ -2429,7 +2429,7 @@ internal partial class Module1
 	/// <summary>
 	/// Same walk with the nil flag at offset 69. The node value needs no destructor here.
 	/// </summary>
-	unsafe internal static void TreeEraseNodes(std.cw* h, std.de._Node* rootNode)
+	unsafe internal static void TreeEraseNodes(std._Tree_uint_Channel* h, std.de._Node* rootNode)
 	{
 		std.de._Node* node = rootNode;
 		if (*(sbyte*)((nint)rootNode + 69) == 0)
@@ -2448,7 +2448,7 @@ internal partial class Module1
 	/// <summary>
 	/// Same walk with the nil flag at offset 73. The array value at node + 16 is destroyed first.
 	/// </summary>
-	unsafe internal static void TreeEraseNodes(std.cy* h, std.du._Node* rootNode)
+	unsafe internal static void TreeEraseNodes(std._Tree_uint_Array* h, std.du._Node* rootNode)
 	{
 		std.du._Node* node = rootNode;
 		if (*(sbyte*)((nint)rootNode + 73) == 0)
@@ -2678,14 +2678,14 @@ internal partial class Module1
 		return h;
 	}
 
-	unsafe internal static std.af* ExceptionMessage(Poco.Exception* h)
+	unsafe internal static std.basic_string_char* ExceptionMessage(Poco.Exception* h)
 	{
-		return (std.af*)((nint)h + 12);
+		return (std.basic_string_char*)((nint)h + 12);
 	}
 
-	unsafe internal static std.af* AttrValue(Poco.XML.Attr* h)
+	unsafe internal static std.basic_string_char* AttrValue(Poco.XML.Attr* h)
 	{
-		return (std.af*)((nint)h + 28);
+		return (std.basic_string_char*)((nint)h + 28);
 	}
 
 	unsafe internal static void RegisterExitHandlerA()
@@ -2747,7 +2747,7 @@ internal partial class Module1
 	/// The length comes from scanning to the zero byte, so 'text' must be zero-terminated. The
 	/// string starts empty before StringAssign appends.
 	/// </summary>
-	unsafe internal static std.af* StringConstruct(std.af* h, sbyte* text)
+	unsafe internal static std.basic_string_char* StringConstruct(std.basic_string_char* h, sbyte* text)
 	{
 		*(int*)((nint)h + 20) = 15;
 		*(int*)((nint)h + 16) = 0;
@@ -2762,7 +2762,7 @@ internal partial class Module1
 		return h;
 	}
 
-	unsafe internal static std.af* StringAssign(std.af* h, sbyte* text)
+	unsafe internal static std.basic_string_char* StringAssign(std.basic_string_char* h, sbyte* text)
 	{
 		sbyte* end = text;
 		while (*end != 0)
@@ -2773,7 +2773,7 @@ internal partial class Module1
 		return StringAssign(h, text, (uint)length);
 	}
 
-	unsafe internal static int StringCompare(std.af* h, std.af* right)
+	unsafe internal static int StringCompare(std.basic_string_char* h, std.basic_string_char* right)
 	{
 		sbyte* data;
 		uint size = (uint)(*(int*)((nint)right + 16));
@@ -2792,7 +2792,7 @@ internal partial class Module1
 	/// The character count comes from the zero-terminated 'chars'. The terminator is not searched
 	/// for.
 	/// </summary>
-	unsafe internal static uint WideStringFindLastOf(std.ai* h, ushort* chars, uint offset)
+	unsafe internal static uint WideStringFindLastOf(std.basic_string_wchar* h, ushort* chars, uint offset)
 	{
 		ushort* end = chars;
 		while (*(short*)end != 0)
@@ -2971,7 +2971,7 @@ internal partial class Module1
 	/// <summary>
 	/// The old buffer is released before the new text is loaded with the stream's current mode.
 	/// </summary>
-	unsafe internal static void StringStreamSetString(std.et* h, std.af* newString)
+	unsafe internal static void StringStreamSetString(std.et* h, std.basic_string_char* newString)
 	{
 		std.fd* buffer = (std.fd*)((nint)h + 16);
 		StringbufTidy(buffer);
@@ -2988,12 +2988,12 @@ internal partial class Module1
 		StringbufInit(buffer, data, size, *(int*)((nint)buffer + 64));
 	}
 
-	unsafe internal static void SharedConfigurationRelease(std.tr1.fe* h)
+	unsafe internal static void SharedConfigurationRelease(std.tr1.shared_ptr_CustomRadarConfiguration* h)
 	{
-		PtrBaseDecref((std.tr1.fh*)h);
+		PtrBaseDecref((std.tr1._Ptr_base_CustomRadarConfiguration*)h);
 	}
 
-	unsafe internal static GPRConfiguration.CustomRadarConfiguration* SharedConfigurationGet(std.tr1.fe* h)
+	unsafe internal static GPRConfiguration.CustomRadarConfiguration* SharedConfigurationGet(std.tr1.shared_ptr_CustomRadarConfiguration* h)
 	{
 		return (GPRConfiguration.CustomRadarConfiguration*)*(int*)h;
 	}
@@ -3048,7 +3048,7 @@ internal partial class Module1
 	/// The wide form of the same move. Inline capacity is 7 characters, and size * 2 + 2 bytes
 	/// includes the terminator.
 	/// </summary>
-	unsafe internal static std.ai* WideStringMoveAssign(std.ai* h, std.ai* right)
+	unsafe internal static std.basic_string_wchar* WideStringMoveAssign(std.basic_string_wchar* h, std.basic_string_wchar* right)
 	{
 		if ((nint)h != (nint)right)
 		{
@@ -3082,7 +3082,7 @@ internal partial class Module1
 	/// Scans backward from min(offset, size - 1) for any of 'count' characters and returns the
 	/// index found. It returns uint.MaxValue when count or size is 0, or when nothing matches.
 	/// </summary>
-	unsafe internal static uint WideStringFindLastOf(std.ai* h, ushort* chars, uint offset, uint count)
+	unsafe internal static uint WideStringFindLastOf(std.basic_string_wchar* h, ushort* chars, uint offset, uint count)
 	{
 		if (0U < count)
 		{
@@ -3240,7 +3240,7 @@ internal partial class Module1
 	/// Writes 'count' copies of ch from 'offset'. No bounds check is done here, so the caller must
 	/// keep offset + count within capacity.
 	/// </summary>
-	unsafe internal static void WideStringFill(std.ai* h, uint offset, uint count, ushort ch)
+	unsafe internal static void WideStringFill(std.basic_string_wchar* h, uint offset, uint count, ushort ch)
 	{
 		ushort* data;
 		if (8U <= (uint)(*(int*)((nint)h + 20)))
@@ -3276,7 +3276,7 @@ internal partial class Module1
 	/// outside.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	unsafe internal static bool StringInside(std.af* h, sbyte* ptr)
+	unsafe internal static bool StringInside(std.basic_string_char* h, sbyte* ptr)
 	{
 		if (ptr != null)
 		{
@@ -3298,7 +3298,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	unsafe internal static bool StringInside(std.ai* h, ushort* ptr)
+	unsafe internal static bool StringInside(std.basic_string_wchar* h, ushort* ptr)
 	{
 		if (ptr != null)
 		{
@@ -3320,7 +3320,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	unsafe internal static bool StringEquals(std.af* left, std.af* right)
+	unsafe internal static bool StringEquals(std.basic_string_char* left, std.basic_string_char* right)
 	{
 		sbyte* data;
 		uint size = (uint)(*(int*)((nint)right + 16));
@@ -3336,7 +3336,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	unsafe internal static bool StringNotEquals(std.af* left, sbyte* right)
+	unsafe internal static bool StringNotEquals(std.basic_string_char* left, sbyte* right)
 	{
 		sbyte* end = right;
 		while (*end != 0)
@@ -3367,7 +3367,7 @@ internal partial class Module1
 	/// Reallocates only when the new capacity holds the current size and differs from it. The size
 	/// and terminator are then restored on the new data.
 	/// </summary>
-	unsafe internal static void WideStringReserve(std.ai* h, uint newCapacity)
+	unsafe internal static void WideStringReserve(std.basic_string_wchar* h, uint newCapacity)
 	{
 		uint size = (uint)(*(int*)((nint)h + 16));
 		if (size <= newCapacity && *(int*)((nint)h + 20) != (int)newCapacity)
@@ -3438,9 +3438,9 @@ internal partial class Module1
 		*(int*)((nint)h + 36) = type;
 	}
 
-	unsafe internal static void DadSetIp(GPRConfiguration.DAD* h, std.af* ip)
+	unsafe internal static void DadSetIp(GPRConfiguration.DAD* h, std.basic_string_char* ip)
 	{
-		StringAssign((std.af*)h, ip, 0U, uint.MaxValue);
+		StringAssign((std.basic_string_char*)h, ip, 0U, uint.MaxValue);
 	}
 
 	unsafe internal static void DadSetPort(GPRConfiguration.DAD* h, uint port)
@@ -3646,7 +3646,7 @@ internal partial class Module1
 		return (std.dx*)(*(int*)h + 12);
 	}
 
-	unsafe internal static void AntennaVectorDestroy(std.gd* h)
+	unsafe internal static void AntennaVectorDestroy(std.vector_Antenna* h)
 	{
 		AntennaVectorTidy(h);
 	}
@@ -3654,7 +3654,7 @@ internal partial class Module1
 	/// <summary>
 	/// Same pattern for 96-byte antennas, copied with AntennaConstruct.
 	/// </summary>
-	unsafe internal static void AntennaVectorPushBack(std.gd* h, GPRConfiguration.Antenna* value)
+	unsafe internal static void AntennaVectorPushBack(std.vector_Antenna* h, GPRConfiguration.Antenna* value)
 	{
 		uint last = (uint)(*(int*)((nint)h + 4));
 		bool inside = (nuint)(nint)value < last && (uint)(*(int*)h) <= (nuint)(nint)value;
@@ -3751,7 +3751,7 @@ internal partial class Module1
 	/// Each 96-byte antenna is destroyed before the block is freed, because antennas own strings
 	/// and sets.
 	/// </summary>
-	unsafe internal static void AntennaVectorTidy(std.gd* h)
+	unsafe internal static void AntennaVectorTidy(std.vector_Antenna* h)
 	{
 		if (*(int*)h != 0)
 		{
@@ -3813,7 +3813,7 @@ internal partial class Module1
 		}
 	}
 
-	unsafe internal static GPRConfiguration.Antenna* AntennaVectorUninitializedMove(std.gd* h, GPRConfiguration.Antenna* first, GPRConfiguration.Antenna* last, GPRConfiguration.Antenna* ptr)
+	unsafe internal static GPRConfiguration.Antenna* AntennaVectorUninitializedMove(std.vector_Antenna* h, GPRConfiguration.Antenna* first, GPRConfiguration.Antenna* last, GPRConfiguration.Antenna* ptr)
 	{
 		std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
 		return AntennaUninitializedMove(first, last, ptr, (std.gi*)((nint)h + 12), 0, tag);
@@ -3937,24 +3937,24 @@ internal partial class Module1
 		return h;
 	}
 
-	unsafe internal static std.co* EditorDads(GPRConfiguration.RadarConfigurationEditor* h)
+	unsafe internal static std.map_uint_DAD* EditorDads(GPRConfiguration.RadarConfigurationEditor* h)
 	{
-		return (std.co*)(*(int*)h + 36);
+		return (std.map_uint_DAD*)(*(int*)h + 36);
 	}
 
-	unsafe internal static std.cp* EditorAntennas(GPRConfiguration.RadarConfigurationEditor* h)
+	unsafe internal static std.map_uint_Antenna* EditorAntennas(GPRConfiguration.RadarConfigurationEditor* h)
 	{
-		return (std.cp*)(*(int*)h + 52);
+		return (std.map_uint_Antenna*)(*(int*)h + 52);
 	}
 
-	unsafe internal static std.cq* EditorArrays(GPRConfiguration.RadarConfigurationEditor* h)
+	unsafe internal static std.map_uint_Array* EditorArrays(GPRConfiguration.RadarConfigurationEditor* h)
 	{
-		return (std.cq*)(*(int*)h + 84);
+		return (std.map_uint_Array*)(*(int*)h + 84);
 	}
 
-	unsafe internal static std.cr* EditorChannels(GPRConfiguration.RadarConfigurationEditor* h)
+	unsafe internal static std.map_uint_Channel* EditorChannels(GPRConfiguration.RadarConfigurationEditor* h)
 	{
-		return (std.cr*)(*(int*)h + 68);
+		return (std.map_uint_Channel*)(*(int*)h + 68);
 	}
 
 	unsafe internal static GPRConfiguration.Encoder* EditorEncoder(GPRConfiguration.RadarConfigurationEditor* h)
@@ -3972,9 +3972,9 @@ internal partial class Module1
 		return (GPRConfiguration.RemoteControl*)(*(int*)h + 140);
 	}
 
-	unsafe internal static void EditorSetName(GPRConfiguration.RadarConfigurationEditor* h, std.af* name)
+	unsafe internal static void EditorSetName(GPRConfiguration.RadarConfigurationEditor* h, std.basic_string_char* name)
 	{
-		StringAssign((std.af*)(*(int*)h + 8), name, 0U, uint.MaxValue);
+		StringAssign((std.basic_string_char*)(*(int*)h + 8), name, 0U, uint.MaxValue);
 	}
 
 	unsafe internal static void EditorAddDad(GPRConfiguration.RadarConfigurationEditor* h, GPRConfiguration.DAD* dad)
@@ -4067,12 +4067,12 @@ internal partial class Module1
 		_atexit_m((delegate*<void>)(&DestroyNameChangeList));
 	}
 
-	unsafe internal static void NameChangeListDestroy(std.gp* h)
+	unsafe internal static void NameChangeListDestroy(std.map_string_Antenna* h)
 	{
-		TreeDestroy((std.gt*)h);
+		TreeDestroy((std._Tree_string_Antenna*)h);
 	}
 
-	unsafe internal static GPRConfiguration.RadarConfiguration* SharedConfigurationPointer(std.tr1.cs* h)
+	unsafe internal static GPRConfiguration.RadarConfiguration* SharedConfigurationPointer(std.tr1.shared_ptr_RadarConfiguration* h)
 	{
 		return (GPRConfiguration.RadarConfiguration*)*(int*)h;
 	}
@@ -4099,7 +4099,7 @@ internal partial class Module1
 		return (Poco.XML.Element*)*(int*)h;
 	}
 
-	unsafe internal static std.gu* TreeHeadIterator(std.gt* h, std.gu* n)
+	unsafe internal static std.gu* TreeHeadIterator(std._Tree_string_Antenna* h, std.gu* n)
 	{
 		*(int*)n = *(int*)((nint)h + 4);
 		return n;
@@ -4110,13 +4110,13 @@ internal partial class Module1
 		delete((void*)*(int*)((nint)h + 4));
 	}
 
-	unsafe internal static std.af* NodeString(std.gy._Node* node)
+	unsafe internal static std.basic_string_char* NodeString(std.gy._Node* node)
 	{
-		return (std.af*)((nint)node + 12);
+		return (std.basic_string_char*)((nint)node + 12);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	unsafe internal static bool StringLess(std.go* h, std.af* left, std.af* right)
+	unsafe internal static bool StringLess(std.go* h, std.basic_string_char* left, std.basic_string_char* right)
 	{
 		sbyte* data;
 		uint size = (uint)(*(int*)((nint)right + 16));
@@ -4152,7 +4152,7 @@ internal partial class Module1
 		delete((void*)ptr);
 	}
 
-	unsafe internal static std.gy._Node** TreeRoot(std.gt* h)
+	unsafe internal static std.gy._Node** TreeRoot(std._Tree_string_Antenna* h)
 	{
 		return (std.gy._Node**)(*(int*)((nint)h + 4) + 4);
 	}
@@ -4188,9 +4188,9 @@ internal partial class Module1
 		return h;
 	}
 
-	unsafe internal static std.af* ValueString(std.gz* value)
+	unsafe internal static std.basic_string_char* ValueString(std.gz* value)
 	{
-		return (std.af*)value;
+		return (std.basic_string_char*)value;
 	}
 
 	unsafe internal static std.gz* AddressOf(std.gz* value)
@@ -4256,7 +4256,7 @@ internal partial class Module1
 	/// <summary>
 	/// Passes 2 and 64 to OfstreamOpen before writing the node.
 	/// </summary>
-	unsafe internal static void DomWriterWriteNode(GPRConfiguration.DOMWriter* h, std.ai* str, Poco.XML.Node* node)
+	unsafe internal static void DomWriterWriteNode(GPRConfiguration.DOMWriter* h, std.basic_string_wchar* str, Poco.XML.Node* node)
 	{
 		OfstreamOpen((std.gq*)h, str, 2, 64);
 		DomWriterWrite(h, node);

@@ -13,7 +13,7 @@ internal partial class Module1
 	internal static std.ew readerStringB;
 
 	[FixedAddressValueType]
-	internal static std.gp nameChangeList;
+	internal static std.map_string_Antenna nameChangeList;
 
 	unsafe internal static void DestroyReaderStringA()
 	{
@@ -33,7 +33,7 @@ internal partial class Module1
 
 	unsafe internal static void NameChangeListConstruct()
 	{
-		fixed (std.gp* list = &nameChangeList)
+		fixed (std.map_string_Antenna* list = &nameChangeList)
 		{
 			TreeConstruct(list, 140U);
 		}
@@ -41,7 +41,7 @@ internal partial class Module1
 
 	unsafe internal static void DestroyNameChangeList()
 	{
-		fixed (std.gp* list = &nameChangeList)
+		fixed (std.map_string_Antenna* list = &nameChangeList)
 		{
 			NameChangeListDestroy(list);
 		}

@@ -7,9 +7,9 @@ internal partial class Module1
 	unsafe internal static GPRConfiguration.Antenna* AntennaConstruct(GPRConfiguration.Antenna* h, int id)
 	{
 		*(int*)h = id;
-		StringConstructEmpty((std.af*)((nint)h + 4));
-		TreeConstruct((std.aj*)((nint)h + 56), 44U);
-		TreeConstruct((std.aj*)((nint)h + 72), 44U);
+		StringConstructEmpty((std.basic_string_char*)((nint)h + 4));
+		TreeConstruct((std.map_uint_RTX*)((nint)h + 56), 44U);
+		TreeConstruct((std.map_uint_RTX*)((nint)h + 72), 44U);
 		return h;
 	}
 
@@ -21,9 +21,9 @@ internal partial class Module1
 
 	unsafe internal static void AntennaDestroy(GPRConfiguration.Antenna* h)
 	{
-		IdSetDestroy((std.aj*)((nint)h + 72));
-		IdSetDestroy((std.aj*)((nint)h + 56));
-		StringTidy((std.af*)((nint)h + 4));
+		IdSetDestroy((std.map_uint_RTX*)((nint)h + 72));
+		IdSetDestroy((std.map_uint_RTX*)((nint)h + 56));
+		StringTidy((std.basic_string_char*)((nint)h + 4));
 	}
 
 	/// <summary>
@@ -31,20 +31,20 @@ internal partial class Module1
 	/// </summary>
 	unsafe internal static GPRConfiguration.DAD* DadConstruct(GPRConfiguration.DAD* h, int id)
 	{
-		StringConstructEmpty((std.af*)h);
+		StringConstructEmpty((std.basic_string_char*)h);
 		*(int*)((nint)h + 32) = id;
 		return h;
 	}
 
 	unsafe internal static GPRConfiguration.DAD* DadConstruct(GPRConfiguration.DAD* h, GPRConfiguration.DAD* n)
 	{
-		StringConstructEmpty((std.af*)h);
+		StringConstructEmpty((std.basic_string_char*)h);
 		return DadAssign(h, n);
 	}
 
 	unsafe internal static GPRConfiguration.Array* ArrayConstruct(GPRConfiguration.Array* h, GPRConfiguration.Array* n)
 	{
-		StringConstructEmpty((std.af*)((nint)h + 12));
+		StringConstructEmpty((std.basic_string_char*)((nint)h + 12));
 		*(int*)((nint)h + 40) = 0;
 		*(int*)((nint)h + 44) = 0;
 		*(int*)((nint)h + 48) = 0;
@@ -53,7 +53,7 @@ internal partial class Module1
 
 	unsafe internal static void ArrayDestroy(GPRConfiguration.Array* h)
 	{
-		ChannelVectorTidy((std.cf*)((nint)h + 40));
-		StringTidy((std.af*)((nint)h + 12));
+		ChannelVectorTidy((std.vector_Channel*)((nint)h + 40));
+		StringTidy((std.basic_string_char*)((nint)h + 12));
 	}
 }

@@ -60,17 +60,17 @@ internal partial class Module1
 		}
 	}
 
-	unsafe internal static void PtrBaseDecref(std.tr1.dh* h)
+	unsafe internal static void PtrBaseDecref(std.tr1._Ptr_base_RadarConfiguration* h)
 	{
 		RefCountRelease((std.tr1._Ref_count_base*)*(int*)((nint)h + 4));
 	}
 
-	unsafe internal static void PtrBaseDecref(std.tr1.fh* h)
+	unsafe internal static void PtrBaseDecref(std.tr1._Ptr_base_CustomRadarConfiguration* h)
 	{
 		RefCountRelease((std.tr1._Ref_count_base*)*(int*)((nint)h + 4));
 	}
 
-	unsafe internal static std.tr1.cs* SharedConfigurationAssign(std.tr1.cs* h, std.tr1.cs* right)
+	unsafe internal static std.tr1.shared_ptr_RadarConfiguration* SharedConfigurationAssign(std.tr1.shared_ptr_RadarConfiguration* h, std.tr1.shared_ptr_RadarConfiguration* right)
 	{
 		int block = *(int*)((nint)right + 4);
 		if (block != 0)

@@ -164,7 +164,7 @@ internal partial class Module1
 	/// open(name, mode, protection): the file buffer opens the file for output unless it has one
 	/// open already; a stream that cannot open it is failed.
 	/// </summary>
-	unsafe internal static void OfstreamOpen(std.gq* h, std.ai* name, int mode, int protection)
+	unsafe internal static void OfstreamOpen(std.gq* h, std.basic_string_wchar* name, int mode, int protection)
 	{
 		std.fb* buffer = (std.fb*)((nint)h + 4);
 		_iobuf* file = null;

@@ -21,7 +21,7 @@ internal partial class Module1
 	/// <summary>
 	/// basic_string(): empty and inline.
 	/// </summary>
-	unsafe internal static void StringConstructEmpty(std.af* h)
+	unsafe internal static void StringConstructEmpty(std.basic_string_char* h)
 	{
 		*(int*)((nint)h + 20) = 15;
 		*(int*)((nint)h + 16) = 0;
@@ -148,12 +148,12 @@ internal partial class Module1
 		return h;
 	}
 
-	unsafe internal static std.af* StringAssign(std.af* h, std.af* right, uint position, uint count)
+	unsafe internal static std.basic_string_char* StringAssign(std.basic_string_char* h, std.basic_string_char* right, uint position, uint count)
 	{
-		return (std.af*)StringAssignPart(h, right, position, count, 1);
+		return (std.basic_string_char*)StringAssignPart(h, right, position, count, 1);
 	}
 
-	unsafe internal static std.af* StringAssign(std.af* h, sbyte* text, uint count)
+	unsafe internal static std.basic_string_char* StringAssign(std.basic_string_char* h, sbyte* text, uint count)
 	{
 		if (StringInside(h, text))
 		{
@@ -167,18 +167,18 @@ internal partial class Module1
 		return h;
 	}
 
-	unsafe internal static std.ai* WideStringAssign(std.ai* h, std.ai* right, uint position, uint count)
+	unsafe internal static std.basic_string_wchar* WideStringAssign(std.basic_string_wchar* h, std.basic_string_wchar* right, uint position, uint count)
 	{
-		return (std.ai*)StringAssignPart(h, right, position, count, 2);
+		return (std.basic_string_wchar*)StringAssignPart(h, right, position, count, 2);
 	}
 
-	unsafe internal static ushort* WideStringData(std.ai* h)
+	unsafe internal static ushort* WideStringData(std.basic_string_wchar* h)
 	{
 		return (ushort*)StringData(h, 2);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	unsafe internal static bool WideStringGrow(std.ai* h, uint newSize, [MarshalAs(UnmanagedType.U1)] bool trim)
+	unsafe internal static bool WideStringGrow(std.basic_string_wchar* h, uint newSize, [MarshalAs(UnmanagedType.U1)] bool trim)
 	{
 		return StringGrow(h, newSize, trim, 2);
 	}
@@ -186,7 +186,7 @@ internal partial class Module1
 	/// <summary>
 	/// compare(position, length, text, count): the common part first, then the shorter is less.
 	/// </summary>
-	unsafe internal static int StringCompare(std.af* h, uint position, uint length, sbyte* text, uint count)
+	unsafe internal static int StringCompare(std.basic_string_char* h, uint position, uint length, sbyte* text, uint count)
 	{
 		uint size = (uint)(*(int*)((nint)h + 16));
 		if (size < position)
@@ -213,8 +213,8 @@ internal partial class Module1
 	{
 		if (dest != null)
 		{
-			StringConstructEmpty((std.af*)dest);
-			StringAssign((std.af*)dest, (std.af*)source, 0U, uint.MaxValue);
+			StringConstructEmpty((std.basic_string_char*)dest);
+			StringAssign((std.basic_string_char*)dest, (std.basic_string_char*)source, 0U, uint.MaxValue);
 			*(int*)((nint)dest + 28) = *(int*)((nint)source + 28);
 		}
 	}

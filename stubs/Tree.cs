@@ -251,81 +251,81 @@ internal partial class Module1
 		ConstructAt((std.dl*)null, (std.dy*)dest, (std.dy*)source);
 	}
 
-	unsafe internal static std.co* MapAssign(std.co* h, std.co* right)
+	unsafe internal static std.map_uint_DAD* MapAssign(std.map_uint_DAD* h, std.map_uint_DAD* right)
 	{
 		if (h != right)
 		{
-			TreeEraseNodes((std.ct*)h, (std.db._Node*)*(int*)TreeRoot((std.ct*)h));
+			TreeEraseNodes((std._Tree_uint_DAD*)h, (std.db._Node*)*(int*)TreeRoot((std._Tree_uint_DAD*)h));
 			TreeCopy(h, right, 88U, &DadPairCopy);
 		}
 		return h;
 	}
 
-	unsafe internal static std.cp* MapAssign(std.cp* h, std.cp* right)
+	unsafe internal static std.map_uint_Antenna* MapAssign(std.map_uint_Antenna* h, std.map_uint_Antenna* right)
 	{
 		if (h != right)
 		{
-			TreeEraseNodes((std.cv*)h, (std.dq._Node*)*(int*)TreeRoot((std.cv*)h));
+			TreeEraseNodes((std._Tree_uint_Antenna*)h, (std.dq._Node*)*(int*)TreeRoot((std._Tree_uint_Antenna*)h));
 			TreeCopy(h, right, 116U, &AntennaPairCopy);
 		}
 		return h;
 	}
 
-	unsafe internal static std.cr* MapAssign(std.cr* h, std.cr* right)
+	unsafe internal static std.map_uint_Channel* MapAssign(std.map_uint_Channel* h, std.map_uint_Channel* right)
 	{
 		if (h != right)
 		{
-			TreeEraseNodes((std.cw*)h, (std.de._Node*)*(int*)TreeRoot((std.cw*)h));
+			TreeEraseNodes((std._Tree_uint_Channel*)h, (std.de._Node*)*(int*)TreeRoot((std._Tree_uint_Channel*)h));
 			TreeCopy(h, right, 72U, &ChannelPairCopy);
 		}
 		return h;
 	}
 
-	unsafe internal static std.cq* MapAssign(std.cq* h, std.cq* right)
+	unsafe internal static std.map_uint_Array* MapAssign(std.map_uint_Array* h, std.map_uint_Array* right)
 	{
 		if (h != right)
 		{
-			TreeEraseNodes((std.cy*)h, (std.du._Node*)*(int*)TreeRoot((std.cy*)h));
+			TreeEraseNodes((std._Tree_uint_Array*)h, (std.du._Node*)*(int*)TreeRoot((std._Tree_uint_Array*)h));
 			TreeCopy(h, right, 76U, &ArrayPairCopy);
 		}
 		return h;
 	}
 
-	unsafe internal static std.aj* MapAssign(std.aj* h, std.aj* right)
+	unsafe internal static std.map_uint_RTX* MapAssign(std.map_uint_RTX* h, std.map_uint_RTX* right)
 	{
 		if (h != right)
 		{
-			TreeEraseNodes((std.ar*)h, (std.ba._Node*)*(int*)TreeRoot((std.ar*)h));
+			TreeEraseNodes((std._Tree_uint_RTX*)h, (std.ba._Node*)*(int*)TreeRoot((std._Tree_uint_RTX*)h));
 			TreeCopy(h, right, 44U, &RtxPairCopy);
 		}
 		return h;
 	}
 
-	unsafe internal static void TreeDestroy(std.ar* h)
+	unsafe internal static void TreeDestroy(std._Tree_uint_RTX* h)
 	{
 		TreeEraseNodes(h, (std.ba._Node*)*(int*)TreeRoot(h));
 		FreeTreeHead((std.bb*)h);
 	}
 
-	unsafe internal static void TreeDestroy(std.ct* h)
+	unsafe internal static void TreeDestroy(std._Tree_uint_DAD* h)
 	{
 		TreeEraseNodes(h, (std.db._Node*)*(int*)TreeRoot(h));
 		FreeTreeHead((std.dc*)h);
 	}
 
-	unsafe internal static void TreeDestroy(std.cv* h)
+	unsafe internal static void TreeDestroy(std._Tree_uint_Antenna* h)
 	{
 		TreeEraseNodes(h, (std.dq._Node*)*(int*)TreeRoot(h));
 		FreeTreeHead((std.dd*)h);
 	}
 
-	unsafe internal static void TreeDestroy(std.cw* h)
+	unsafe internal static void TreeDestroy(std._Tree_uint_Channel* h)
 	{
 		TreeEraseNodes(h, (std.de._Node*)*(int*)TreeRoot(h));
 		FreeTreeHead((std.df*)h);
 	}
 
-	unsafe internal static void TreeDestroy(std.cy* h)
+	unsafe internal static void TreeDestroy(std._Tree_uint_Array* h)
 	{
 		TreeEraseNodes(h, (std.du._Node*)*(int*)TreeRoot(h));
 		FreeTreeHead((std.dg*)h);
@@ -335,7 +335,7 @@ internal partial class Module1
 	/// The string-keyed antenna map: each node's name and antenna are destroyed, then the node
 	/// and at last the head are freed.
 	/// </summary>
-	unsafe internal static void TreeDestroy(std.gt* h)
+	unsafe internal static void TreeDestroy(std._Tree_string_Antenna* h)
 	{
 		NameChangeListEraseNodes((std.gy._Node*)*(int*)TreeRoot(h));
 		FreeTreeHead((std.gx*)h);
@@ -356,8 +356,8 @@ internal partial class Module1
 
 	unsafe internal static void NameChangePairConstruct(std.gz* dest, std.gv* source)
 	{
-		StringConstructEmpty((std.af*)dest);
-		StringAssign((std.af*)dest, (std.af*)source, 0U, uint.MaxValue);
+		StringConstructEmpty((std.basic_string_char*)dest);
+		StringAssign((std.basic_string_char*)dest, (std.basic_string_char*)source, 0U, uint.MaxValue);
 		AntennaConstruct((GPRConfiguration.Antenna*)((nint)dest + 28), (GPRConfiguration.Antenna*)((nint)source + 28));
 	}
 

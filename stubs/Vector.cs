@@ -67,7 +67,7 @@ internal partial class Module1
 	{
 	}
 
-	unsafe internal static void ChannelVectorEraseAll(std.cf* h)
+	unsafe internal static void ChannelVectorEraseAll(std.vector_Channel* h)
 	{
 		OrphanAll((std._Container_base0*)h);
 		*(int*)((nint)h + 4) = *(int*)h;
@@ -77,7 +77,7 @@ internal partial class Module1
 	/// _Buy(count): a new empty block for count channels; false, with no block, for 0.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	unsafe internal static bool ChannelVectorAllocate(std.cf* h, uint count)
+	unsafe internal static bool ChannelVectorAllocate(std.vector_Channel* h, uint count)
 	{
 		*(int*)h = 0;
 		*(int*)((nint)h + 4) = 0;
@@ -103,27 +103,27 @@ internal partial class Module1
 
 	unsafe internal static void* ChannelsMove(void* h, void* first, void* last, void* block)
 	{
-		return ChannelVectorUninitializedMove((std.cf*)h, (GPRConfiguration.Channel*)first, (GPRConfiguration.Channel*)last, (GPRConfiguration.Channel*)block);
+		return ChannelVectorUninitializedMove((std.vector_Channel*)h, (GPRConfiguration.Channel*)first, (GPRConfiguration.Channel*)last, (GPRConfiguration.Channel*)block);
 	}
 
-	unsafe internal static void ChannelVectorReserveMore(std.cf* h, uint count)
+	unsafe internal static void ChannelVectorReserveMore(std.vector_Channel* h, uint count)
 	{
 		VectorReserveMore(h, count, 52U, ChannelVectorGrowTo(h, 0U), &ChannelsMove, &DestroyNothing);
 	}
 
 	unsafe internal static void* UIntsMove(void* h, void* first, void* last, void* block)
 	{
-		return UIntVectorMove((std.ce*)h, (uint*)first, (uint*)last, (uint*)block);
+		return UIntVectorMove((std.vector_uint*)h, (uint*)first, (uint*)last, (uint*)block);
 	}
 
-	unsafe internal static void UIntVectorReserveMore(std.ce* h, uint count)
+	unsafe internal static void UIntVectorReserveMore(std.vector_uint* h, uint count)
 	{
 		VectorReserveMore(h, count, 4U, VectorGrowTo(h, 4U), &UIntsMove, &DestroyNothing);
 	}
 
 	unsafe internal static void* AntennasMove(void* h, void* first, void* last, void* block)
 	{
-		return AntennaVectorUninitializedMove((std.gd*)h, (GPRConfiguration.Antenna*)first, (GPRConfiguration.Antenna*)last, (GPRConfiguration.Antenna*)block);
+		return AntennaVectorUninitializedMove((std.vector_Antenna*)h, (GPRConfiguration.Antenna*)first, (GPRConfiguration.Antenna*)last, (GPRConfiguration.Antenna*)block);
 	}
 
 	unsafe internal static void AntennasDestroy(void* first, void* last)
@@ -134,7 +134,7 @@ internal partial class Module1
 		}
 	}
 
-	unsafe internal static void AntennaVectorReserveMore(std.gd* h, uint count)
+	unsafe internal static void AntennaVectorReserveMore(std.vector_Antenna* h, uint count)
 	{
 		VectorReserveMore(h, count, 96U, VectorGrowTo(h, 96U), &AntennasMove, &AntennasDestroy);
 	}

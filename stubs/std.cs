@@ -7,12 +7,12 @@ namespace std
 {
 	// Strings: inline buffer or heap pointer at 0, size 16, capacity 20.
 	[StructLayout(LayoutKind.Sequential, Size = 28)]
-	internal struct af
+	internal struct basic_string_char
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 28)]
-	internal struct ai
+	internal struct basic_string_wchar
 	{
 	}
 
@@ -28,17 +28,17 @@ namespace std
 
 	// Vectors: first 0, last 4, end 8, allocator 12.
 	[StructLayout(LayoutKind.Sequential, Size = 16)]
-	internal struct ak
+	internal struct vector_RTX
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 16)]
-	internal struct cf
+	internal struct vector_Channel
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 16)]
-	internal struct ce
+	internal struct vector_uint
 	{
 	}
 
@@ -48,68 +48,68 @@ namespace std
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 16)]
-	internal struct gd
+	internal struct vector_Antenna
 	{
 	}
 
 	// Maps and tree bases: head node 4, size 8.
 	[StructLayout(LayoutKind.Sequential, Size = 16)]
-	internal struct aj
+	internal struct map_uint_RTX
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 16)]
-	internal struct ar
+	internal struct _Tree_uint_RTX
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 16)]
-	internal struct co
+	internal struct map_uint_DAD
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 16)]
-	internal struct ct
+	internal struct _Tree_uint_DAD
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 16)]
-	internal struct cp
+	internal struct map_uint_Antenna
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 16)]
-	internal struct cv
+	internal struct _Tree_uint_Antenna
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 16)]
-	internal struct cr
+	internal struct map_uint_Channel
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 16)]
-	internal struct cw
+	internal struct _Tree_uint_Channel
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 16)]
-	internal struct cq
+	internal struct map_uint_Array
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 16)]
-	internal struct cy
+	internal struct _Tree_uint_Array
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 16)]
-	internal struct gp
+	internal struct map_string_Antenna
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 16)]
-	internal struct gt
+	internal struct _Tree_string_Antenna
 	{
 	}
 
@@ -602,22 +602,22 @@ namespace std.tr1
 {
 	// shared_ptr: pointer 0, control block 4.
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct cs
+	internal struct shared_ptr_RadarConfiguration
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct fe
+	internal struct shared_ptr_CustomRadarConfiguration
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct dh
+	internal struct _Ptr_base_RadarConfiguration
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct fh
+	internal struct _Ptr_base_CustomRadarConfiguration
 	{
 	}
 

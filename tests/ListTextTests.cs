@@ -16,7 +16,7 @@ public unsafe class ListTextTests
 		return Module1.ChannelConstruct((Channel*)Module1.@new(52U), id, 1);
 	}
 
-	private static int[] ChannelIds(std.cf* vector)
+	private static int[] ChannelIds(std.vector_Channel* vector)
 	{
 		int[] ids = new int[Module1.VectorSize(vector, 52U)];
 		for (int i = 0; i < ids.Length; i++)
@@ -26,9 +26,9 @@ public unsafe class ListTextTests
 		return ids;
 	}
 
-	private static std.cf* Channels(params int[] ids)
+	private static std.vector_Channel* Channels(params int[] ids)
 	{
-		std.cf* vector = (std.cf*)Vector();
+		std.vector_Channel* vector = (std.vector_Channel*)Vector();
 		foreach (int id in ids)
 		{
 			Module1.ChannelVectorPushBack(vector, Channel(id));
@@ -39,14 +39,14 @@ public unsafe class ListTextTests
 	[Fact]
 	public void PushBackCopiesValuesAndItsOwnElementAcrossAGrow()
 	{
-		std.cf* vector = Channels(1, 2, 3);
+		std.vector_Channel* vector = Channels(1, 2, 3);
 		Assert.Equal(3U, Module1.VectorCapacity(vector, 52U));
 		int block = *(int*)vector;
 		Module1.ChannelVectorPushBack(vector, (Channel*)(block + 52));
 		Assert.NotEqual(block, *(int*)vector);
 		Assert.Equal(new[] { 1, 2, 3, 2 }, ChannelIds(vector));
 
-		std.ce* numbers = (std.ce*)Vector();
+		std.vector_uint* numbers = (std.vector_uint*)Vector();
 		uint value = 5U;
 		Module1.UIntVectorPushBack(numbers, &value);
 		Module1.UIntVectorPushBack(numbers, (uint*)*(int*)numbers);
@@ -58,7 +58,7 @@ public unsafe class ListTextTests
 	[Fact]
 	public void ChannelAssignmentCoversEachCase()
 	{
-		std.cf* target = Channels(1, 2, 3);
+		std.vector_Channel* target = Channels(1, 2, 3);
 		int block = *(int*)target;
 		Module1.ChannelVectorAssign(target, Channels(7, 8));
 		Assert.Equal(new[] { 7, 8 }, ChannelIds(target));
@@ -70,7 +70,7 @@ public unsafe class ListTextTests
 		Assert.Equal(5U, Module1.VectorCapacity(target, 52U));
 		Module1.ChannelVectorAssign(target, target);
 		Assert.Equal(new[] { 1, 2, 3, 4, 5 }, ChannelIds(target));
-		Module1.ChannelVectorAssign(target, (std.cf*)Vector());
+		Module1.ChannelVectorAssign(target, (std.vector_Channel*)Vector());
 		Assert.Empty(ChannelIds(target));
 		Assert.Equal(5U, Module1.VectorCapacity(target, 52U));
 	}
@@ -78,7 +78,7 @@ public unsafe class ListTextTests
 	[Fact]
 	public void ChannelsGrowByHalfOrToWhatIsAskedFor()
 	{
-		std.cf* vector = (std.cf*)Vector();
+		std.vector_Channel* vector = (std.vector_Channel*)Vector();
 		Assert.True(Module1.ChannelVectorAllocate(vector, 10U));
 		Assert.Equal(15U, Module1.ChannelVectorGrowTo(vector, 1U));
 		Assert.Equal(20U, Module1.ChannelVectorGrowTo(vector, 20U));
@@ -89,7 +89,7 @@ public unsafe class ListTextTests
 	[Fact]
 	public void ChannelRangesAreFilledCopiedAndMoved()
 	{
-		std.cf* vector = Channels(1, 2, 3);
+		std.vector_Channel* vector = Channels(1, 2, 3);
 		Channel* block = (Channel*)Module1.@new(52U * 3U);
 		Channel* end = Module1.ChannelVectorFill(vector, block, 3U, Channel(6));
 		Assert.Equal(3 * 52, (int)((nint)end - (nint)block));
@@ -113,7 +113,7 @@ public unsafe class ListTextTests
 	[Fact]
 	public void AntennaAndStringListsOwnTheirCopies()
 	{
-		std.gd* antennas = (std.gd*)Vector();
+		std.vector_Antenna* antennas = (std.vector_Antenna*)Vector();
 		Antenna* antenna = Module1.AntennaConstruct((Antenna*)Module1.@new(96U), 1);
 		Module1.AntennaSetName(antenna, Native.Text("first antenna name"));
 		Module1.AntennaVectorPushBack(antennas, antenna);
@@ -126,8 +126,8 @@ public unsafe class ListTextTests
 
 		std.ff* strings = (std.ff*)Vector();
 		std.ew* text = (std.ew*)Module1.@new(32U);
-		Module1.StringConstructEmpty((std.af*)text);
-		Module1.StringAssign((std.af*)text, Native.Text("a string of twenty chars"));
+		Module1.StringConstructEmpty((std.basic_string_char*)text);
+		Module1.StringAssign((std.basic_string_char*)text, Native.Text("a string of twenty chars"));
 		Module1.StringVectorPushBack(strings, text);
 		Module1.StringVectorPushBack(strings, (std.ew*)*(int*)strings);
 		Module1.StringVectorPushBack(strings, (std.ew*)(*(int*)strings + 32));
@@ -141,13 +141,13 @@ public unsafe class ListTextTests
 	[Fact]
 	public void NarrowStringsAssignMoveAndCompare()
 	{
-		std.af* inline15 = Native.Text("fifteen chars..");
-		std.af* heap16 = Native.Text("sixteen chars...");
+		std.basic_string_char* inline15 = Native.Text("fifteen chars..");
+		std.basic_string_char* heap16 = Native.Text("sixteen chars...");
 		Assert.Equal(15, *(int*)((nint)inline15 + 20));
 		Assert.True(*(int*)((nint)heap16 + 20) >= 16);
 		Assert.Equal("sixteen chars...", Native.Read(heap16));
 
-		std.af* text = Native.Text("0123456789abcdefghij");
+		std.basic_string_char* text = Native.Text("0123456789abcdefghij");
 		Module1.StringAssign(text, Module1.StringData(text, 1) + 14);
 		Assert.Equal("efghij", Native.Read(text));
 		Module1.StringAssign(text, text, 2U, 3U);
@@ -157,7 +157,7 @@ public unsafe class ListTextTests
 		Assert.Throws<SEHException>(() => Module1.StringAssign(text, inline15, 16U, 1U));
 
 		int heapData = *(int*)heap16;
-		std.af* target = Native.Text("x");
+		std.basic_string_char* target = Native.Text("x");
 		Module1.StringMoveAssign(target, heap16);
 		Assert.Equal(heapData, *(int*)target);
 		Assert.Equal("", Native.Read(heap16));
@@ -179,11 +179,11 @@ public unsafe class ListTextTests
 	[Fact]
 	public void StringInsideStopsAtTheTerminator()
 	{
-		std.af* text = Native.Text("abc");
+		std.basic_string_char* text = Native.Text("abc");
 		sbyte* data = Module1.StringData(text, 1);
 		Assert.True(Module1.StringInside(text, data) && Module1.StringInside(text, data + 2));
 		Assert.False(Module1.StringInside(text, data + 3) || Module1.StringInside(text, data - 1) || Module1.StringInside(text, null));
-		std.ai* wide = Native.WideText("abcdefghij");
+		std.basic_string_wchar* wide = Native.WideText("abcdefghij");
 		ushort* wideData = Module1.WideStringData(wide);
 		Assert.True(Module1.StringInside(wide, wideData + 9));
 		Assert.False(Module1.StringInside(wide, wideData + 10));
@@ -192,11 +192,11 @@ public unsafe class ListTextTests
 	[Fact]
 	public void WideStringsGrowFindAndMove()
 	{
-		std.ai* seven = Native.WideText("seven..");
-		std.ai* eight = Native.WideText("eight...");
+		std.basic_string_wchar* seven = Native.WideText("seven..");
+		std.basic_string_wchar* eight = Native.WideText("eight...");
 		Assert.Equal(7, *(int*)((nint)seven + 20));
 		Assert.True(*(int*)((nint)eight + 20) >= 8);
-		std.ai* copy = Module1.WideStringMoveConstruct((std.ai*)Module1.@new(28U), eight);
+		std.basic_string_wchar* copy = Module1.WideStringMoveConstruct((std.basic_string_wchar*)Module1.@new(28U), eight);
 		Assert.Equal("eight...", Native.ReadWide(copy));
 
 		fixed (char* letters = "gi")

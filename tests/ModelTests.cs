@@ -49,7 +49,7 @@ public unsafe class ModelTests
 		GPRConfiguration.Array* array = (GPRConfiguration.Array*)Module1.@new(56U);
 		Module1.ArrayConstruct(array, (GPRConfiguration.Array*)Module1.@new(56U));
 		Module1.ArraySetName(array, Native.Text("front"));
-		Module1.ChannelVectorPushBack((std.cf*)((nint)array + 40), Channel(5));
+		Module1.ChannelVectorPushBack((std.vector_Channel*)((nint)array + 40), Channel(5));
 		GPRConfiguration.Array* arrayCopy = Module1.ArrayConstruct((GPRConfiguration.Array*)Module1.@new(56U), array);
 		Module1.ChannelSetSamples((Channel*)*(int*)((nint)array + 40), 9);
 		Assert.Equal("front", Native.Read((void*)((nint)arrayCopy + 12)));
@@ -192,7 +192,7 @@ public unsafe class ModelTests
 		Assert.True(Module1.CustomIsEncoderStepOverridden(copy) && Module1.CustomOverrideE(copy) && !Module1.CustomOverrideA(copy));
 		Assert.Equal(0.25f, Module1.EncoderGetStep(Module1.ConfigurationEncoder((RadarConfiguration*)copy)));
 		Assert.Equal("custom", Native.Read((void*)((nint)copy + 8)));
-		Assert.True(Module1.SharedConfigurationGet((std.tr1.fe*)((nint)copy + 168)) == (CustomRadarConfiguration*)shared);
+		Assert.True(Module1.SharedConfigurationGet((std.tr1.shared_ptr_CustomRadarConfiguration*)((nint)copy + 168)) == (CustomRadarConfiguration*)shared);
 		int block = *(int*)((nint)custom + 172);
 		Assert.Equal(2, *(int*)((nint)block + 4));
 
@@ -200,23 +200,23 @@ public unsafe class ModelTests
 		Assert.Equal(2, *(int*)((nint)block + 4));
 		Module1.CustomConfigurationDestroy(custom);
 		Assert.Equal(1, *(int*)((nint)block + 4));
-		Assert.True(Module1.SharedConfigurationPointer((std.tr1.cs*)((nint)copy + 168)) == shared);
+		Assert.True(Module1.SharedConfigurationPointer((std.tr1.shared_ptr_RadarConfiguration*)((nint)copy + 168)) == shared);
 	}
 
 	[Fact]
 	public void ReleasingASharedConfigurationDestroysItWithItsLastOwner()
 	{
-		std.tr1.cs* empty = (std.tr1.cs*)Module1.@new(8U);
+		std.tr1.shared_ptr_RadarConfiguration* empty = (std.tr1.shared_ptr_RadarConfiguration*)Module1.@new(8U);
 		*(long*)empty = 0L;
 		Module1.SharedConfigurationRelease(empty);
-		Module1.SharedConfigurationRelease((std.tr1.fe*)empty);
+		Module1.SharedConfigurationRelease((std.tr1.shared_ptr_CustomRadarConfiguration*)empty);
 
 		CustomRadarConfiguration* custom = Module1.CustomConfigurationConstruct((CustomRadarConfiguration*)Module1.@new(184U));
-		std.tr1.fe* owner = (std.tr1.fe*)Module1.@new(8U);
+		std.tr1.shared_ptr_CustomRadarConfiguration* owner = (std.tr1.shared_ptr_CustomRadarConfiguration*)Module1.@new(8U);
 		Module1.SharedConfigurationConstruct(owner, custom);
-		std.tr1.cs* second = (std.tr1.cs*)Module1.@new(8U);
+		std.tr1.shared_ptr_RadarConfiguration* second = (std.tr1.shared_ptr_RadarConfiguration*)Module1.@new(8U);
 		*(long*)second = 0L;
-		Module1.SharedConfigurationAssign(second, (std.tr1.cs*)owner);
+		Module1.SharedConfigurationAssign(second, (std.tr1.shared_ptr_RadarConfiguration*)owner);
 		Module1.SharedConfigurationRelease(owner);
 		Assert.True(Module1.CustomConfigurationIsCustom((CustomRadarConfiguration*)Module1.SharedConfigurationGet(second)));
 		Module1.SharedConfigurationRelease(second);

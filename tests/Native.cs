@@ -8,7 +8,7 @@ using Xunit;
 /// </summary>
 internal static unsafe class Native
 {
-	internal static std.af* Text(string value)
+	internal static std.basic_string_char* Text(string value)
 	{
 		sbyte* bytes = stackalloc sbyte[value.Length + 1];
 		for (int i = 0; i < value.Length; i++)
@@ -16,7 +16,7 @@ internal static unsafe class Native
 			bytes[i] = (sbyte)value[i];
 		}
 		bytes[value.Length] = 0;
-		return Module1.StringConstruct((std.af*)Module1.@new(28U), bytes);
+		return Module1.StringConstruct((std.basic_string_char*)Module1.@new(28U), bytes);
 	}
 
 	internal static string Read(void* text)
@@ -24,9 +24,9 @@ internal static unsafe class Native
 		return new string(Module1.StringData(text, 1), 0, *(int*)((nint)text + 16));
 	}
 
-	internal static std.ai* WideText(string value)
+	internal static std.basic_string_wchar* WideText(string value)
 	{
-		std.ai* text = (std.ai*)Module1.@new(28U);
+		std.basic_string_wchar* text = (std.basic_string_wchar*)Module1.@new(28U);
 		*(int*)((nint)text + 20) = 7;
 		Module1.WideStringEos(text, 0U);
 		Module1.WideStringReserve(text, (uint)value.Length);
@@ -38,7 +38,7 @@ internal static unsafe class Native
 		return text;
 	}
 
-	internal static string ReadWide(std.ai* text)
+	internal static string ReadWide(std.basic_string_wchar* text)
 	{
 		return new string((char*)Module1.WideStringData(text), 0, *(int*)((nint)text + 16));
 	}

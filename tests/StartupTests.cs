@@ -91,7 +91,7 @@ public unsafe class StartupTests
 	{
 		fixed (std.ev* readerString = &Module1.readerStringA)
 		{
-			Module1.StringAssign((std.af*)readerString, Native.Text("longer than fifteen"), 0U, uint.MaxValue);
+			Module1.StringAssign((std.basic_string_char*)readerString, Native.Text("longer than fifteen"), 0U, uint.MaxValue);
 			int domains = Module1.appDomainCount;
 			Module1.DomainUnload(null, null);
 			Assert.Equal(15, *(int*)((nint)readerString + 20));
