@@ -161,6 +161,6 @@ internal static unsafe class Program
 		}
 		Module1.WideStringEos(name, (uint)path.Length);
 		Module1.DomWriterWriteNode(writer, name, (Poco.XML.Node*)document);
-		Module1.FilebufClose((std.fb*)((nint)writer + 4));
+		Module1.FilebufClose((std.basic_filebuf_char*)((nint)writer + 4));
 	}
 }

@@ -2698,16 +2698,16 @@ internal partial class Module1
 		_atexit_m((delegate*<void>)(&DestroyReaderStringB));
 	}
 
-	unsafe internal static void DestroyStream(std.et* h)
+	unsafe internal static void DestroyStream(std.basic_istringstream_char* h)
 	{
-		std.et* ios = (std.et*)((nint)h + 88);
+		std.basic_istringstream_char* ios = (std.basic_istringstream_char*)((nint)h + 88);
 		StringStreamDestroy(ios);
 		IosDestroy((std.ao*)ios);
 	}
 
-	unsafe internal static void DestroyStream(std.eu* h)
+	unsafe internal static void DestroyStream(std.basic_stringstream_char* h)
 	{
-		std.eu* ios = (std.eu*)((nint)h + 96);
+		std.basic_stringstream_char* ios = (std.basic_stringstream_char*)((nint)h + 96);
 		StringStreamDestroy(ios);
 		IosDestroy((std.ao*)ios);
 	}
@@ -2736,9 +2736,9 @@ internal partial class Module1
 		*(sbyte*)h = 0;
 	}
 
-	unsafe internal static void DestroyStream(std.ex* h)
+	unsafe internal static void DestroyStream(std.basic_ostringstream_char* h)
 	{
-		std.ex* ios = (std.ex*)((nint)h + 80);
+		std.basic_ostringstream_char* ios = (std.basic_ostringstream_char*)((nint)h + 80);
 		StringStreamDestroy(ios);
 		IosDestroy((std.ao*)ios);
 	}
@@ -2844,7 +2844,7 @@ internal partial class Module1
 		return 0;
 	}
 
-	unsafe internal static void FilebufLock(std.fb* h)
+	unsafe internal static void FilebufLock(std.basic_filebuf_char* h)
 	{
 		uint file = (uint)(*(int*)((nint)h + 84));
 		if (file != 0U)
@@ -2853,7 +2853,7 @@ internal partial class Module1
 		}
 	}
 
-	unsafe internal static void FilebufUnlock(std.fb* h)
+	unsafe internal static void FilebufUnlock(std.basic_filebuf_char* h)
 	{
 		uint file = (uint)(*(int*)((nint)h + 84));
 		if (file != 0U)
@@ -2868,7 +2868,7 @@ internal partial class Module1
 	/// file, but only when no codecvt is set at offset 68. Last, it uses the one-byte buffer at
 	/// offset 72. It returns -1 when none of these works.
 	/// </summary>
-	unsafe internal static int FilebufPutback(std.fb* h, int meta)
+	unsafe internal static int FilebufPutback(std.basic_filebuf_char* h, int meta)
 	{
 		if (StreambufGptr((std.an*)h) != null && (nuint)(nint)StreambufEback((std.an*)h) < (nuint)(nint)StreambufGptr((std.an*)h))
 		{
@@ -2897,7 +2897,7 @@ internal partial class Module1
 					return meta;
 				}
 			}
-			std.fb* putbackBuffer = (std.fb*)((nint)h + 72);
+			std.basic_filebuf_char* putbackBuffer = (std.basic_filebuf_char*)((nint)h + 72);
 			// The one-byte putback buffer can hold only one character. If the get pointer already
 			// sits on it, a second putback fails.
 			if ((nint)StreambufGptr((std.an*)h) != (nint)putbackBuffer)
@@ -2916,7 +2916,7 @@ internal partial class Module1
 	/// succeeds, the stream is reinitialised on the same file so its pointers follow the new
 	/// buffer. On failure, or with no file, it returns null.
 	/// </summary>
-	unsafe internal static std.an* FilebufSetbuf(std.fb* h, sbyte* buffer, long count)
+	unsafe internal static std.an* FilebufSetbuf(std.basic_filebuf_char* h, sbyte* buffer, long count)
 	{
 		uint file = (uint)(*(int*)((nint)h + 84));
 		if (file != 0U)
@@ -2932,7 +2932,7 @@ internal partial class Module1
 			}
 			if (setvbuf((_iobuf*)file, buffer, mode, (uint)count) == 0)
 			{
-				FilebufInit(h, (_iobuf*)*(int*)((nint)h + 84), std.fb._Initfl._Newfl);
+				FilebufInit(h, (_iobuf*)*(int*)((nint)h + 84), std.basic_filebuf_char._Initfl._Newfl);
 				return (std.an*)h;
 			}
 		}
@@ -2943,7 +2943,7 @@ internal partial class Module1
 	/// A codecvt that never converts is stored as null at offset 68. Code that checks offset 68
 	/// then treats the stream as unconverted and may use ungetc.
 	/// </summary>
-	unsafe internal static void FilebufInitCodecvt(std.fb* h, std.locale* locale)
+	unsafe internal static void FilebufInitCodecvt(std.basic_filebuf_char* h, std.locale* locale)
 	{
 		std.am* codecvt = UseCodecvtFacet(locale);
 		if (CodecvtAlwaysNoconv((std.codecvt_base*)codecvt))
@@ -2971,9 +2971,9 @@ internal partial class Module1
 	/// <summary>
 	/// The old buffer is released before the new text is loaded with the stream's current mode.
 	/// </summary>
-	unsafe internal static void StringStreamSetString(std.et* h, std.basic_string_char* newString)
+	unsafe internal static void StringStreamSetString(std.basic_istringstream_char* h, std.basic_string_char* newString)
 	{
-		std.fd* buffer = (std.fd*)((nint)h + 16);
+		std.basic_stringbuf_char* buffer = (std.basic_stringbuf_char*)((nint)h + 16);
 		StringbufTidy(buffer);
 		sbyte* data;
 		uint size = (uint)(*(int*)((nint)newString + 16));
@@ -3135,9 +3135,9 @@ internal partial class Module1
 	/// Returns null if there was no file, if FilebufEndWrite fails, or if fclose fails. The state
 	/// is reset in every case, so the object can be reused.
 	/// </summary>
-	unsafe internal static std.fb* FilebufClose(std.fb* h)
+	unsafe internal static std.basic_filebuf_char* FilebufClose(std.basic_filebuf_char* h)
 	{
-		std.fb* result = h;
+		std.basic_filebuf_char* result = h;
 		if (*(int*)((nint)h + 84) == 0)
 		{
 			result = null;
@@ -3167,9 +3167,9 @@ internal partial class Module1
 	/// count, so reads and writes go straight to that buffer. Offset 80 records whether this was a
 	/// new open.
 	/// </summary>
-	unsafe internal static void FilebufInit(std.fb* h, _iobuf* file, std.fb._Initfl which)
+	unsafe internal static void FilebufInit(std.basic_filebuf_char* h, _iobuf* file, std.basic_filebuf_char._Initfl which)
 	{
-		*(sbyte*)((nint)h + 80) = (sbyte)(which == std.fb._Initfl._Newfl ? 1 : 0);
+		*(sbyte*)((nint)h + 80) = (sbyte)(which == std.basic_filebuf_char._Initfl._Newfl ? 1 : 0);
 		*(sbyte*)((nint)h + 73) = 0;
 		StreambufInit((std.an*)h);
 		if (file != null)
@@ -3187,7 +3187,7 @@ internal partial class Module1
 	/// Undoes FilebufSetBack. This applies only when the get area starts at the putback buffer; it
 	/// restores the saved area with the get pointer at its end.
 	/// </summary>
-	unsafe internal static void FilebufResetBack(std.fb* h)
+	unsafe internal static void FilebufResetBack(std.basic_filebuf_char* h)
 	{
 		if ((nint)StreambufEback((std.an*)h) == (nint)h + 72)
 		{
@@ -3200,9 +3200,9 @@ internal partial class Module1
 	/// Switches the get area to the one-byte putback buffer. The real get area is saved at offsets
 	/// 60 and 64 unless it is already swapped, so a second swap does not overwrite the saved area.
 	/// </summary>
-	unsafe internal static void FilebufSetBack(std.fb* h)
+	unsafe internal static void FilebufSetBack(std.basic_filebuf_char* h)
 	{
-		std.fb* putbackBuffer = (std.fb*)((nint)h + 72);
+		std.basic_filebuf_char* putbackBuffer = (std.basic_filebuf_char*)((nint)h + 72);
 		if ((nint)StreambufEback((std.an*)h) != (nint)putbackBuffer)
 		{
 			*(int*)((nint)h + 60) = (int)StreambufEback((std.an*)h);
@@ -3215,7 +3215,7 @@ internal partial class Module1
 	/// The buffer is freed only when bit 0 of the mode at offset 64 is set. That bit is cleared
 	/// afterwards, and all pointers are set to null, so a second call frees nothing.
 	/// </summary>
-	unsafe internal static void StringbufTidy(std.fd* h)
+	unsafe internal static void StringbufTidy(std.basic_stringbuf_char* h)
 	{
 		if ((*(int*)((nint)h + 64) & 1) != 0)
 		{
@@ -4229,7 +4229,7 @@ internal partial class Module1
 	/// </summary>
 	unsafe internal static GPRConfiguration.DOMWriter* DomWriterConstruct(GPRConfiguration.DOMWriter* h)
 	{
-		OfstreamConstruct((std.gq*)h, 1);
+		OfstreamConstruct((std.basic_ofstream_char*)h, 1);
 		return h;
 	}
 
@@ -4258,7 +4258,7 @@ internal partial class Module1
 	/// </summary>
 	unsafe internal static void DomWriterWriteNode(GPRConfiguration.DOMWriter* h, std.basic_string_wchar* str, Poco.XML.Node* node)
 	{
-		OfstreamOpen((std.gq*)h, str, 2, 64);
+		OfstreamOpen((std.basic_ofstream_char*)h, str, 2, 64);
 		DomWriterWrite(h, node);
 	}
 

@@ -96,7 +96,7 @@ namespace GPRConfiguration
 	}
 
 	/// <summary>
-	/// An output file stream (std.gq) at 0.
+	/// An output file stream (std.basic_ofstream_char) at 0.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, Size = 168)]
 	internal struct DOMWriter

@@ -20,19 +20,19 @@ internal partial class Module1
 	/// The destructors of the three string streams, given their basic_ios: each frees its
 	/// buffer's text.
 	/// </summary>
-	unsafe internal static void StringStreamDestroy(std.et* h)
+	unsafe internal static void StringStreamDestroy(std.basic_istringstream_char* h)
 	{
-		StringbufTidy((std.fd*)((nint)h - 88 + 16));
+		StringbufTidy((std.basic_stringbuf_char*)((nint)h - 88 + 16));
 	}
 
-	unsafe internal static void StringStreamDestroy(std.eu* h)
+	unsafe internal static void StringStreamDestroy(std.basic_stringstream_char* h)
 	{
-		StringbufTidy((std.fd*)((nint)h - 96 + 24));
+		StringbufTidy((std.basic_stringbuf_char*)((nint)h - 96 + 24));
 	}
 
-	unsafe internal static void StringStreamDestroy(std.ex* h)
+	unsafe internal static void StringStreamDestroy(std.basic_ostringstream_char* h)
 	{
-		StringbufTidy((std.fd*)((nint)h - 80 + 8));
+		StringbufTidy((std.basic_stringbuf_char*)((nint)h - 80 + 8));
 	}
 
 	/// <summary>
@@ -40,7 +40,7 @@ internal partial class Module1
 	/// and the put area unless it says _Constant (2), at its end with _Append (8) or _Atend (16).
 	/// The copy is the buffer's own (_Allocated, 1).
 	/// </summary>
-	unsafe internal static void StringbufInit(std.fd* h, sbyte* text, uint count, int state)
+	unsafe internal static void StringbufInit(std.basic_stringbuf_char* h, sbyte* text, uint count, int state)
 	{
 		*(int*)((nint)h + 60) = 0;
 		*(int*)((nint)h + 64) = state;
@@ -74,7 +74,7 @@ internal partial class Module1
 	/// state to end, so there is never anything to write.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	unsafe internal static bool FilebufEndWrite(std.fb* h)
+	unsafe internal static bool FilebufEndWrite(std.basic_filebuf_char* h)
 	{
 		return true;
 	}
@@ -131,9 +131,9 @@ internal partial class Module1
 	/// The output file stream's constructor; mostDerived constructs the virtual base too. The
 	/// file buffer starts closed, with no locale object.
 	/// </summary>
-	unsafe internal static std.gq* OfstreamConstruct(std.gq* h, int mostDerived)
+	unsafe internal static std.basic_ofstream_char* OfstreamConstruct(std.basic_ofstream_char* h, int mostDerived)
 	{
-		std.fb* buffer = (std.fb*)((nint)h + 4);
+		std.basic_filebuf_char* buffer = (std.basic_filebuf_char*)((nint)h + 4);
 		nint ios = (nint)h + 96;
 		if (mostDerived != 0)
 		{
@@ -155,7 +155,7 @@ internal partial class Module1
 		}
 		*(int*)buffer = FilebufVtable;
 		*(int*)((nint)buffer + 56) = 0;
-		FilebufInit(buffer, null, std.fb._Initfl._Newfl);
+		FilebufInit(buffer, null, std.basic_filebuf_char._Initfl._Newfl);
 		*(int*)(ios + 56) = (int)buffer;
 		return h;
 	}
@@ -164,9 +164,9 @@ internal partial class Module1
 	/// open(name, mode, protection): the file buffer opens the file for output unless it has one
 	/// open already; a stream that cannot open it is failed.
 	/// </summary>
-	unsafe internal static void OfstreamOpen(std.gq* h, std.basic_string_wchar* name, int mode, int protection)
+	unsafe internal static void OfstreamOpen(std.basic_ofstream_char* h, std.basic_string_wchar* name, int mode, int protection)
 	{
-		std.fb* buffer = (std.fb*)((nint)h + 4);
+		std.basic_filebuf_char* buffer = (std.basic_filebuf_char*)((nint)h + 4);
 		_iobuf* file = null;
 		if (*(int*)((nint)buffer + 84) == 0)
 		{
@@ -177,7 +177,7 @@ internal partial class Module1
 			IosSetState((std.ao*)((nint)h + 96), 2, false);
 			return;
 		}
-		FilebufInit(buffer, file, std.fb._Initfl._Openfl);
+		FilebufInit(buffer, file, std.basic_filebuf_char._Initfl._Openfl);
 		FilebufInitCodecvt(buffer, (std.locale*)((nint)buffer + 56));
 	}
 }

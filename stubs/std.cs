@@ -468,7 +468,7 @@ namespace std
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 68)]
-	internal struct fd
+	internal struct basic_stringbuf_char
 	{
 	}
 
@@ -503,22 +503,22 @@ namespace std
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 160)]
-	internal struct et
+	internal struct basic_istringstream_char
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 168)]
-	internal struct eu
+	internal struct basic_stringstream_char
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 152)]
-	internal struct ex
+	internal struct basic_ostringstream_char
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 168)]
-	internal struct gq
+	internal struct basic_ofstream_char
 	{
 	}
 
@@ -568,7 +568,7 @@ namespace std
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 88)]
-	internal struct fb
+	internal struct basic_filebuf_char
 	{
 		internal enum _Initfl
 		{

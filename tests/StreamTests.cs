@@ -11,11 +11,11 @@ public unsafe class StreamTests
 		}
 	}
 
-	private static std.fb* FileBuffer()
+	private static std.basic_filebuf_char* FileBuffer()
 	{
-		std.fb* buffer = (std.fb*)Module1.@new(88U);
+		std.basic_filebuf_char* buffer = (std.basic_filebuf_char*)Module1.@new(88U);
 		*(int*)buffer = Module1.FilebufVtable;
-		Module1.FilebufInit(buffer, null, std.fb._Initfl._Newfl);
+		Module1.FilebufInit(buffer, null, std.basic_filebuf_char._Initfl._Newfl);
 		return buffer;
 	}
 
@@ -23,9 +23,9 @@ public unsafe class StreamTests
 	/// An input string stream as the library lays it out: its vbtable, an empty input-only string
 	/// buffer at 16 and its basic_ios at 88, skipping white space.
 	/// </summary>
-	private static std.et* InputStringStream()
+	private static std.basic_istringstream_char* InputStringStream()
 	{
-		std.et* stream = (std.et*)Module1.@new(160U);
+		std.basic_istringstream_char* stream = (std.basic_istringstream_char*)Module1.@new(160U);
 		for (int offset = 0; offset < 160; offset += 4)
 		{
 			*(int*)((nint)stream + offset) = 0;
@@ -46,8 +46,8 @@ public unsafe class StreamTests
 	{
 		string path = Path.GetTempFileName();
 		_iobuf* file = Open(path, 2);
-		std.fb* buffer = FileBuffer();
-		Module1.FilebufInit(buffer, file, std.fb._Initfl._Openfl);
+		std.basic_filebuf_char* buffer = FileBuffer();
+		Module1.FilebufInit(buffer, file, std.basic_filebuf_char._Initfl._Openfl);
 		*(int*)((nint)file + 8) = (int)Module1.@new(4U);
 		Assert.True(Module1.StreambufEback((std.an*)buffer) == (sbyte*)*(int*)((nint)file + 8));
 		*(int*)((nint)file + 8) = 0;
@@ -67,7 +67,7 @@ public unsafe class StreamTests
 	[Fact]
 	public void PutbackStepsBackThenUngetsThenUsesItsOwnByte()
 	{
-		std.fb* buffer = FileBuffer();
+		std.basic_filebuf_char* buffer = FileBuffer();
 		sbyte* text = (sbyte*)Module1.@new(3U);
 		text[0] = (sbyte)'a';
 		text[1] = (sbyte)'b';
@@ -78,7 +78,7 @@ public unsafe class StreamTests
 		Assert.Equal(-1, Module1.FilebufPutback(buffer, 'z'));
 
 		string path = Path.GetTempFileName();
-		Module1.FilebufInit(buffer, Open(path, 1), std.fb._Initfl._Openfl);
+		Module1.FilebufInit(buffer, Open(path, 1), std.basic_filebuf_char._Initfl._Openfl);
 		Assert.Equal('x', Module1.FilebufPutback(buffer, 'x'));
 		sbyte* fileBuffer = Module1.StreambufGptr((std.an*)buffer);
 		Assert.Equal((sbyte)'x', *fileBuffer);
@@ -95,7 +95,7 @@ public unsafe class StreamTests
 	[Fact]
 	public void AStringStreamReadsNumbersAndSeparators()
 	{
-		std.et* stream = InputStringStream();
+		std.basic_istringstream_char* stream = InputStringStream();
 		Module1.StringStreamSetString(stream, Native.Text("12,34"));
 		int first, second, third = 7;
 		sbyte separator;
@@ -135,7 +135,7 @@ public unsafe class StreamTests
 		string path = Path.GetTempFileName();
 		GPRConfiguration.DOMWriter* writer = Module1.DomWriterConstruct((GPRConfiguration.DOMWriter*)Module1.@new(168U));
 		Module1.DomWriterWriteNode(writer, Native.WideText(path), (Poco.XML.Node*)document);
-		Module1.FilebufClose((std.fb*)((nint)writer + 4));
+		Module1.FilebufClose((std.basic_filebuf_char*)((nint)writer + 4));
 		Assert.Equal("<configuration name=\"a&lt;b &amp; &quot;c&quot;\"><dad id=\"1\" port=\"23000\"/></configuration>", File.ReadAllText(path));
 		File.Delete(path);
 
