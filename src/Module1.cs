@@ -2714,24 +2714,22 @@ internal partial class Module1
 
 	unsafe internal static void StringTidy(std.ev* h)
 	{
-		std.ev* capacity = (std.ev*)((nint)h + 20);
-		if (16U <= (uint)(*(int*)capacity))
+		if (16U <= (uint)(*(int*)((nint)h + 20)))
 		{
 			delete((void*)*(int*)h);
 		}
-		*(int*)capacity = 15;
+		*(int*)((nint)h + 20) = 15;
 		*(int*)((nint)h + 16) = 0;
 		*(sbyte*)h = 0;
 	}
 
 	unsafe internal static void StringTidy(std.ew* h)
 	{
-		std.ew* capacity = (std.ew*)((nint)h + 20);
-		if (16U <= (uint)(*(int*)capacity))
+		if (16U <= (uint)(*(int*)((nint)h + 20)))
 		{
 			delete((void*)*(int*)h);
 		}
-		*(int*)capacity = 15;
+		*(int*)((nint)h + 20) = 15;
 		*(int*)((nint)h + 16) = 0;
 		*(sbyte*)h = 0;
 	}
@@ -2897,12 +2895,12 @@ internal partial class Module1
 					return meta;
 				}
 			}
-			std.basic_filebuf_char* putbackBuffer = (std.basic_filebuf_char*)((nint)h + 72);
+			sbyte* putbackBuffer = (sbyte*)((nint)h + 72);
 			// The one-byte putback buffer can hold only one character. If the get pointer already
 			// sits on it, a second putback fails.
 			if ((nint)StreambufGptr((std.an*)h) != (nint)putbackBuffer)
 			{
-				*(sbyte*)putbackBuffer = (sbyte)meta;
+				*putbackBuffer = (sbyte)meta;
 				FilebufSetBack(h);
 				return meta;
 			}
@@ -3202,13 +3200,13 @@ internal partial class Module1
 	/// </summary>
 	unsafe internal static void FilebufSetBack(std.basic_filebuf_char* h)
 	{
-		std.basic_filebuf_char* putbackBuffer = (std.basic_filebuf_char*)((nint)h + 72);
+		sbyte* putbackBuffer = (sbyte*)((nint)h + 72);
 		if ((nint)StreambufEback((std.an*)h) != (nint)putbackBuffer)
 		{
 			*(int*)((nint)h + 60) = (int)StreambufEback((std.an*)h);
 			*(int*)((nint)h + 64) = (int)StreambufEgptr((std.an*)h);
 		}
-		StreambufSetg((std.an*)h, (sbyte*)putbackBuffer, (sbyte*)putbackBuffer, (sbyte*)((nint)h + 73));
+		StreambufSetg((std.an*)h, putbackBuffer, putbackBuffer, (sbyte*)((nint)h + 73));
 	}
 
 	/// <summary>
@@ -3397,12 +3395,11 @@ internal partial class Module1
 	{
 		while ((nint)first != (nint)last)
 		{
-			std.ew* capacity = (std.ew*)((nint)first + 20);
-			if (16U <= (uint)(*(int*)capacity))
+			if (16U <= (uint)(*(int*)((nint)first + 20)))
 			{
 				delete((void*)*(int*)first);
 			}
-			*(int*)capacity = 15;
+			*(int*)((nint)first + 20) = 15;
 			*(int*)((nint)first + 16) = 0;
 			*(sbyte*)first = 0;
 			first = (std.ew*)((nint)first + 32);
@@ -3411,24 +3408,22 @@ internal partial class Module1
 
 	unsafe internal static void DestroyAt(std.fg* allocator, std.ew* dest)
 	{
-		std.ew* capacity = (std.ew*)((nint)dest + 20);
-		if (16U <= (uint)(*(int*)capacity))
+		if (16U <= (uint)(*(int*)((nint)dest + 20)))
 		{
 			delete((void*)*(int*)dest);
 		}
-		*(int*)capacity = 15;
+		*(int*)((nint)dest + 20) = 15;
 		*(int*)((nint)dest + 16) = 0;
 		*(sbyte*)dest = 0;
 	}
 
 	unsafe internal static void DadDestroy(GPRConfiguration.DAD* h)
 	{
-		GPRConfiguration.DAD* capacity = (GPRConfiguration.DAD*)((nint)h + 20);
-		if (16U <= (uint)(*(int*)capacity))
+		if (16U <= (uint)(*(int*)((nint)h + 20)))
 		{
 			delete((void*)*(int*)h);
 		}
-		*(int*)capacity = 15;
+		*(int*)((nint)h + 20) = 15;
 		*(int*)((nint)h + 16) = 0;
 		*(sbyte*)h = 0;
 	}
@@ -4756,13 +4751,12 @@ internal partial class Module1
 	[SecurityCritical]
 	unsafe internal static int _atexit_helper(delegate*<void> func, uint* __pexit_list_size, delegate*<void>** __ponexitend_e, delegate*<void>** __ponexitbegin_e)
 	{
-		bool expected = true;
 		delegate*<void> registered = null;
 		if (func == null)
 		{
 			return -1;
 		}
-		if (TryEnterLock() == expected)
+		if (TryEnterLock())
 		{
 			try
 			{
@@ -4850,9 +4844,8 @@ internal partial class Module1
 	[SecurityCritical]
 	unsafe internal static int _initatexit_m()
 	{
-		bool expected = true;
 		int result = 0;
-		if (InitializeLock() == expected)
+		if (InitializeLock())
 		{
 			// Both exit lists start at 128 bytes, which is 32 four-byte slots. The size field is
 			// set to match, and begin equals end, so the list starts empty.
@@ -4869,10 +4862,9 @@ internal partial class Module1
 	[SecurityCritical]
 	unsafe internal static int _initatexit_app_domain()
 	{
-		bool expected = true;
 		// The app-domain list reports success even when the lock could not be set up. The other
 		// start-up path returns 0 in that case.
-		if (InitializeLock() == expected)
+		if (InitializeLock())
 		{
 			IntPtr value = Marshal.AllocHGlobal(128);
 			__onexitbegin_app_domain = (delegate*<void>*)EncodePointer(value.ToPointer());
