@@ -858,7 +858,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Copies field by field. The name at offset 4 and the two sets at 56 and 72 go through their
+	/// Copies field by field. The name at offset 4 and the two maps at 56 and 72 go through their
 	/// own assign calls, so the target keeps owning separate copies.
 	/// </summary>
 	unsafe internal static GPRConfiguration.Antenna* AntennaAssign(GPRConfiguration.Antenna* h, GPRConfiguration.Antenna* n)
@@ -883,7 +883,7 @@ internal partial class Module1
 		AntennaConstruct(h, -1);
 	}
 
-	unsafe internal static void IdSetDestroy(std.map_uint_RTX* h)
+	unsafe internal static void RtxMapDestroy(std.map_uint_RTX* h)
 	{
 		TreeDestroy((std._Tree_uint_RTX*)h);
 	}
@@ -3744,7 +3744,7 @@ internal partial class Module1
 
 	/// <summary>
 	/// Each 96-byte antenna is destroyed before the block is freed, because antennas own strings
-	/// and sets.
+	/// and maps.
 	/// </summary>
 	unsafe internal static void AntennaVectorTidy(std.vector_Antenna* h)
 	{

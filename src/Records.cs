@@ -21,8 +21,8 @@ internal partial class Module1
 
 	unsafe internal static void AntennaDestroy(GPRConfiguration.Antenna* h)
 	{
-		IdSetDestroy((std.map_uint_RTX*)((nint)h + 72));
-		IdSetDestroy((std.map_uint_RTX*)((nint)h + 56));
+		RtxMapDestroy((std.map_uint_RTX*)((nint)h + 72));
+		RtxMapDestroy((std.map_uint_RTX*)((nint)h + 56));
 		StringTidy((std.basic_string_char*)((nint)h + 4));
 	}
 
