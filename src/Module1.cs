@@ -181,17 +181,17 @@ internal partial class Module1
 	[DllImport("MSVCP100.dll", EntryPoint = "CodecvtWideIn", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe int CodecvtWideIn(std.ag* p0, int* p1, sbyte* p2, sbyte* p3, sbyte** p4, ushort* p5, ushort* p6, ushort** p7);
+	internal static extern unsafe int CodecvtWideIn(std.codecvt_wchar* p0, int* p1, sbyte* p2, sbyte* p3, sbyte** p4, ushort* p5, ushort* p6, ushort** p7);
 
 	[DllImport("MSVCP100.dll", EntryPoint = "CodecvtWideOut", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe int CodecvtWideOut(std.ag* p0, int* p1, ushort* p2, ushort* p3, ushort** p4, sbyte* p5, sbyte* p6, sbyte** p7);
+	internal static extern unsafe int CodecvtWideOut(std.codecvt_wchar* p0, int* p1, ushort* p2, ushort* p3, ushort** p4, sbyte* p5, sbyte* p6, sbyte** p7);
 
 	[DllImport("MSVCP100.dll", EntryPoint = "CodecvtWideConstruct", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe std.ag* CodecvtWideConstruct(std.ag* p0, uint p1);
+	internal static extern unsafe std.codecvt_wchar* CodecvtWideConstruct(std.codecvt_wchar* p0, uint p1);
 
 	[DllImport("MSVCP100.dll", EntryPoint = "CodecvtWideGetCat", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -201,7 +201,7 @@ internal partial class Module1
 	[DllImport("MSVCP100.dll", EntryPoint = "CodecvtWideDestroy", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void CodecvtWideDestroy(std.ag* p0);
+	internal static extern unsafe void CodecvtWideDestroy(std.codecvt_wchar* p0);
 
 	[DllImport("MSVCP100.dll", EntryPoint = "IosGood", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -298,12 +298,12 @@ internal partial class Module1
 	[DllImport("MSVCP100.dll", EntryPoint = "CodecvtCharIn", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe int CodecvtCharIn(std.am* p0, int* p1, sbyte* p2, sbyte* p3, sbyte** p4, sbyte* p5, sbyte* p6, sbyte** p7);
+	internal static extern unsafe int CodecvtCharIn(std.codecvt_char* p0, int* p1, sbyte* p2, sbyte* p3, sbyte** p4, sbyte* p5, sbyte* p6, sbyte** p7);
 
 	[DllImport("MSVCP100.dll", EntryPoint = "CodecvtCharOut", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe int CodecvtCharOut(std.am* p0, int* p1, sbyte* p2, sbyte* p3, sbyte** p4, sbyte* p5, sbyte* p6, sbyte** p7);
+	internal static extern unsafe int CodecvtCharOut(std.codecvt_char* p0, int* p1, sbyte* p2, sbyte* p3, sbyte** p4, sbyte* p5, sbyte* p6, sbyte** p7);
 
 	[DllImport("MSVCP100.dll", EntryPoint = "StreambufReadChar", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -409,7 +409,7 @@ internal partial class Module1
 	[DllImport("MSVCP100.dll", EntryPoint = "CodecvtCharUnshift", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe int CodecvtCharUnshift(std.am* p0, int* p1, sbyte* p2, sbyte* p3, sbyte** p4);
+	internal static extern unsafe int CodecvtCharUnshift(std.codecvt_char* p0, int* p1, sbyte* p2, sbyte* p3, sbyte** p4);
 
 	[DllImport("MSVCP100.dll", EntryPoint = "StreambufConstruct", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -2943,7 +2943,7 @@ internal partial class Module1
 	/// </summary>
 	unsafe internal static void FilebufInitCodecvt(std.basic_filebuf_char* h, std.locale* locale)
 	{
-		std.am* codecvt = UseCodecvtFacet(locale);
+		std.codecvt_char* codecvt = UseCodecvtFacet(locale);
 		if (CodecvtAlwaysNoconv((std.codecvt_base*)codecvt))
 		{
 			*(int*)((nint)h + 68) = 0;

@@ -83,7 +83,7 @@ internal partial class Module1
 	/// use_facet&lt;codecvt&lt;char, char, int&gt;&gt;: made once, under the locale lock, and
 	/// registered for deletion at the end.
 	/// </summary>
-	unsafe internal static std.am* UseCodecvtFacet(std.locale* locale)
+	unsafe internal static std.codecvt_char* UseCodecvtFacet(std.locale* locale)
 	{
 		LockitEnter(0);
 		try
@@ -96,7 +96,7 @@ internal partial class Module1
 				FacetIncref(created);
 				codecvtFacet = created;
 			}
-			return (std.am*)codecvtFacet;
+			return (std.codecvt_char*)codecvtFacet;
 		}
 		finally
 		{

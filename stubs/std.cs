@@ -533,12 +533,12 @@ namespace std
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct am
+	internal struct codecvt_char
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct ag
+	internal struct codecvt_wchar
 	{
 	}
 
